@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[System.Serializable] public enum BlockType
+{
+    ENEMY, BLOCK, WARPOD, SPECIAL, SHIFTY
+}

@@ -1,0 +1,6 @@
+public enum BubbleEffect
+{
+    Normal,
+    Wobbly,
+    Chromatic
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum ButtonOption
+{
+    SINGLE = 0, DOUBLE = 1
+}

@@ -1,0 +1,4 @@
+public enum CameraShakeStrength
+{
+    none, small, medium, big
+}

@@ -1,0 +1,6 @@
+public enum CardListType
+{
+    Team,
+    Collection,
+    Combat
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public struct CellCoordinates {
+    public int row;
+    public int col;
+}

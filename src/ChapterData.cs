@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class ChapterData : ScriptableObject
+{
+    public List<Chapter> chapters;
+}

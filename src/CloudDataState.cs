@@ -1,0 +1,4 @@
+public enum CloudDataState
+{
+    Neutral, Offline, Downloading, Resolving, Done, Failed
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+[System.Serializable]
+public enum ColorBlockType { RedBlock, BlueBlock, GreenBlock, YellowBlock, PurpleBlock };

@@ -1,0 +1,5 @@
+using UnityEngine;
+using Google2u;
+
+[System.Serializable]
+public enum ColorType { None, Red, Green, Blue, Yellow, Purple}

@@ -1,0 +1,4 @@
+using UnityEngine;
+using Google2u;
+
+public enum CombatScreenEffectType { HighNoon }

@@ -1,0 +1,8 @@
+[System.Serializable]
+public enum Currency
+{
+    HEXCOIN,
+    HEXCRYSTAL,
+    LOOT,
+    CASH
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum DamageRenderType
+{
+    NORMAL, CRITICAL, WARNING, HEAL, ENERGYBOOST, ENERGYDRAIN, EFFECTIVE
+}

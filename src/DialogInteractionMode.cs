@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum DialogInteractionMode
+{
+    Panel,
+    Dimmed,
+    Clear,
+    Free,
+    MaskSpot,
+    MaskScreen
+}

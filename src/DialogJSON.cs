@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public struct DialogJSON
+{
+    public Dialog[] Dialog;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum DialogLayout
+{
+    Threaded,
+    Top,
+    Mid,
+    Bottom, 
+    Hidden
+}

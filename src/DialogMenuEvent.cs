@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum DialogMenuEvent
+{
+    None, Show, Hide
+}

@@ -1,0 +1,5 @@
+public enum DialogState
+{
+    Active, 
+    Inactive
+}

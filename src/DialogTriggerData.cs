@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class DialogTriggerData : ScriptableObject {
+
+    public List<DialogTriggerEntry> dialogTriggerEntries;
+
+}

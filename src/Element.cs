@@ -1,0 +1,3 @@
+using UnityEngine;
+[System.Serializable]
+public enum Element { STANDARD, BURN, CRYO, SHOCK, ACID}

@@ -1,0 +1,9 @@
+// Unity 
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+public class Enums
+{
+
+}

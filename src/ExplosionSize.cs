@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum ExplosionSize
+{
+    SMALL,
+    MEDIUM,
+    LARGE
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum Feature { HeroPage, LootPage, TechPage, ShopPage }

@@ -1,0 +1,3 @@
+public static class GPGSIds {
+    public const string achievement_master_of_bounce = "ACHIEVEMENT_ID_PLACEHOLDER"; 
+}

@@ -1,0 +1,6 @@
+public enum HeroPanelMode
+{
+    NORMAL,
+    EVENT_COMBAT_SETUP,
+    COMBAT_SETUP
+}

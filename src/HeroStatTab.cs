@@ -1,0 +1,5 @@
+public enum HeroStatTab
+{
+    Profile,
+    Stats
+}

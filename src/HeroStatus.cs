@@ -1,0 +1,3 @@
+public enum HeroStatus {
+    FREE, TEAM, MISSION
+}

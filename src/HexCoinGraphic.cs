@@ -1,0 +1,6 @@
+public enum HexCoinGraphic
+{
+    Handful,
+    Chest,
+    Vault
+}

@@ -1,0 +1,9 @@
+public enum HexCrystalGraphic
+{
+    Handful,
+    Bag,
+    Bucket,
+    Crate,
+    Chest,
+    Vault
+}

@@ -1,0 +1,3 @@
+public enum InteractMode {
+    EXAMINE, ASSIGN_MISSION, REMOVE
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum LineMode { Short, Long, Ricochet }

@@ -1,0 +1,4 @@
+public enum LoginState
+{
+    NotLoggedIn, LoggedIn, LoggedInFacebook
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MailboxButton : ButtonBehaviour
+{
+    public void StartRequestMail()
+    {
+        PlayConfirmSFX();
+
+        MailboxManager.Instance.RequestMail();
+    }
+}

@@ -1,0 +1,4 @@
+public enum MissionLogState
+{
+    POSITIVE, NEGATIVE, SPECIAL, NULL
+}

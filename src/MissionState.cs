@@ -1,0 +1,3 @@
+public enum MissionState {
+    INACTIVE, ACTIVE, COMPLETE, LOCKED
+}

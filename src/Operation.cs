@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum Operation
+{
+    Overwrite, Subtract, Addition
+}

@@ -1,0 +1,7 @@
+[System.Serializable]
+public struct PrizeData {
+    public int rankDescription;
+    public int hexCoin;
+    public int hexCrystal;
+    public int medal;
+}

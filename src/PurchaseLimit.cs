@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum PurchaseLimit
+{
+    Infinite,
+    EventLimited,
+    Daily,
+    Promo
+}

@@ -1,0 +1,8 @@
+public enum PurchaseType
+{
+    Hero,
+    Loot,
+    Coin,
+    Crystal,
+    Chest
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+[System.Serializable]
+public enum Rarity { COMMON, RARE, EPIC, LEGENDARY }

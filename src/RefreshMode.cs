@@ -1,0 +1,4 @@
+public enum RefreshMode {
+    ALL,
+    DIFFERENCE_ONLY
+}

@@ -1,0 +1,2 @@
+[System.Serializable]
+public enum RewardType { COIN, CRYSTAL, EXP, HERO, LOOT, TECH, STAMINA, MAX_STAMINA, MISSION, CONTAINER, NULLPACK }

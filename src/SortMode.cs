@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum SortMode { LEVEL, RANK, POWER, HP, COLOR, COMBAT, INTEL, SUPPORT, MEDIC, QUANTITY, RARITY}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum SpecialBlockType { HealthBlock, EnergyBlock, BoomBlock, BeamBlock }

@@ -1,0 +1,3 @@
+public enum SpecialEventStatus {
+    Active, Inactive, Outdated, PostGame
+}
