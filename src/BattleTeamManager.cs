@@ -41,10 +41,10 @@ public class BattleTeamManager : MonoBehaviour
                 string tid = activeParty.GetCurrentPartyList()[i];
                 if (tid != string.Empty && !tid.Contains("EMPTYSLOT"))
                 {
-                    Character tempCharacter = CharacterDataManager.Instance.GetCharacterData(tid);
+                    Character tempCharacter = CharacterDataManager.Instance.GetCharacterData(tid, 0);
                     GameObject character = Instantiate(tempCharacter.GetPod(), spawnPoints[i].position, Quaternion.identity) as GameObject;
                     character.transform.SetParent(spawnPoints[i]);
-                    character.GetComponent<CombatCharacter>().InitializeStats(tempCharacter);
+                    character.GetComponent<CombatCharacter>().InitializeStats(tempCharacter, 0);
                     warPods.Add(character.GetComponent<CombatCharacter>());
                 }
                 else

@@ -1,5 +1,5 @@
 /*
- * Defines the kinds of action a character can take, the data carried by one hit, and a pilot
+ * Defines the data carried by one hit, and a pilot
  * animation loop. HitData bundles the hit value, intent and color with per-element and per-faction
  * bonuses and status lists. AddBonuses adds to those bonuses. PodPilot alternates left and right
  * dance animations at random intervals.
@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using PathologicalGames;
 
-public enum ActionIntent { ATTACK, SUPER, BUFF, SUPPORT, HEAL, HIT, TRANSFORM, INVALID }
 /// <summary>
 /// As a struct, HitData is copied on assignment, so AddBonuses on a copy leaves the original
 /// unchanged; the status lists stay null until assigned.

@@ -426,11 +426,11 @@ public class CombatCharacter : CombatObject {
     public float GetNetCryoResist() {
         float res = combatData.cryoResist;
 
-        if (activeStatusEffects.Contains(StatusEffect.BURN_RESIST_DOWN)) {
+        if (activeStatusEffects.Contains(StatusEffect.CRYO_RESIST_DOWN)) {
             res /= 2f;
         }
 
-        if (activeStatusEffects.Contains(StatusEffect.BURN_RESIST_UP)) {
+        if (activeStatusEffects.Contains(StatusEffect.CRYO_RESIST_UP)) {
             res *= 1.5f;
         }
         return res;
@@ -439,11 +439,11 @@ public class CombatCharacter : CombatObject {
     public float GetNetShockResist() {
         float res = combatData.shockResist;
 
-        if (activeStatusEffects.Contains(StatusEffect.BURN_RESIST_DOWN)) {
+        if (activeStatusEffects.Contains(StatusEffect.SHOCK_RESIST_DOWN)) {
             res /= 2f;
         }
 
-        if (activeStatusEffects.Contains(StatusEffect.BURN_RESIST_UP)) {
+        if (activeStatusEffects.Contains(StatusEffect.SHOCK_RESIST_UP)) {
             res *= 1.5f;
         }
         return res;
@@ -452,11 +452,11 @@ public class CombatCharacter : CombatObject {
     public float GetNetAcidResist() {
         float res = combatData.acidResist;
 
-        if (activeStatusEffects.Contains(StatusEffect.BURN_RESIST_DOWN)) {
+        if (activeStatusEffects.Contains(StatusEffect.ACID_RESIST_DOWN)) {
             res /= 2f;
         }
 
-        if (activeStatusEffects.Contains(StatusEffect.BURN_RESIST_UP)) {
+        if (activeStatusEffects.Contains(StatusEffect.ACID_RESIST_UP)) {
             res *= 1.5f;
         }
         return res;

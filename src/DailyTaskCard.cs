@@ -73,7 +73,7 @@ public class DailyTaskCard : MonoBehaviour
         {
             // Only the complete-every-task entry pays crystals; every other task pays the standard
             // coin amount, matching what ClaimReward grants.
-            case DailyTask.CompleteEveryTask:
+            case DailyTask.CompleteAll:
                 rewardImage.sprite = LootDataUtility.Instance.GetCrystalIcon();
                 rewardQuantityLabel.text = "x" + GameSettings.completeAllTaskCrystalReward.ToString();
                 break;
@@ -128,7 +128,7 @@ public class DailyTaskCard : MonoBehaviour
 
         // The complete-every-task entry is skipped here, so only ordinary tasks are reported as
         // completed actions.
-        if (DailyTaskManager.Instance.taskList[taskIndex] != DailyTask.CompleteEveryTask)
+        if (DailyTaskManager.Instance.taskList[taskIndex] != DailyTask.CompleteAll)
         {
             PlayerActionTracker.Instance.ReportAction(PlayerAction.OnCompleteTask);
         }
@@ -143,7 +143,7 @@ public class DailyTaskCard : MonoBehaviour
         Reward reward = new Reward();
         switch (DailyTaskManager.Instance.taskList[taskIndex])
         {
-            case DailyTask.CompleteEveryTask:
+            case DailyTask.CompleteAll:
                 reward.rewardType = RewardType.CRYSTAL;
                 reward.quantity = GameSettings.completeAllTaskCrystalReward;
                 break;

@@ -1091,7 +1091,7 @@ public class DialogMenu : MonoBehaviour {
       time += Time.deltaTime;
       fadeImage.color = Color.Lerp(fadeImage.color, targetColor, Mathf.Clamp01(time / seconds));
       
-      if (time / seconds >= seconds) {
+      if (time >= seconds) {
         fadeImage.color = targetColor;
         curEventIndex ++;
         PlaySequence();
@@ -1112,7 +1112,7 @@ public class DialogMenu : MonoBehaviour {
       time += Time.deltaTime;
       fadeImage.color = Color.Lerp(fadeImage.color, targetColor, Mathf.Clamp01(time / seconds));
       
-      if (time / seconds >= seconds) {
+      if (time >= seconds) {
         fadeImage.color = targetColor;
         curEventIndex ++;
         PlaySequence();

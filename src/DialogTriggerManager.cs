@@ -55,7 +55,7 @@ public class DialogTriggerManager : MonoBehaviour
 
     void CheckTrigger(PlayerAction action, int index) {
 
-        if (DialogMenu.Instance.dialogState == DialogMenu.DialogState.Open) {
+        if (DialogMenu.Instance.dialogState == DialogState.Active) {
             if (showDebugs) {
                 Debug.Log("Dialog is already active. Skipping all event checks for dialog triggers.");
             }

@@ -16,7 +16,7 @@ public class Enemy : TileCharacter
         anim.Play("Bounce");
         // Turns count from 1, so with specialAttackTurn 3 the super fires on turns 3, 6 and 9,
         // unless there is no super or the enemy is hacked.
-        if (turn % characterData.specialAttackTurn == 0 && characterData.super != SuperAttackType.NONE && !HasStatusEffect(StatusEffect.HACK))
+        if (turn % characterData.specialAttackTurn == 0 && characterData.super != Google2u.SuperDB.rowIds.Null && !HasStatusEffect(StatusEffect.HACK))
             SuperAttack();
         else
             Attack();

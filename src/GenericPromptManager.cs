@@ -23,7 +23,7 @@ public struct GenericPromptData {
 	public ButtonOption buttonOption;
 	public PromptDelegate PromptCallback;
 
-	public GenericPromptData (string _title, string _body, string _value, string _promptSpriteName, PopUpColor _popUpColor, ButtonOption _buttonOption, PromptDelegate _PromptCallback) {
+	public GenericPromptData (string _title, string _body, string _value = null, string _promptSpriteName = null, PopUpColor _popUpColor = PopUpColor.RED, ButtonOption _buttonOption = ButtonOption.SINGLE, PromptDelegate _PromptCallback = null) {
 		title = _title;
 		body = _body;
 		value = _value;
@@ -34,7 +34,7 @@ public struct GenericPromptData {
 		PromptCallback = _PromptCallback;
 	}
 
-	public GenericPromptData (string _title, string _body, string _value, PopUpColor _popUpColor, Sprite _promptSprite, ButtonOption _buttonOption, PromptDelegate _PromptCallback) {
+	public GenericPromptData (string _title, string _body, string _value, PopUpColor _popUpColor, Sprite _promptSprite, ButtonOption _buttonOption = ButtonOption.SINGLE, PromptDelegate _PromptCallback = null) {
 		title = _title;
 		body = _body;
 		value = _value;

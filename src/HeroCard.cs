@@ -692,7 +692,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
             return;
         }
 
-        if (DialogMenu.Instance.dialogState != DialogMenu.DialogState.Active)
+        if (DialogMenu.Instance.dialogState != DialogState.Active)
         {
             PartyData activeParty = PartyDataManager.Instance.GetActivePartyData();
             int emptySlotCount = 0;
@@ -735,7 +735,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
             AudioManager.Instance.Play("event:/UI/Error", 0f);
             return;
         }
-        if (owned || DialogMenu.Instance.dialogState != DialogMenu.DialogState.Active)
+        if (owned || DialogMenu.Instance.dialogState != DialogState.Active)
         {
             PlayerAction action = PlayerAction.None;
             switch (SceneManager.GetActiveScene().name)

@@ -256,14 +256,14 @@ public class LeaderboardManager : MonoBehaviour
     }
 
     /// <summary>
-    /// In Menu, NotStarted shows the play button, PostGame hides it, and any other state leaves it
+    /// In Menu, Active shows the play button, PostGame hides it, and any other state leaves it
     /// unchanged and logs an error. In Game the button is always hidden.
     /// </summary>
     void TogglePlayButton()
     {
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Menu")
         {
-            if (SpecialEventManager.Instance.state == SpecialEventStatus.NotStarted)
+            if (SpecialEventManager.Instance.state == SpecialEventStatus.Active)
             {
                 playButton.SetActive(true);
             }

@@ -26,7 +26,7 @@ public class LevelData: ScriptableObject
     {
         get
         {
-            if(levelType==LevelType.Normal)
+            if(levelType==LevelType.MainCampaign)
                 return PlayerDataManager.Instance.GetPlayerStarsForLevel(chapterIndex,levelIndex);
             else
                 return 3;

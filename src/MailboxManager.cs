@@ -56,7 +56,7 @@ public class MailboxManager : MonoBehaviour
             // On success, mailbox will report content to any mail listeners
             PlayFabClientAPI.GetUserInventory(
                 new GetUserInventoryRequest(),
-                obj => { ReportMailboxContent(); },
+                obj => { inventory = obj.Inventory; ReportMailboxContent(); },
                 null
             );
         }

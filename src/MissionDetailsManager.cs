@@ -108,7 +108,7 @@ public class MissionDetailsManager : MonoBehaviour
 		}
 
 		print(string.Format("Sorting by {0}", order));
-        StartCoroutine(HeroPanelManager.Instance.ReparentMenuRoutine(heroRoot, order, InteractMode.ASSIGN_MISSION, false, true, true));
+        StartCoroutine(HeroPanelManager.Instance.ReparentMenuRoutine(heroRoot, order, InteractMode.ASSIGN_MISSION, false, true, true, false, HeroPanelMode.NORMAL));
 		deployButton.interactable = false;
 	}
 
@@ -176,7 +176,7 @@ public class MissionDetailsManager : MonoBehaviour
 	public void AssignHero(HeroCard _heroCard)
 	{
 		// action for clicked herocard
-		if(_heroCard.heroStatus == HeroStatus.HOME && CharacterDataManager.Instance.IsUnlocked(_heroCard.characterData.name))
+		if(_heroCard.heroStatus == HeroStatus.FREE && CharacterDataManager.Instance.IsUnlocked(_heroCard.characterData.name))
 		{
 			
 			// if selected, deselect, if not selected and mission less than 3, select

@@ -111,7 +111,7 @@ public class MissionEntry : MonoBehaviour, IComparable<MissionEntry>
 		reward = data.lootReward;
 		
 		// has quantity and material
-		if(reward.lootType != LootType.NONE)
+		if(reward.lootType != Loot.None)
 		{
 			rewardIcon.sprite = LootDataUtility.Instance.GetIcon(reward.lootType);
 			rewardQuantityLabel.text = string.Format("X{0}", data.lootReward.quantity);

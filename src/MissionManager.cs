@@ -60,7 +60,3 @@ public class MissionManager : MonoBehaviour
         return isMissionCompleted;
     }
 }
-public class MissionDataList
-{
-    public List<MissionData> list;
-}

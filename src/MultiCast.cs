@@ -44,7 +44,7 @@ public class MultiCast : SuperAction
 			{
 				OverrideTargetUsingTargeter();
 
-				Transform newChar = PoolManager.Pools["Attacks"].Spawn(projectile, SpawnManager.Instance.enemyList[targetIndex].center.position, Quaternion.identity);
+				Transform newChar = PoolManager.Pools["Attacks"].Spawn(projectile, combatTarget[targetIndex].center.position, Quaternion.identity);
 				newChar.GetComponent<CharacterAction>().InitializeAction(characterRef, 0);
 			}
 			else

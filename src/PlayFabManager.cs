@@ -12,14 +12,6 @@ using UnityEngine;
 using PlayFab;
 using PlayFab.ClientModels;
 
-public enum CloudDataState{
-	/// <summary>
-	/// SetCloudState in this class only ever assigns Offline, Downloading, Resolving, Done and
-	/// Failed.
-	/// </summary>
-	Offline, Downloading, Resolving, Done, Failed, Uploading, NoInitLogin
-}
-
 public class PlayFabManager : MonoBehaviour
 {
 	public delegate void PlayerLoggedIn();

@@ -67,7 +67,7 @@ public class PlayerController : MonoBehaviour
         {
             lineMode = LineMode.Long;
         }
-        lineDotEmitter.StartLineDotEmitter(warPod.root, warPod.combatData.colorType, lineMode: lineMode);
+        lineDotEmitter.StartLineDotEmitter(warPod.root, warPod.combatData.colorType, false, lineMode);
     }
 
     public void DisableAttack()
@@ -135,9 +135,9 @@ public class PlayerController : MonoBehaviour
 
     void AimController()
     {
-        if (DialogMenu.Instance.dialogState == DialogState.Idle)
+        if (DialogMenu.Instance.dialogState == DialogState.Active)
         {
-            if (DialogMenu.Instance.interactionMode == DialogInteractionMode.Clear || DialogMenu.Instance.interactionMode == DialogInteractionMode.Dimmed || DialogMenu.Instance.interactionMode == DialogInteractionMode.MaskScreen || DialogMenu.Instance.interactionMode == DialogInteractionMode.MaskSpot || DialogMenu.Instance.interactionMode == DialogInteractionMode.None)
+            if (DialogMenu.Instance.interactionMode == DialogInteractionMode.Clear || DialogMenu.Instance.interactionMode == DialogInteractionMode.Dimmed || DialogMenu.Instance.interactionMode == DialogInteractionMode.MaskScreen || DialogMenu.Instance.interactionMode == DialogInteractionMode.MaskSpot)
             {
                 return;
             }

@@ -228,7 +228,7 @@ public class PlayerDataManager : MonoBehaviour
                 {
                     double secondsSinceCheck = 0;
                     int generateStamina = 0;
-                    StaminaManager.Instance.CalculateStaminaGainsFromDateTime(TimeTools.ConvertStringToDateTime(cloudData.lastStaminaEvent), GameSettings.secondsPerStaminaGain, out secondsSinceCheck);
+                    generateStamina = StaminaManager.Instance.CalculateStaminaGainsFromDateTime(TimeTools.ConvertStringToDateTime(cloudData.lastStaminaEvent), GameSettings.secondsPerStaminaGain, out secondsSinceCheck);
                     cloudData.stamina = Mathf.Clamp(cloudData.stamina + generateStamina, 0, cloudData.maxStamina);
 
                     if (generateStamina > 0)
@@ -238,11 +238,11 @@ public class PlayerDataManager : MonoBehaviour
                         cloudData.lastStaminaEvent = TimeTools.ConvertDateTimeToString(newDateTime);
                     }
 
-                    if (SpecialEventManager.Instance.state == SpecialEventState.Occurring)
+                    if (SpecialEventManager.Instance.state == SpecialEventStatus.Active)
                     {
                         double secondsSinceCheckSpecial = 0;
                         int generateSpecialStamina = 0;
-                        StaminaManager.Instance.CalculateStaminaGainsFromDateTime(TimeTools.ConvertStringToDateTime(cloudData.lastSpecialStaminaEvent), SpecialEventManager.Instance.eventData.secondsPerSpecialStaminaGain, out secondsSinceCheckSpecial);
+                        generateSpecialStamina = StaminaManager.Instance.CalculateStaminaGainsFromDateTime(TimeTools.ConvertStringToDateTime(cloudData.lastSpecialStaminaEvent), SpecialEventManager.Instance.eventData.secondsPerSpecialStaminaGain, out secondsSinceCheckSpecial);
                         cloudData.specialStamina = Mathf.Clamp(cloudData.specialStamina + generateSpecialStamina, 0, SpecialEventManager.Instance.eventData.maxSpecialStamina);
 
                         if (generateSpecialStamina > 0)
@@ -301,7 +301,7 @@ public class PlayerDataManager : MonoBehaviour
         }
     }
 
-    public void SavePlayerExp(int newExp, bool overwrite)
+    public void SavePlayerExp(int newExp, bool overwrite = false)
     {
         if (activePlayerData == null)
         {
@@ -323,7 +323,7 @@ public class PlayerDataManager : MonoBehaviour
         SavePlayerData(activePlayerData);
     }
 
-    public void SavePlayerGold(int newGold, bool overwrite)
+    public void SavePlayerGold(int newGold, bool overwrite = false)
     {
         if (activePlayerData == null)
         {
@@ -350,7 +350,7 @@ public class PlayerDataManager : MonoBehaviour
         PlayerActionTracker.Instance.ReportAction(PlayerAction.OnUpdateGold);
     }
 
-    public void SavePlayerCrystal(int newCrystal, bool overwrite)
+    public void SavePlayerCrystal(int newCrystal, bool overwrite = false)
     {
         if (activePlayerData == null)
         {
@@ -1101,7 +1101,7 @@ public class PlayerDataManager : MonoBehaviour
     }
 
 
-    public void SaveDailyCardPurchased(Rarity rarity, int quantity, Operation op)
+    public void SaveDailyCardPurchased(Rarity rarity, int quantity, Operation op = Operation.Addition)
     {
         if (activePlayerData == null)
         {

@@ -104,7 +104,7 @@ public class PlayerResourcesRenderer : MonoBehaviour {
         staminaText.text = string.Format("{0}/{1}", PlayerDataManager.Instance.GetPlayerStamina(), PlayerDataManager.Instance.GetPlayerMaxStamina());
 
         if(SpecialEventManager.Instance != null) {
-            if (SpecialEventManager.Instance.state == SpecialEventManager.EventState.ON || GameEditorSettings.forceEventInEditor) {
+            if (SpecialEventManager.Instance.state == SpecialEventStatus.Active || GameEditorSettings.forceEventInEditor) {
                 specialStaminaText.text = string.Format("{0}/{1}", PlayerDataManager.Instance.GetPlayerSpecialStamina(), SpecialEventManager.Instance.eventData.maxSpecialStamina);
             }
         }

@@ -500,19 +500,20 @@ public class PurchaseMenuManager : MonoBehaviour
         MenuEventManager.Instance.HideMenu("PurchaseMenu");
     }
     /// <summary>
-    /// Price of the next single item: limited offers always use the first entry, unlimited ones use
-    /// the entry at itemsPurchased, which equals totalItems minus itemsLeft; any other limit value
-    /// yields 0.
+    /// Price of the next single item: Infinite and EventLimited offers always use the first entry,
+    /// Daily and Promo ones use the entry at itemsPurchased, which equals totalItems minus itemsLeft.
     /// </summary>
     private int GetNormalizedCostOfSingleItem()
     {
         int cost = 0;
         switch (p.purchaseLimit)
         {
-            case PurchaseLimit.Limit:
+            case PurchaseLimit.Infinite:
+            case PurchaseLimit.EventLimited:
                 cost = p.costList[0];
                 break;
-            case PurchaseLimit.NoLimit:
+            case PurchaseLimit.Daily:
+            case PurchaseLimit.Promo:
                 int count = p.totalItems - itemsLeft;
                 Debug.Log("pcount:" + count + " totalitems:" + p.totalItems + " itemLeft:" + itemsLeft + " purchased:" + p.itemsPurchased);
                 cost = p.costList[count];

@@ -115,7 +115,7 @@ public class RewardManager : MonoBehaviour
         {
             new Reward(RewardType.COIN, 100),
             new Reward(RewardType.CRYSTAL, 10),
-            new Reward(Loot.StickyStuff, 10),
+            new Reward(Loot.StickyStuff, 10, false),
             new Reward(Google2u.CharacterNameDB.rowIds.Chloe, 2, CharacterDataManager.Instance.HasCharacter("Chloe")),
             new Reward(Google2u.CharacterNameDB.rowIds.Sparky, 2, CharacterDataManager.Instance.HasCharacter("Sparky")),
             new Reward(Google2u.CharacterNameDB.rowIds.Boaris, 2, CharacterDataManager.Instance.HasCharacter("Boaris")),

@@ -673,7 +673,7 @@ public class SpawnManager : MonoBehaviour
             pl = diff * 2;
         else if (playerLevel < 20)
             pl = diff * 3;
-        else if (playerLevel < 20)
+        else
             pl = diff * 4;
 
         return (CombatManager.Instance.totalRounds * SpecialEventManager.Instance.eventData.enemyLevelScaling) + (pl);

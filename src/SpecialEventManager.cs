@@ -303,7 +303,7 @@ public class SpecialEventManager : MonoBehaviour
 				_endlessLevelData = ScriptableObject.CreateInstance<LevelData>();
             	JsonUtility.FromJsonOverwrite(resultCallback.Data["EndlessLevel"], _endlessLevelData);
             	Debug.Log("Retrieved all level data. Now retrieving item data.");
-        		JsonUtility.FromJsonOverwrite(resultCallback.Data["EventItemsList"], _eventItemsList);
+        		_eventItemsList = JsonUtility.FromJson<PurchasableDataContainer>(resultCallback.Data["EventItemsList"]);
             	Debug.Log("Retrieved all item data."); 
 
             	for (int i = 0; i < _eventData.levelCount; i++)

@@ -101,7 +101,7 @@ public class StaminaManager : MonoBehaviour
 			if(elapsed.TotalSeconds > GameSettings.secondsPerStaminaGain)
 			{
 				double leftOver = 0;
-				int staminaGains = CalculateStaminaGainsFromDateTime(lastEvent, GameSettings.secondsPerStaminaGain, out leftOver);
+				int staminaGains = CalculateStaminaGainsFromDateTime(this.lastEvent, GameSettings.secondsPerStaminaGain, out leftOver);
 				// Gains are capped at the maximum: with max 10, stamina 8 and 3 gains, stamina is
 				// overwritten to 10 instead of added to.
 				if(staminaGains + PlayerDataManager.Instance.GetPlayerStamina() > PlayerDataManager.Instance.GetPlayerMaxStamina())

@@ -19,7 +19,7 @@ public class SuperAnnouncementManager : MonoBehaviour
     public void ShowSkillAnnouncement(SuperDB.rowIds _superID)
     {
         TurnAnnouncerManager.Instance.CancelTurnAnnouncement();
-        SuperDB.Row skillRow = SuperDB.Instance.GetRow(_superID);
+        SuperDBRow skillRow = SuperDB.Instance.GetRow(_superID);
         announcementText.text = skillRow.GetStringDataByIndex(PlayerPrefs.GetInt("Language")).ToUpper();
         anim.Play("ShowActionAnnouncement");
     }

@@ -43,7 +43,7 @@ public class Targeter : MonoBehaviour
 
     public void SetTarget(TileCharacter selectedTarget)
     {
-        if (PlayerController.Instance.isActiveAndReady || DialogMenu.Instance.dialogState == DialogState.Idle)
+        if (PlayerController.Instance.isActiveAndReady || DialogMenu.Instance.dialogState == DialogState.Active)
         {
             if (currentTarget == selectedTarget)
             {

@@ -184,9 +184,9 @@ public class TechBlock : MonoBehaviour
 				)
 				{
 					if (
-						(_loot1 == Loot.NONE) ||
+						(_loot1 == Loot.None) ||
 						(
-							_loot1 != Loot.NONE && 
+							_loot1 != Loot.None && 
 							LootDataManager.Instance.GetLootQuantity(_loot1) >= TechDataManager.Instance.GetLootCost(tierIndex, techType, _currentLevel + 1, 1)
 						)
 					)

@@ -219,12 +219,12 @@ public class TechInspectorManager : MonoBehaviour
 
 		PlayerDataManager.Instance.SavePlayerGold(-_hexcoinCost, false);
 
-		if (_loot0 != Loot.NONE)
+		if (_loot0 != Loot.None)
 		{
 			LootDataManager.Instance.SaveNewLootData(_loot0, -_loot0Cost);
 		}
 
-		if (_loot1 != Loot.NONE)
+		if (_loot1 != Loot.None)
 		{
 			LootDataManager.Instance.SaveNewLootData(_loot1, -_loot1Cost);
 		}

@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using Google2u;
+using UnityEngine;
+using Google2u;
+/// <summary>
+/// Warning!!! WARING!!! WARNING!!!
+/// THIS CODE IS AUTO GENERATED!
+/// ANY CHANGES WILL GET OVERWRITTEN!!!
+/// </summary>
+
+namespace Google2u
+{
+	public sealed class EnemyNameDB : IGoogle2uDB
+	{
+		public enum rowIds
+		{
+			Null = 0,
+			Grunt = 1,
+			Brute = 2,
+			Boss = 3,
+		}
+		public string[] rowNames = {
+			"Null",
+			"Grunt",
+			"Brute",
+			"Boss"
+		};
+
+		public List<EnemyNameDBRow> Rows = new List<EnemyNameDBRow>();
+
+		class NestedEnemyNameDB
+		{
+			internal static readonly EnemyNameDB instance = new EnemyNameDB();
+		}
+
+		private EnemyNameDB ()
+		{
+			Rows.Add(new EnemyNameDBRow ( "Null"	// ID=Null
+										, string.Empty		//English 
+										, string.Empty		//Japanese 
+										, string.Empty		//German 
+										, string.Empty		//Spanish 
+										, string.Empty		//Chinese 
+										, string.Empty		//Italian 
+										, string.Empty		//French 
+										, string.Empty		//Korean 
+										, string.Empty		//Portuguese 
+						));
+			Rows.Add(new EnemyNameDBRow ( "Grunt"	// ID=Grunt
+										, "Grunt"		//English 
+										, string.Empty		//Japanese 
+										, string.Empty		//German 
+										, string.Empty		//Spanish 
+										, string.Empty		//Chinese 
+										, string.Empty		//Italian 
+										, string.Empty		//French 
+										, string.Empty		//Korean 
+										, string.Empty		//Portuguese 
+						));
+			Rows.Add(new EnemyNameDBRow ( "Brute"	// ID=Brute
+										, "Brute"		//English 
+										, string.Empty		//Japanese 
+										, string.Empty		//German 
+										, string.Empty		//Spanish 
+										, string.Empty		//Chinese 
+										, string.Empty		//Italian 
+										, string.Empty		//French 
+										, string.Empty		//Korean 
+										, string.Empty		//Portuguese 
+						));
+			Rows.Add(new EnemyNameDBRow ( "Boss"	// ID=Boss
+										, "Big Boss"		//English 
+										, string.Empty		//Japanese 
+										, string.Empty		//German 
+										, string.Empty		//Spanish 
+										, string.Empty		//Chinese 
+										, string.Empty		//Italian 
+										, string.Empty		//French 
+										, string.Empty		//Korean 
+										, string.Empty		//Portuguese 
+						));
+		}
+
+		// lazy ass accessors
+		public static EnemyNameDB Instance { get { return EnemyNameDB.NestedEnemyNameDB.instance; } }
+
+
+		// BEGIN implement IGoogle2uDBKRow<IGoogle2uRow>
+		
+		public IGoogle2uRow GetGenRow(string in_RowString) 	// NOTE: This function returns a READ-ONLY ROW object, NOT the DB ITSELF!!!
+		{
+			IGoogle2uRow rowResult = null;
+			try {
+				rowResult = (IGoogle2uRow)Rows[(int)System.Enum.Parse(typeof(rowIds), in_RowString)];
+			} catch (System.ArgumentException) {
+				Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+			}
+			return rowResult;
+		}
+
+		public IGoogle2uRow GetGenRow(rowIds in_RowID) 	// NOTE: This function returns a READ-ONLY ROW object, NOT the DB ITSELF!!!
+		{
+			IGoogle2uRow rowResult = null;
+			try {
+				rowResult = Rows[(int)in_RowID] as IGoogle2uRow;
+			} catch (KeyNotFoundException e) {
+				Debug.LogError(in_RowID + " not found: " + e.Message);
+			}
+			return rowResult;
+		}
+		
+		public EnemyNameDBRow GetRow(rowIds in_RowID) 	// NOTE: This function returns a READ-ONLY ROW object, NOT the DB ITSELF!!!
+		{
+			EnemyNameDBRow rowResult = null;
+			try {
+				rowResult = Rows[(int)in_RowID];
+			} catch (KeyNotFoundException e) {
+				Debug.LogError(in_RowID + " not found: " + e.Message);
+			}
+			return rowResult;
+		}
+		
+		public EnemyNameDBRow GetRow(string in_RowString) 	// NOTE: This function returns a READ-ONLY ROW object, NOT the DB ITSELF!!!
+		{
+			EnemyNameDBRow rowResult = null;
+			try {
+				rowResult = Rows[(int)System.Enum.Parse(typeof(rowIds), in_RowString)];
+			} catch (System.ArgumentException) {
+				Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+			}
+			return rowResult;
+		}
+
+		// END implement IGoogle2uDBKRow<IGoogle2uRow>
+	}
+}

@@ -1,0 +1,2 @@
+[System.Serializable]
+public enum TechType { LIFE, BOOM, PLASMA }

@@ -1,0 +1,2 @@
+[System.Serializable]
+public enum TextEffect { Normal, Wobbly }

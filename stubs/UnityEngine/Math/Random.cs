@@ -1,0 +1,14 @@
+// Stand-in for Unity's UnityEngine.Random: System.Random behind Unity's Range rules (int max exclusive, float max inclusive).
+namespace UnityEngine
+{
+    public static class Random
+    {
+        static readonly System.Random rng = new System.Random();
+
+        public static int Range(int minInclusive, int maxExclusive) => maxExclusive > minInclusive ? rng.Next(minInclusive, maxExclusive) : minInclusive;
+
+        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)rng.NextDouble() * (maxInclusive - minInclusive);
+
+        public static float value => (float)rng.NextDouble();
+    }
+}
