@@ -27,7 +27,7 @@ namespace Player
             switch (parts[0])
             {
                 case "wait": Host.Wait(F(arg)); break;
-                case "clock": break;
+                case "clock": UnbiasedTime.Advance(double.Parse(arg, CultureInfo.InvariantCulture)); break;
                 case "call": Call(arg); Host.Step(); break;
                 case "aim":
                     {

@@ -29,7 +29,8 @@ namespace Player
 
         static void Preloader()
         {
-            new GameObject("Preloader");
+            var preloader = new GameObject("Preloader").AddComponent<global::Preloader>();
+            preloader.initLaunchCanvas.SetActive(false);
         }
 
         static void Menu() { }
