@@ -122,6 +122,8 @@ namespace Player
             {
                 var listener = t.GetComponent<MenuEventListener>();
                 if (listener && !Visible(listener)) return false;
+                var anim = t.GetComponent<Animator>();
+                if (anim && anim.GetCurrentAnimatorStateInfo(0).IsName("HideMenu")) return false;
                 var group = t.GetComponent<CanvasGroup>();
                 if (group && group.alpha <= 0f) return false;
             }

@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>
         {
@@ -29,14 +29,65 @@ namespace Player
 
         static void Preloader()
         {
+            new GameObject("ResourcesManager").AddComponent<ResourcesManager>();
             var preloader = new GameObject("Preloader").AddComponent<global::Preloader>();
             preloader.initLaunchCanvas.SetActive(false);
+            Label(preloader.initLaunchCanvas.transform, "PlayAsGuestButton", "PLAY AS GUEST");
+            Label(preloader.initLaunchCanvas.transform, "KTPlayLoginButton", "LOG IN");
         }
 
-        static void Menu() { }
+        static void Menu()
+        {
+            new GameObject("ResourcesManager").AddComponent<ResourcesManager>();
+            var canvas = new GameObject("Canvas").transform;
+            var title = Prefabs.Menu(canvas, "TitleMenu");
+            title.gameObject.AddComponent<TitleScreen>();
+            Label(Prefabs.Child<TitleStartButton>(title.transform, "StartButton").transform, "Label", "TAP TO START");
+            Prefabs.Menu(canvas, "MainHubMenu");
+            Prefabs.Menu(canvas, "NavigationMenu");
+            var levelUp = Prefabs.Menu(canvas, "PlayerLevelUpMenu").gameObject.AddComponent<LevelUpManager>();
+            levelUp.playerResourcesRenderer = PlayerDataManager.Instance ? PlayerDataManager.Instance.playerResourcesRenderer : null;
+            MenuLevelSelect(canvas);
+            MenuHeroes(canvas);
+            MenuTech(canvas);
+            MenuMissions(canvas);
+            MenuDaily(canvas);
+            MenuShop(canvas);
+            MenuOnline(canvas);
+            MenuSettings(canvas);
+        }
 
-        static void Intro() { }
+        // The hub's parts, one file an area (Menu*.cs).
+        static partial void MenuLevelSelect(Transform canvas);
+        static partial void MenuHeroes(Transform canvas);
+        static partial void MenuTech(Transform canvas);
+        static partial void MenuMissions(Transform canvas);
+        static partial void MenuDaily(Transform canvas);
+        static partial void MenuShop(Transform canvas);
+        static partial void MenuOnline(Transform canvas);
+        static partial void MenuSettings(Transform canvas);
 
-        static void Game() { }
+        static void Intro()
+        {
+            new GameObject("ResourcesManager").AddComponent<ResourcesManager>();
+            IntroStory();
+        }
+
+        static void Game()
+        {
+            new GameObject("ResourcesManager").AddComponent<ResourcesManager>();
+            Combat();
+        }
+
+        static partial void IntroStory();   // IntroScene.cs
+        static partial void Combat();       // GameScene.cs
+
+        /// <summary>A fixed label of the scene, such as a button's caption.</summary>
+        public static UnityEngine.UI.Text Label(Transform parent, string name, string text)
+        {
+            var label = Prefabs.Child<UnityEngine.UI.Text>(parent, name);
+            label.text = text;
+            return label;
+        }
     }
 }
