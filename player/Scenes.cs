@@ -55,6 +55,7 @@ namespace Player
             MenuShop(canvas);
             MenuOnline(canvas);
             MenuSettings(canvas);
+            Dialog(canvas);
         }
 
         // The hub's parts, one file an area (Menu*.cs).
@@ -66,6 +67,8 @@ namespace Player
         static partial void MenuShop(Transform canvas);
         static partial void MenuOnline(Transform canvas);
         static partial void MenuSettings(Transform canvas);
+        /// <summary>DialogMenu and DialogTriggerManager with their data (DialogParts.cs); Menu and Game both hold them.</summary>
+        static partial void Dialog(Transform canvas);
 
         static void Intro()
         {

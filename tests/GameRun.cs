@@ -1,14 +1,48 @@
 // Runs the player as the start does, in its own process with its own data folder, and gives back what it printed.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using Newtonsoft.Json;
+using UnityEngine;
 
 namespace Tests
 {
     public sealed class GameRun : IDisposable
     {
-        public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        /// <summary>From a saved later launch (see Seed) to the main hub.</summary>
+        public const string ToHub = "wait 3; call TitleStartButton.StartGame; wait 1";
 
+        public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
+
+        public GameRun() { Directory.CreateDirectory(DataDir); }
+
+        /// <summary>A player who has launched before: the first-time canvas is done and the save holds what change sets.</summary>
+        public GameRun Seed(Action<PlayerData> change)
+        {
+            var data = JsonUtility.FromJson<PlayerData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/InitData/PlayerData.json")));
+            data.progress = 1;
+            change?.Invoke(data);
+            Save("PlayerSaveData", data);
+            return Pref("InitLaunchCheck", 1);
+        }
+
+        /// <summary>Writes a save file as the game writes it.</summary>
+        public GameRun Save(string file, object data)
+        {
+            File.WriteAllText(Path.Combine(DataDir, file), Encrypt.EncryptString(JsonUtility.ToJson(data)));
+            return this;
+        }
+
+        public GameRun Pref(string key, object value)
+        {
+            prefs[key] = value;
+            File.WriteAllText(Path.Combine(DataDir, "playerprefs.json"), JsonConvert.SerializeObject(prefs));
+            return this;
+        }
+
+        /// <summary>Runs the commands ("; " separates them) from the start and returns what the player printed.</summary>
         public string Play(string script, bool offline = false)
         {
             var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
@@ -27,6 +61,13 @@ namespace Tests
                 p.WaitForExit();
                 return output + err.Result;
             }
+        }
+
+        /// <summary>The part of the output after the last occurrence of a command, e.g. the last "> show".</summary>
+        public static string After(string output, string command)
+        {
+            int i = output.LastIndexOf("> " + command, StringComparison.Ordinal);
+            return i < 0 ? "" : output.Substring(i);
         }
 
         public void Dispose() { if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true); }
