@@ -17,10 +17,6 @@ public class Tweener : MonoBehaviour
     public float duration = 0.2f;
     public bool pingPong = true;
     public bool loop;
-    /// <summary>
-    /// Deactivates the object when a reverse tween has ended (an exit tween).
-    /// </summary>
-    public bool deactivateAfterReverse;
 
     private Coroutine tween;
     private float loopTime;
@@ -71,11 +67,6 @@ public class Tweener : MonoBehaviour
 
         Apply(reverse || pingPong ? 0f : 1f);
         tween = null;
-
-        if (reverse && deactivateAfterReverse)
-        {
-            gameObject.SetActive(false);
-        }
     }
 
     // 0 to 1 and back to 0 every 2 units of t.
