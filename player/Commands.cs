@@ -1,4 +1,4 @@
-// The player's finger: typed commands (wait, clock, call, aim, fire, touch, show, quit).
+// The player's finger: typed commands (wait, clock, call, aim, fire, touch, key, show, quit).
 using System;
 using System.Globalization;
 using System.IO;
@@ -39,6 +39,7 @@ namespace Player
                     }
                 case "fire": Input.Press(false); Host.Step(); break;
                 case "touch": Touch(arg); break;
+                case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg)); Host.Step(); break;
                 case "show": Show(); break;
                 case "quit": Host.Quit(); break;
                 default: output.WriteLine("unknown command: " + parts[0]); break;
@@ -104,10 +105,19 @@ namespace Player
             sb.AppendLine("scene: " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
             var menus = UnityEngine.Object.FindObjectsOfType<MenuEventListener>().Where(Visible).Select(m => m.menuID);
             sb.AppendLine("menus: " + string.Join(", ", menus));
-            foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
-                if (text.enabled && !string.IsNullOrEmpty(text.text) && Visible(text.transform))
-                    sb.AppendLine("  " + PathOf(text.transform) + ": " + text.text.Replace("\n", "\\n"));
+            foreach (var root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null))
+                ShowTexts(root, sb);
             output.Write(sb.ToString());
+        }
+
+        /// <summary>The texts in hierarchy order, as they stand on screen.</summary>
+        static void ShowTexts(Transform t, StringBuilder sb)
+        {
+            if (!t.gameObject.activeInHierarchy) return;
+            var text = t.GetComponent<Text>();
+            if (text && text.enabled && !string.IsNullOrEmpty(text.text) && Visible(t))
+                sb.AppendLine("  " + PathOf(t) + ": " + text.text.Replace("\n", "\\n"));
+            foreach (Transform child in t) ShowTexts(child, sb);
         }
 
         static bool Visible(MenuEventListener m)

@@ -75,7 +75,7 @@ public class AndroidBackButtonManager : MonoBehaviour {
     private void Update() {
         if (Input.GetKeyDown(KeyCode.Escape)) {
             // do nothing when back button is pressed while a dialog menu is active or AndroidBackButtonManager is paused
-            if ( pausedByInhibitor || DialogMenu.Instance.dialogState == DialogState.Active ) {
+            if ( pausedByInhibitor || DialogMenu.Instance && DialogMenu.Instance.dialogState == DialogState.Active ) {
                 // Both cases swallow the press with an error sound, before any handler or scene
                 // logic runs.
                 AudioManager.Instance.Play( "event:/UI/Error" );

@@ -85,6 +85,7 @@ using UnityEngine;
         if (isUnlocked)
         {
             featureRoot.SetActive(true);
+            featureSub.SetActive(false);
         }
         else
         {

@@ -41,6 +41,7 @@ public class TransitionManager : MonoBehaviour
 
     public void TransitionOut(string scene)
     {
+        Time.timeScale = 1f;
         lastLoadedScene = SceneManager.GetActiveScene().name;
         SceneManager.LoadScene(scene);
     }

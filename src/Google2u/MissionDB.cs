@@ -17,10 +17,16 @@ namespace Google2u
 		{
 			Null = 0,
 			Scouting = 1,
+			Rescue = 2,
+			Salvage = 3,
+			DeepRecon = 4,
 		}
 		public string[] rowNames = {
 			"Null",
-			"Scouting"
+			"Scouting",
+			"Rescue",
+			"Salvage",
+			"DeepRecon"
 		};
 
 		public List<MissionDBRow> Rows = new List<MissionDBRow>();
@@ -45,6 +51,39 @@ namespace Google2u
 						));
 			Rows.Add(new MissionDBRow ( "Scouting"	// ID=Scouting
 										, "Scouting Run"		//English 
+										, string.Empty		//Japanese 
+										, string.Empty		//German 
+										, string.Empty		//Spanish 
+										, string.Empty		//Chinese 
+										, string.Empty		//Italian 
+										, string.Empty		//French 
+										, string.Empty		//Korean 
+										, string.Empty		//Portuguese 
+						));
+			Rows.Add(new MissionDBRow ( "Rescue"	// ID=Rescue
+										, "Rescue Party"		//English 
+										, string.Empty		//Japanese 
+										, string.Empty		//German 
+										, string.Empty		//Spanish 
+										, string.Empty		//Chinese 
+										, string.Empty		//Italian 
+										, string.Empty		//French 
+										, string.Empty		//Korean 
+										, string.Empty		//Portuguese 
+						));
+			Rows.Add(new MissionDBRow ( "Salvage"	// ID=Salvage
+										, "Salvage Sweep"		//English 
+										, string.Empty		//Japanese 
+										, string.Empty		//German 
+										, string.Empty		//Spanish 
+										, string.Empty		//Chinese 
+										, string.Empty		//Italian 
+										, string.Empty		//French 
+										, string.Empty		//Korean 
+										, string.Empty		//Portuguese 
+						));
+			Rows.Add(new MissionDBRow ( "DeepRecon"	// ID=DeepRecon
+										, "Deep Recon"		//English 
 										, string.Empty		//Japanese 
 										, string.Empty		//German 
 										, string.Empty		//Spanish 

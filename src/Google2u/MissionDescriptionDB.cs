@@ -17,10 +17,16 @@ namespace Google2u
 		{
 			Null = 0,
 			Scouting = 1,
+			Rescue = 2,
+			Salvage = 3,
+			DeepRecon = 4,
 		}
 		public string[] rowNames = {
 			"Null",
-			"Scouting"
+			"Scouting",
+			"Rescue",
+			"Salvage",
+			"DeepRecon"
 		};
 
 		public List<MissionDescriptionDBRow> Rows = new List<MissionDescriptionDBRow>();
@@ -45,6 +51,39 @@ namespace Google2u
 						));
 			Rows.Add(new MissionDescriptionDBRow ( "Scouting"	// ID=Scouting
 										, "Scout the hills around the base and report back."		//English 
+										, string.Empty		//Japanese 
+										, string.Empty		//German 
+										, string.Empty		//Spanish 
+										, string.Empty		//Chinese 
+										, string.Empty		//Italian 
+										, string.Empty		//French 
+										, string.Empty		//Korean 
+										, string.Empty		//Portuguese 
+						));
+			Rows.Add(new MissionDescriptionDBRow ( "Rescue"	// ID=Rescue
+										, "Bring a lost patrol safely home."		//English 
+										, string.Empty		//Japanese 
+										, string.Empty		//German 
+										, string.Empty		//Spanish 
+										, string.Empty		//Chinese 
+										, string.Empty		//Italian 
+										, string.Empty		//French 
+										, string.Empty		//Korean 
+										, string.Empty		//Portuguese 
+						));
+			Rows.Add(new MissionDescriptionDBRow ( "Salvage"	// ID=Salvage
+										, "Gather scrap from the old battlefield."		//English 
+										, string.Empty		//Japanese 
+										, string.Empty		//German 
+										, string.Empty		//Spanish 
+										, string.Empty		//Chinese 
+										, string.Empty		//Italian 
+										, string.Empty		//French 
+										, string.Empty		//Korean 
+										, string.Empty		//Portuguese 
+						));
+			Rows.Add(new MissionDescriptionDBRow ( "DeepRecon"	// ID=DeepRecon
+										, "Map the caves beyond the border."		//English 
 										, string.Empty		//Japanese 
 										, string.Empty		//German 
 										, string.Empty		//Spanish 

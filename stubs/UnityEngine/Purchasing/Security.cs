@@ -33,3 +33,10 @@ namespace UnityEngine.Purchasing.Security
         }
     }
 }
+
+namespace UnityEngine.Purchasing.Security
+{
+    // Unity IAP's generated key classes: there are no store keys here.
+    public static class GooglePlayTangle { public static byte[] Data() { return new byte[0]; } }
+    public static class AppleTangle { public static byte[] Data() { return new byte[0]; } }
+}

@@ -1,0 +1,63 @@
+using Xunit;
+
+namespace Tests
+{
+    public class DialogTests
+    {
+        /// <summary>The first tap finishes the typing of a line, the second moves on.</summary>
+        const string Next = "call DialogRenderer.Interact; call DialogRenderer.Interact";
+        const string NewPlayerToIntro = "wait 2; call Preloader.PlayAsGuest; call GenericPromptManager.RespondYes; wait 3";
+
+        [Fact]
+        public void IntroStepsThroughItsScreensAndLeadsToTheFirstLevel()
+        {
+            using (var run = new GameRun())
+            {
+                const string next = "call IntroStoryController.LoadNextScene; wait 0.5";
+                string output = run.Play(NewPlayerToIntro + "; show; " + next + "; show; call IntroStoryController.LoadPreviousScene; wait 0.5; show; "
+                    + next + "; " + next + "; " + next + "; show");
+                int at = 0;
+                foreach (string step in new[] { "Story0: Far out in space", "LoadNextScene", "Story1: Enemies hid", "LoadPreviousScene",
+                    "Story0: Far out in space", "Story1", "Story2: Buddy took his war pod", "Loading C0L0" })
+                    Assert.True((at = output.IndexOf(step, at)) >= 0, step);
+                Assert.Contains("scene: Game", GameRun.After(output, "show"));
+
+                output = run.Play("wait 3; show; call IntroStoryController.Skip; wait 1; show");
+                Assert.Contains("scene: Intro", output);
+                Assert.Contains("scene: Game", GameRun.After(output, "show"));
+            }
+        }
+
+        [Fact]
+        public void SkipTutorialInTheMenuSetsTheTeamAndLoadsTheNextLevel()
+        {
+            using (var run = new GameRun().Seed(p => p.progress = 1))
+            {
+                string output = run.Play(GameRun.ToHub + "; call DialogRenderer.SkipTutorial; wait 1; show");
+                Assert.Contains("Using Level Data : C0L1", output);
+                Assert.Contains("Saving Trigger at index :1", output);
+                string end = GameRun.After(output, "show");
+                Assert.Contains("scene: Game", end);
+                Assert.Contains("chapterNameLabel: PUFF PLAINS 2", end);
+                Assert.Contains("healthAmountText: 220 / 220", end);
+            }
+        }
+
+        [Fact]
+        public void MenuDialogStartedByItsTriggerRunsAndEnds()
+        {
+            using (var run = new GameRun().Seed(p => p.progress = 1))
+            {
+                string output = run.Play(GameRun.ToHub + "; show; " + Next + "; wait 3; show; " + Next + "; " + Next + "; show");
+                Assert.Contains("menus: MainHubMenu, NavigationMenu, DialogMenu", output);
+                Assert.Contains("DialogMenu/bottom/bottomDialogGroup/DialogRenderer(Clone)/nameLabel: CHLOE", output);
+                Assert.Contains("dialogLabel: Then fly with us. Two pods hit harder than one.", output);
+                string end = GameRun.After(output, "show");
+                Assert.Contains("Saving Trigger at index :1", output);
+                Assert.Contains("menus: MainHubMenu, NavigationMenu\n", end);
+                Assert.DoesNotContain("DialogMenu/", end);
+                Assert.DoesNotContain("DialogMenu", run.Play(GameRun.ToHub + "; show"));
+            }
+        }
+    }
+}
