@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -61,13 +62,12 @@ namespace Player
 
         void Call(string arg)
         {
-            string[] parts = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            string target = parts[0];
-            string[] args = parts.Skip(1).ToArray();
-            int dot = target.LastIndexOf('.');
-            string typeName = target.Substring(0, dot), method = target.Substring(dot + 1), objectName = null;
-            int slash = typeName.LastIndexOf('/');
-            if (slash >= 0) { objectName = typeName.Substring(0, slash); typeName = typeName.Substring(slash + 1); }
+            // [object name, which may hold spaces, then /]Type.Method [args]
+            var match = Regex.Match(arg, @"^(?:(?<obj>.+?)/)?(?<type>\w+)\.(?<method>\w+)(?:\s+(?<args>.*))?$");
+            if (!match.Success) { output.WriteLine("call what? " + arg); return; }
+            string typeName = match.Groups["type"].Value, method = match.Groups["method"].Value;
+            string objectName = match.Groups["obj"].Success ? match.Groups["obj"].Value : null;
+            string[] args = match.Groups["args"].Value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             var component = UnityEngine.Object.FindObjectsOfType<Component>()
                 .FirstOrDefault(c => c.GetType().Name == typeName && (objectName == null || c.gameObject.name == objectName)
                     && (!(c is Behaviour b) || b.enabled));

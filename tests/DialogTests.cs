@@ -13,9 +13,9 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                const string next = "call IntroStoryController.LoadNextScene; wait 0.5";
-                string output = run.Play(NewPlayerToIntro + "; show; " + next + "; show; call IntroStoryController.LoadPreviousScene; wait 0.5; show; "
-                    + next + "; " + next + "; " + next + "; show");
+                const string next = "call IntroStoryController.LoadNextScene; wait 0.5; show";
+                string output = run.Play(NewPlayerToIntro + "; show; " + next + "; call IntroStoryController.LoadPreviousScene; wait 0.5; show; "
+                    + next + "; " + next + "; " + next);
                 int at = 0;
                 foreach (string step in new[] { "Story0: Far out in space", "LoadNextScene", "Story1: Enemies hid", "LoadPreviousScene",
                     "Story0: Far out in space", "Story1", "Story2: Buddy took his war pod", "Loading C0L0" })
@@ -25,6 +25,26 @@ namespace Tests
                 output = run.Play("wait 3; show; call IntroStoryController.Skip; wait 1; show");
                 Assert.Contains("scene: Intro", output);
                 Assert.Contains("scene: Game", GameRun.After(output, "show"));
+            }
+        }
+
+        [Fact]
+        public void FirstLevelTutorialTakesTapsAChoiceAndTheAwaitedActionThenSavesItsTrigger()
+        {
+            using (var run = new GameRun())
+            {
+                string output = run.Play(NewPlayerToIntro + "; call IntroStoryController.Skip; wait 8; show; " + Next + "; wait 3; show; " + Next
+                    + "; show; call DialogMenu.SecondResponse; wait 3; show; " + Next + "; wait 3; show; "
+                    + "aim 0 6; call PlayerCursor.OnPointerDown null; wait 0.5; fire; wait 10; show; " + Next + "; show");
+                int at = 0;
+                foreach (string step in new[] { "scene: Game", "menus: DialogMenu", "nameLabel: BUDDY", "dialogLabel: Enemies ahead!",
+                    "dialogLabel: Drag to aim, then let go to fire.", "firstResponseLabel: Got it!", "secondResponseLabel: Tell me more",
+                    "call DialogMenu.SecondResponse", "dialogLabel: Every hit breaks a block", "StatementRenderer(Clone)/dialogLabel: Aim at the blocks and enemies, then fire!",
+                    "> fire", "dialogLabel: Nice shot!", "Saving Trigger at index :0" })
+                    Assert.True((at = output.IndexOf(step, at)) >= 0, step);
+                string end = GameRun.After(output, "show");
+                Assert.Contains("scene: Game\nmenus: \n", end);
+                Assert.DoesNotContain("DialogMenu/", end);
             }
         }
 

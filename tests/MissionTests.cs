@@ -10,7 +10,7 @@ namespace Tests
         static GameRun Run(int crystals, params string[] missions)
         {
             var heroes = new EntityDataList { pList = new List<Entity>() };
-            foreach (var name in new[] { "Buddy", "Chloe", "Sparky", "Cluck", "Hurg", "Scorch" })
+            foreach (var name in new[] { "Buddy", "Chloe", "Sparky", "Cluck", "Hurg", "Scorch", "Boaris" })
                 heroes.pList.Add(new Entity { name = name, level = 1, quantity = 0, unlocked = true });
             var party = new PartyData { party0 = new List<string> { "EMPTYSLOT0", "Buddy", "EMPTYSLOT2" }, heroesInMissionsList = new List<ActiveMissionHeroData>(), activeMissionsList = new List<ActiveMissionData>() };
             party.party1 = party.party2 = party.party0;
@@ -27,7 +27,7 @@ namespace Tests
         [Fact]
         public void Scratch()
         {
-            var run = Run(50, "2 120 60 Hurg Scorch Chloe");
+            var run = Run(50, "2 120 60 Hurg Scorch Boaris");
             System.IO.File.WriteAllText("/tmp/mscratch/dir", run.DataDir);
         }
     }

@@ -96,13 +96,14 @@ namespace Tests
         }
 
         [Fact]
-        public void EventButtonOpensTheEventMenuItsLevelSetupAndShop()
+        public void EventButtonOpensTheEventMenuItsShopAndALevelThatSpendsSpecialStamina()
         {
             using (var run = new GameRun().Seed(p => p.progress = 6))
             {
                 string output = run.Play(GameRun.ToHub + "; call SpecialEventButton.ShowSpecialEventMenu; wait 1; show"
                     + "; call SpecialEventEpisodeNode.SelectLevel; wait 1; show; call EventCombatSetupManager.CloseEventCombatSetupMenu"
-                    + "; call ShopButton/Button.OnPointerClick null; wait 1; show");
+                    + "; call ShopButton/Button.OnPointerClick null; wait 1; show"
+                    + "; call EventShopManager.CloseEventShop; call SpecialEventEpisodeNode.SelectLevel; call EventCombatSetupManager.LoadLevel; wait 5; show");
                 string[] shows = output.Split("> show");
                 Assert.Contains("menus: MainHubMenu, NavigationMenu, EventMenu", shows[1]);
                 Assert.Contains("EventMenu/titleLabel: STICKY WEEK", shows[1]);
@@ -117,6 +118,9 @@ namespace Tests
                 Assert.Contains("EventCard 0/contentLabel: +500 Hex Coins", shows[3]);
                 Assert.Contains("EventCard 0/quantityLabel: 3 left", shows[3]);
                 Assert.Contains("EventCard 1/contentLabel: +20 Hex Crystals", shows[3]);
+                Assert.Contains("scene: Game", shows[4]);
+                Assert.Contains("CombatInfo/chapterNameLabel: STICKY WEEK 1", shows[4]);
+                Assert.Contains("specialStaminaText: 4/5", shows[4]);
             }
             using (var run = new GameRun().Seed(p => p.progress = 5))
                 Assert.DoesNotContain("SpecialEventButton", GameRun.After(run.Play(GameRun.ToHub + "; show"), "show"));
