@@ -17,7 +17,7 @@ namespace Player
             {
                 string name = type.ToString();
                 if (type >= SpawnType.Grunt) Register("Enemies/" + name, () => CombatTile<Enemy>(name, BlockType.ENEMY));
-                else if (type >= SpawnType.HealthBlock) Register("Blocks/" + name, () => CombatTile<SpecialBlock>(name, BlockType.SPECIAL));
+                else if (type >= SpawnType.HealthBlock) Register("Blocks/" + name, () => CombatSpecialBlock(name, type == SpawnType.ShiftyBlock ? BlockType.SHIFTY : BlockType.SPECIAL));
                 else Register("Blocks/" + name, () => CombatTile<Block>(name, BlockType.BLOCK));
             }
 

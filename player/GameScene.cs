@@ -63,7 +63,7 @@ namespace Player
             var effects = new GameObject[effectTypes.Length];
             for (int i = 0; i < effects.Length; i++) effects[i] = Prefabs.Child<Transform>(screenEffect.transform, effectTypes[i]).gameObject;
             Prefabs.Set(screenEffect, "screenEffects", effects);
-            new GameObject("DominanceManager").AddComponent<Dominance.DominanceManager>();
+            CombatExtras(canvas);
             Dialog(canvas);
         }
 

@@ -128,16 +128,16 @@ public class EndGameManager : MonoBehaviour
 					}
 
 
-					// Save event progress when clearing new stage
-					if(PlayerDataManager.Instance.GetEventProgress() == GameManager.Instance.GetCurrentLevelData().levelIndex)
-					{
-						PlayerDataManager.Instance.SaveEventProgress(1, Operation.Addition);
-					}
-
 					break;
 			}
 			
 			SaveReward();
+
+			// Save event progress when clearing new stage, after SaveReward has checked the first clear
+			if(GameManager.Instance.GetCurrentLevelData().levelType == LevelType.Event && PlayerDataManager.Instance.GetEventProgress() == GameManager.Instance.GetCurrentLevelData().levelIndex)
+			{
+				PlayerDataManager.Instance.SaveEventProgress(1, Operation.Addition);
+			}
 
 		}
 	}

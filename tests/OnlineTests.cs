@@ -96,6 +96,27 @@ namespace Tests
         }
 
         [Fact]
+        public void WinningANewEventLevelGivesItsFirstWinRewardAndEventLootForTheEventShop()
+        {
+            string fight = "";
+            for (int i = 0; i < 6; i++) fight += "; aim -2 9; call PlayerCursor.OnPointerDown null; wait 0.5; fire; wait 15";
+            using (var run = new GameRun().Seed(p => { p.progress = 6; p.crystals = 50; }))
+            {
+                string output = run.Play(GameRun.ToHub + "; call SpecialEventButton.ShowSpecialEventMenu; wait 1; call Episode (1)/SpecialEventEpisodeNode.SelectLevel"
+                    + "; call EventCombatSetupManager.LoadLevel; wait 8; call DialogRenderer.SkipTutorial; wait 2" + fight
+                    + "; call RewardManager.ShowRewardMenu; call RewardManager.OpenChest; wait 3; show; call RewardManager.CloseMenu; wait 3"
+                    + "; call SpecialEventButton.ShowSpecialEventMenu; wait 1; call ShopButton/Button.OnPointerClick null; wait 1"
+                    + "; call EventCard 0/Purchasable.TryToBuy; wait 1; call PurchaseMenuManager.Purchase; wait 1; show");
+                string won = GameRun.After(output.Substring(0, output.IndexOf("> call RewardManager.CloseMenu")), "show");
+                Assert.Contains("crystalText: 70", won);
+                Assert.Contains("rewardNameLabel: STICKY STUFF", won);
+                string bought = GameRun.After(output, "show");
+                Assert.Contains("goldText: 1000", bought);
+                Assert.Contains("EventCard 0/quantityLabel: 2 left", bought);
+            }
+        }
+
+        [Fact]
         public void EventButtonOpensTheEventMenuItsShopAndALevelThatSpendsSpecialStamina()
         {
             using (var run = new GameRun().Seed(p => p.progress = 6))

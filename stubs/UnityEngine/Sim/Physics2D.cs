@@ -6,6 +6,8 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
+        static Collider2D() { Host.FrameEnded += Triggers.Step; }
+
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
 
