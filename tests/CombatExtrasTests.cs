@@ -52,14 +52,14 @@ namespace Tests
         [Fact]
         public void QuickLootOnAThreeStarLevelGrantsRewardsThenCoolsDown()
         {
-            using (var run = Team(p => p.chapterStars = new List<ChapterStars> { new ChapterStars { levelStarsCount = new List<int> { 3 } } })))
+            using (var run = Team(p => p.chapterStars = new List<ChapterStars> { new ChapterStars { levelStarsCount = new List<int> { 3 } } }))
             {
                 string output = run.Play(GameRun.ToHub + "; call MenuButton.ShowMenu LevelSelectMenu; wait 1; call ChapterNode.OnSelectChapter; wait 0.5; call Episode0/EpisodeNode.SelectLevel; wait 1.5; "
                     + "call CombatSetupManager.QuickLoot; wait 1; show; call RewardManager.OpenChest; wait 3; call RewardManager.CloseMenu; wait 2; "
                     + "call Episode0/EpisodeNode.SelectLevel; wait 1.5; call CombatSetupManager.QuickLoot; wait 1; show");
                 string[] shows = output.Split("> show");
-                Assert.Contains("RewardManager", shows[1].Split('\n')[2]);
-                Assert.Contains("hexCoinQuantityLabel: ", shows[1]);
+                Assert.Matches("menus: .*RewardManager", shows[1]);
+                Assert.Matches("goldText: [67]00\n", shows[1]);
                 Assert.Contains("bodyText: Quick loot time is cooling down", shows[2]);
                 Assert.Matches("quickLootCooldownLabel: 05:59:\\d\\d", shows[2]);
             }

@@ -52,6 +52,7 @@ namespace Tests
             };
             info.Environment["GAME_DATA_DIR"] = DataDir;
             info.Environment["GAME_OFFLINE"] = offline ? "1" : "0";
+            info.Environment["GAME_SEED"] = "1";
             using (var p = Process.Start(info))
             {
                 var err = p.StandardError.ReadToEndAsync();

@@ -3,7 +3,8 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static readonly System.Random rng = new System.Random();
+        // GAME_SEED makes a run repeatable (the tests set it); otherwise every run differs, as in Unity.
+        static readonly System.Random rng = int.TryParse(System.Environment.GetEnvironmentVariable("GAME_SEED"), out int seed) ? new System.Random(seed) : new System.Random();
 
         public static int Range(int minInclusive, int maxExclusive) => maxExclusive > minInclusive ? rng.Next(minInclusive, maxExclusive) : minInclusive;
 
