@@ -90,6 +90,10 @@ namespace Player
             Register("SpecialActions/KeyBlockAction", () => Special<KeyBlockAction>(ActionIntent.NONE, false).gameObject);
             Register("SpecialActions/ShiftyBlockAction", () => Special<ShiftyBlockAction>(ActionIntent.NONE, false).gameObject);
 
+            // Key and shield blocks, spawned by a level's spawn data (SpawnType KeyBlock, ShieldBlock).
+            Register("Blocks/KeyBlock", () => CombatSpecialBlock("KeyBlock", BlockType.SPECIAL));
+            Register("Blocks/ShieldBlock", () => CombatSpecialBlock("ShieldBlock", BlockType.SPECIAL));
+
             Register("DominanceBonus/FullHealBonus", () => Bonus<FullHealBonus>(ActionIntent.HEAL).gameObject);
             Register("DominanceBonus/FullEnergyBonus", () => Bonus<FullEnergyBonus>(ActionIntent.ENERGYBOOST).gameObject);
         }
@@ -179,6 +183,9 @@ namespace Player
             var feedbackPanel = CombatField<GameObject>(shop, "feedbackPanel").transform;
             CombatField<Text>(shop, "feedbackBonusEffectsLabel").transform.SetParent(feedbackPanel, false);
             Label(Prefabs.Child<Button>(feedbackPanel, "ActivateButton").transform, "Label", "ACTIVATE");
+
+            // The leaderboard that takes the endless score (SubmitScore) and that the endless results open.
+            Leaderboard(canvas);
         }
     }
 }

@@ -889,7 +889,7 @@ public class SpawnManager : MonoBehaviour
 
     private void SpawnShiftyBlock()
     {
-        for(int i = 0; i < shiftyBlockList.Count; i++)
+        for(int i = shiftyBlockList.Count - 1; i >= 0; i--)
         {
             shiftyBlockList[i].GetComponent<TileCharacter>().Despawn();
         }

@@ -7,5 +7,6 @@ public enum SpawnType
 {
     RedBlock, GreenBlock, BlueBlock, YellowBlock, PurpleBlock,
     HealthBlock, BoomBlock, EnergyBlock, BeamBlock, ShiftyBlock,
-    Grunt, Brute, Boss
+    Grunt, Brute, Boss,
+    KeyBlock, ShieldBlock
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -8,25 +10,68 @@ namespace Tests
     {
         const string Turn = "aim -2 9; call PlayerCursor.OnPointerDown null; wait 0.5; fire; wait 15";
 
-        /// <summary>A player with the event open (progress 6) and Chloe, Buddy and Sparky in the party.</summary>
-        static GameRun Team(Action<PlayerData> change = null)
+        /// <summary>A player with the event open (progress 6) and Chloe, Buddy and Sparky (or the heroes given) in the party.</summary>
+        static GameRun Team(Action<PlayerData> change = null, params string[] heroes)
         {
-            var party = new List<string> { "Chloe", "Buddy", "Sparky" };
+            var party = new List<string>(heroes.Length > 0 ? heroes : new[] { "Chloe", "Buddy", "Sparky" });
             return new GameRun().Seed(p => { p.progress = 6; p.stamina = 30; change?.Invoke(p); })
                 .Save("PartySaveData", new PartyData { party0 = party, party1 = party, party2 = party });
         }
 
         [Fact]
-        public void SpecialBlocksRunTheirActionsAndAChargedSuperFires()
+        public void SpecialBlocksRunTheirActions()
         {
+            // Each level holds one kind of special block around a boss, so any block a shot breaks is of that kind.
             using (var run = Team())
             {
-                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/SpecialBlocks; wait 10; call Super1/SuperButton.ActivateSuper; wait 0.5; show; "
-                    + "call GenericPromptManager.RespondYes; " + Turn + "; call Super0/SuperButton.ActivateSuper; wait 4; show");
-                Assert.Contains("bodyText: Buddy cannot use a super right now.", GameRun.After(output, "call Super1"));
-                Assert.Matches("Beam Row : \\d\n", output);
-                Assert.Contains(" BOOM", output);
-                Assert.Contains("SuperAnnouncer/announcementText: HEAL", GameRun.After(output, "show"));
+                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/SpecialBlocks; wait 10; " + Turn
+                    + "; call DialogMenu.LoadLevel LevelData/ShieldBlocks; wait 10; " + Turn + "; show; call DialogMenu.LoadLevel LevelData/KeyBlocks; wait 10; " + Turn);
+                Assert.Matches("Beam Row : \\d\nBeamBlock BOOM\n", output);
+                Assert.Contains("EffectsPool/Shield/shieldValueLabel: 100", GameRun.After(output, "show"));
+                var saved = JsonUtility.FromJson<PlayerData>(Decrypt.DecryptString(File.ReadAllText(Path.Combine(run.DataDir, "PlayerSaveData"))));
+                Assert.True(saved.keys > 0);
+            }
+        }
+
+        [Fact]
+        public void SupersFireWhenChargedElseThePromptsTellWhy()
+        {
+            // Energy blocks only: the first block each pod breaks charges its super. Chloe heals, Sparky's shockwave hits the boss.
+            using (var run = Team())
+            {
+                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/EnergyBlocks; wait 1.5; call Super1/SuperButton.ActivateSuper; wait 0.5; show; "
+                    + "call GenericPromptManager.RespondYes; wait 8; call Super1/SuperButton.ActivateSuper; wait 0.5; show; call GenericPromptManager.RespondYes; "
+                    + Turn + "; " + Turn + "; " + Turn + "; show; call Super0/SuperButton.ActivateSuper; wait 4; show; call Super2/SuperButton.ActivateSuper; wait 4; show");
+                string[] shows = output.Split("> show");
+                Assert.Contains("bodyText: There is no target to hit!", shows[1]);
+                Assert.Contains("bodyText: Buddy cannot use a super right now.", shows[2]);
+                Assert.Contains("healthAmountText: 204 / 384", shows[3]);
+                Assert.Contains("announcementText: HEAL", shows[4]);
+                Assert.Contains("healthAmountText: 244 / 384", shows[4]);
+                Assert.Contains("announcementText: SHOCKWAVE", shows[5]);
+                Assert.Matches("EnemyHealthBar/healthText: 3\\d\\d\n", shows[5]);
+            }
+        }
+
+        [Fact]
+        public void AbilitiesApplyAtBattleStartUnderHalfHealthAndOnRewards()
+        {
+            // Hurg is a tough guy, Buddy a cheerleader (+20 % health), Cluck a looter (+25 % coins).
+            using (var run = Team(null, "Hurg", "Buddy", "Cluck"))
+            {
+                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/EnergyBlocks; wait 10; show; "
+                    + string.Join("; ", System.Linq.Enumerable.Repeat(Turn, 6)) + "; show");
+                string[] shows = output.Split("> show");
+                Assert.Contains("healthAmountText: 420 / 420", shows[1]);
+                Assert.Contains("Abilities/AbilityNode(Clone)/label: Cheerleader", shows[1]);
+                Assert.DoesNotContain("Tough Guy", shows[1]);
+                Assert.Matches("healthAmountText: \\d+ / 420", shows[2]);
+                Assert.Contains("Abilities/AbilityNode(Clone)/label: Tough Guy", shows[2]);
+
+                output = run.Play(GameRun.ToHub + "; call MenuButton.ShowMenu LevelSelectMenu; wait 1; call ChapterNode.OnSelectChapter; wait 0.5; call Episode0/EpisodeNode.SelectLevel; wait 0.5; "
+                    + "call CombatSetupManager.LoadLevel; wait 10; " + string.Join("; ", System.Linq.Enumerable.Repeat(Turn, 4)) + "; wait 0.1; call RewardManager.ShowRewardMenu; call RewardManager.OpenChest; wait 3; show");
+                Assert.Contains("Abilities/AbilityNode(Clone)/label: Looter", GameRun.After(output, "show"));
+                Assert.Contains("hexCoinQuantityLabel: 125", GameRun.After(output, "show"));
             }
         }
 
@@ -36,7 +81,8 @@ namespace Tests
             using (var run = Team())
             {
                 string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/Endless; wait 10; show; " + Turn + "; " + Turn + "; " + Turn + "; show; "
-                    + "call DominanceShop.ShowDominanceShop; wait 1; call Item0/DominanceShopItem.Select; show; call DominanceShop.Purchase; wait 1; show; call DominanceShop.ActivateBonus; wait 3");
+                    + "call DominanceShop.ShowDominanceShop; wait 1; call Item0/DominanceShopItem.Select; show; call DominanceShop.Purchase; wait 1; show; call DominanceShop.ActivateBonus; wait 3; "
+                    + string.Join("; ", System.Linq.Enumerable.Repeat(Turn, 14)) + "; show");
                 string[] shows = output.Split("> show");
                 Assert.Contains("dangerLevelText: DANGER LEVEL 1", shows[1]);
                 Assert.Contains("CombatInfo/waveLabel: SCORE : 0", shows[1]);
@@ -45,7 +91,30 @@ namespace Tests
                 Assert.Contains("menus: DominanceShop", shows[3]);
                 Assert.Matches("shopPanel/infoLabel: .+\n", shows[3]);
                 Assert.Matches("shopPanel/Item0/costLabel: \\d+", shows[3]);
-                Assert.True(shows[4].Contains("feedbackPanel/feedbackBonusEffectsLabel:") || shows[4].Contains("bodyText: Not enough SHIFTY COINS!"));
+                Assert.Contains("feedbackPanel/feedbackBonusEffectsLabel:", shows[4]);
+                Assert.Contains("Activating Bonus:", output);
+                // Defeat: the results show the score and, with no earlier high score, the same as the high score kept on the server.
+                string score = System.Text.RegularExpressions.Regex.Match(shows[5], "currentScoreLabel: (\\d+)").Groups[1].Value;
+                Assert.Contains("menus: EndlessResultsMenu", shows[5]);
+                Assert.Contains("highScoreLabel: " + score + "\n", shows[5]);
+                Assert.Contains("\"Dominance\": " + score, File.ReadAllText(Path.Combine(run.DataDir, "playfab", "server.json")));
+            }
+        }
+
+        [Fact]
+        public void EndlessResultsOfACheaterReadTheCheaterHighScore()
+        {
+            using (var run = Team())
+            {
+                Directory.CreateDirectory(Path.Combine(run.DataDir, "playfab"));
+                File.WriteAllText(Path.Combine(run.DataDir, "playfab", "device-id"), "device");
+                File.WriteAllText(Path.Combine(run.DataDir, "playfab", "server.json"), Newtonsoft.Json.JsonConvert.SerializeObject(new
+                {
+                    Accounts = new { device = "ME" },
+                    Users = new { ME = new { ReadOnlyData = new { Cheater = "1" }, Statistics = new { Dominance = 5, DominanceCheater = 99999 } } },
+                }));
+                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/Endless; wait 10; " + string.Join("; ", System.Linq.Enumerable.Repeat(Turn, 14)) + "; show");
+                Assert.Contains("EndlessResultsMenu/highScoreLabel: 99999\n", GameRun.After(output, "show"));
             }
         }
 

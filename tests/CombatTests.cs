@@ -72,7 +72,7 @@ namespace Tests
                     + "call RewardManager.ShowRewardMenu; call RewardManager.OpenChest; wait 3; show; call RewardManager.CloseMenu; wait 2; show");
                 string start = Between(output, "show", "call DialogRenderer.SkipTutorial");
                 Assert.Contains("waveLabel: WAVE 1 ( EASY )", start);
-                Assert.Contains("healthAmountText: 120 / 120", start);
+                Assert.Contains("healthAmountText: 144 / 144", start);
                 Assert.Contains("EnemyHealthBar/healthText: 20", start);
                 Assert.Contains("SplashHoming", output);
                 Assert.Contains("Reporting wave 2", output);
@@ -97,10 +97,10 @@ namespace Tests
             {
                 string output = run.Play(Deploy(2) + "; " + Turn + "; show; call GenericPromptManager.RespondYes; wait 3; show");
                 string prompt = Between(output, "wait 15", "call GenericPromptManager.RespondYes");
-                Assert.Contains("healthAmountText: 0 / 120", prompt);
+                Assert.Contains("healthAmountText: 0 / 144", prompt);
                 Assert.Contains("bodyText: Revive your team for 100 Hex Crystals?", prompt);
                 string revived = GameRun.After(output, "show");
-                Assert.Contains("healthAmountText: 120 / 120", revived);
+                Assert.Contains("healthAmountText: 144 / 144", revived);
                 Assert.Contains("crystalText: 100", revived);
             }
             using (var run = new GameRun().Seed(p => p.progress = 3))

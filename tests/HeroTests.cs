@@ -159,7 +159,7 @@ namespace Tests
                 // The next launch's hub and combat use the saved party (Chloe level 3: 120 HP, Buddy level 2: 132 HP).
                 string next = run.Play(GameRun.ToHub + "; show; call TransitionManager.TransitionOut Game; wait 6; show");
                 Assert.Contains(Team + "TeamCard (2)/mainRoot/levelLabel: Level 3", next);
-                Assert.Contains("healthAmountText: 252 / 252", GameRun.After(next, "show"));
+                Assert.Contains("healthAmountText: 302 / 302", GameRun.After(next, "show"));
                 Assert.Contains("AbilityNode(Clone)/label: Maintenance", GameRun.After(next, "show"));
             }
         }
