@@ -156,11 +156,11 @@ namespace Player
             for (int i = 0; i < 3; i++) canvas.Find("SuperMeters/Super" + i).gameObject.AddComponent<SuperButton>().buttonID = i;
 
             var dominance = new GameObject("DominanceManager").AddComponent<Dominance.DominanceManager>();
-            var shiftyButton = CombatField<GameObject>(dominance, "shiftyButton");
+            var shiftyButton = Prefabs.Field<GameObject>(dominance, "shiftyButton");
             Label(shiftyButton.transform, "Label", "SHIFTY SHOP");
-            CombatField<Text>(dominance, "shiftyCoinsLabel").transform.SetParent(shiftyButton.transform, false);
+            Prefabs.Field<Text>(dominance, "shiftyCoinsLabel").transform.SetParent(shiftyButton.transform, false);
             shiftyButton.SetActive(false);
-            var banner = CombatField<GameObject>(dominance, "newItemsBanner");
+            var banner = Prefabs.Field<GameObject>(dominance, "newItemsBanner");
             Label(banner.transform, "Label", "NEW ITEMS");
             banner.SetActive(false);
             var proxy = Prefabs.Child<CombatCharacter>(dominance.transform, "ProxyCaster");
@@ -172,7 +172,7 @@ namespace Player
             var bonuses = Enum.GetNames(typeof(Dominance.Bonus));
             shop.bonusIcons = new Sprite[bonuses.Length];
             for (int i = 0; i < bonuses.Length; i++) shop.bonusIcons[i] = Resources.Load<Sprite>("DominanceIcons/" + bonuses[i]);
-            var shopPanel = CombatField<GameObject>(shop, "shopPanel").transform;
+            var shopPanel = Prefabs.Field<GameObject>(shop, "shopPanel").transform;
             shop.shiftyCoinQuantityLabel.transform.SetParent(shopPanel, false);
             shop.infoLabel.transform.SetParent(shopPanel, false);
             var items = new Dominance.DominanceShopItem[3];
@@ -180,8 +180,8 @@ namespace Player
             Prefabs.Set(shop, "items", items);
             Label(shop.purchaseButton.transform, "Label", "BUY");
             shop.purchaseButton.transform.SetParent(shopPanel, false);
-            var feedbackPanel = CombatField<GameObject>(shop, "feedbackPanel").transform;
-            CombatField<Text>(shop, "feedbackBonusEffectsLabel").transform.SetParent(feedbackPanel, false);
+            var feedbackPanel = Prefabs.Field<GameObject>(shop, "feedbackPanel").transform;
+            Prefabs.Field<Text>(shop, "feedbackBonusEffectsLabel").transform.SetParent(feedbackPanel, false);
             Label(Prefabs.Child<Button>(feedbackPanel, "ActivateButton").transform, "Label", "ACTIVATE");
 
             // The leaderboard that takes the endless score (SubmitScore) and that the endless results open.

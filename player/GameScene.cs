@@ -95,7 +95,7 @@ namespace Player
             controller.lineDotEmitter = line;
 
             var targeter = Prefabs.Child<Targeter>(canvas, "Targeter");
-            CombatField<Transform>(targeter, "targetCursor").gameObject.SetActive(false);
+            Prefabs.Field<Transform>(targeter, "targetCursor").gameObject.SetActive(false);
         }
 
         static void CombatHud(Transform canvas)
@@ -199,16 +199,6 @@ namespace Player
             RewardMenu(canvas);
             var levelUp = Prefabs.Menu(canvas, nameof(LevelUpManager)).gameObject.AddComponent<LevelUpManager>();
             levelUp.playerResourcesRenderer = PlayerDataManager.Instance ? PlayerDataManager.Instance.playerResourcesRenderer : null;
-        }
-
-        static T CombatField<T>(object target, string field)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-                if (f != null) return (T)f.GetValue(target);
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
         }
     }
 }

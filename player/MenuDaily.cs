@@ -1,7 +1,6 @@
 // The hub's daily parts (daily login track, daily tasks, free gift, ad coins), the Menu's reward menu, and their persistent managers.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,7 +20,7 @@ namespace Player
 
             var taskButton = Prefabs.Child<Button>(hub, "DailyTaskButton").gameObject.AddComponent<DailyTaskButton>();
             Label(taskButton.transform, "Label", "DAILY TASKS");
-            Label(Field<GameObject>(taskButton, "newTaskPanel").transform, "Label", "NEW");
+            Label(Prefabs.Field<GameObject>(taskButton, "newTaskPanel").transform, "Label", "NEW");
 
             Label(Prefabs.Child<Button>(hub, "DailyRewardsButton").gameObject.AddComponent<MenuButton>().transform, "Label", "DAILY REWARDS");
             DailyRewardsMenu(canvas);
@@ -33,14 +32,14 @@ namespace Player
         {
             var menu = Prefabs.Menu(canvas, "DailyRewardsMenu");
             var manager = menu.gameObject.AddComponent<DailyRewardsManager>();
-            Label(Field<GameObject>(manager, "claimButtonFlash").transform, "Label", "CLAIM");
+            Label(Prefabs.Field<GameObject>(manager, "claimButtonFlash").transform, "Label", "CLAIM");
 
             var card = Prefabs.Child<DailyRewardCard>(menu.transform, "DailyRewardCardTemplate");
-            var rarityPanel = Field<GameObject>(card, "rarityPanel");
-            Field<Image>(card, "rarityImage").transform.SetParent(rarityPanel.transform, false);
-            Field<Text>(card, "rarityLabel").transform.SetParent(rarityPanel.transform, false);
+            var rarityPanel = Prefabs.Field<GameObject>(card, "rarityPanel");
+            Prefabs.Field<Image>(card, "rarityImage").transform.SetParent(rarityPanel.transform, false);
+            Prefabs.Field<Text>(card, "rarityLabel").transform.SetParent(rarityPanel.transform, false);
             rarityPanel.SetActive(false);
-            Field<GameObject>(card, "epicGlow").SetActive(false);
+            Prefabs.Field<GameObject>(card, "epicGlow").SetActive(false);
             Prefabs.Set(card, "dailyRewardsManager", manager);
             card.gameObject.SetActive(false);
             Prefabs.Set(manager, "dailyRewardCardTemplate", card);
@@ -53,15 +52,15 @@ namespace Player
             for (int i = 0; i < 4; i++)
             {
                 var card = Prefabs.Child<DailyTaskCard>(menu.transform, "DailyTaskCard" + i);
-                var progress = Field<GameObject>(card, "taskProgressPanel").transform;
-                Field<Text>(card, "taskProgressLabel").transform.SetParent(progress, false);
-                Field<Image>(card, "taskProgressFill").transform.SetParent(progress, false);
-                var right = Field<GameObject>(card, "rightGroupPanel").transform;
-                Field<Image>(card, "rewardImage").transform.SetParent(right, false);
-                Field<Text>(card, "rewardQuantityLabel").transform.SetParent(right, false);
-                Field<GameObject>(card, "claimButtonRoot").transform.SetParent(right, false);
-                Label(Field<GameObject>(card, "claimButtonRoot").transform, "Label", "CLAIM");
-                Label(Field<GameObject>(card, "completePanelRoot").transform, "Label", "COMPLETED");
+                var progress = Prefabs.Field<GameObject>(card, "taskProgressPanel").transform;
+                Prefabs.Field<Text>(card, "taskProgressLabel").transform.SetParent(progress, false);
+                Prefabs.Field<Image>(card, "taskProgressFill").transform.SetParent(progress, false);
+                var right = Prefabs.Field<GameObject>(card, "rightGroupPanel").transform;
+                Prefabs.Field<Image>(card, "rewardImage").transform.SetParent(right, false);
+                Prefabs.Field<Text>(card, "rewardQuantityLabel").transform.SetParent(right, false);
+                Prefabs.Field<GameObject>(card, "claimButtonRoot").transform.SetParent(right, false);
+                Label(Prefabs.Field<GameObject>(card, "claimButtonRoot").transform, "Label", "CLAIM");
+                Label(Prefabs.Field<GameObject>(card, "completePanelRoot").transform, "Label", "COMPLETED");
                 cards.Add(card);
             }
             Prefabs.Set(menu, "taskCards", cards);
@@ -93,17 +92,6 @@ namespace Player
             rewards.parcelBouncer = rewards.parcel.AddComponent<Tweener>();
             rewards.menuButton = Prefabs.Child<Button>(menu.transform, "MenuButton").gameObject.AddComponent<MenuButton>();
             Label(rewards.openButtonRoot.transform, "Label", "OPEN");
-        }
-
-        /// <summary>Reads a serialized field, private ones too, as the inspector shows it.</summary>
-        static T Field<T>(object target, string field)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) return (T)f.GetValue(target);
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
         }
     }
 

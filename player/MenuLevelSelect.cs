@@ -42,7 +42,7 @@ namespace Player
             var stars = new GameObject[3];
             for (int i = 0; i < 3; i++) stars[i] = Label(setup.transform, "Star" + i, "STAR").gameObject;
             Prefabs.Set(setup, "stars", stars);
-            Label(CombatField<Button>(setup, "deployButton").transform, "Label", "QUICK LOOT");
+            Label(Prefabs.Field<Button>(setup, "deployButton").transform, "Label", "QUICK LOOT");
             Label(Prefabs.Child<Button>(setup.transform, "DeployButton").transform, "Label", "DEPLOY");
         }
     }

@@ -13,27 +13,19 @@ namespace Player
             Mailbox(canvas, hub);
 
             var news = Prefabs.Child<NewsRenderer>(hub, "NewsPanel");
-            OnlineButton<Button>(news.transform, "NewsButton", "NEWS").onClick.AddListener(news.RefreshNews);
-            var topic = OnlineButton<KTPlayTopicLoader>(news.transform, "TopicButton", "READ MORE");
+            Button<Button>(news.transform, "NewsButton", "NEWS").onClick.AddListener(news.RefreshNews);
+            var topic = Button<KTPlayTopicLoader>(news.transform, "TopicButton", "READ MORE");
             topic.GetComponent<Button>().onClick.AddListener(() => topic.LoadTopic("1001"));
-            var community = OnlineButton<KTPlayButton>(hub, "CommunityButton", "COMMUNITY");
+            var community = Button<KTPlayButton>(hub, "CommunityButton", "COMMUNITY");
             community.GetComponent<Button>().onClick.AddListener(community.ShowKTPlayCommunityMenu);
 
             SpecialEvent(canvas, hub);
             Leaderboard(canvas);
         }
 
-        /// <summary>A button with its caption and, unless T is Button, the component that the tap calls.</summary>
-        static T OnlineButton<T>(Transform parent, string name, string label) where T : Component
-        {
-            var button = Prefabs.Child<Button>(parent, name);
-            if (label != null) Label(button.transform, "Label", label);
-            return button is T b ? b : button.gameObject.AddComponent<T>();
-        }
-
         static void Mailbox(Transform canvas, Transform hub)
         {
-            var button = OnlineButton<MailboxButton>(hub, "MailboxButton", "MAIL");
+            var button = Button<MailboxButton>(hub, "MailboxButton", "MAIL");
             button.noticeEvent = PlayerAction.OnMailboxFilled;
             button.noticeDeactivationEvent = PlayerAction.OnMailboxEmpty;
             Label(button.noticeBadge.transform, "Label", "NEW MAIL");
@@ -42,27 +34,27 @@ namespace Player
             var menu = Prefabs.Menu(canvas, "MailboxMenu");
             var mailbox = menu.gameObject.AddComponent<MailboxManager>();
             Label(menu.transform, "Title", "MAILBOX");
-            var item = Prefabs.Child<MailboxItem>(Field<Transform>(mailbox, "contentPanel"), "MailboxItem");
+            var item = Prefabs.Child<MailboxItem>(Prefabs.Field<Transform>(mailbox, "contentPanel"), "MailboxItem");
             Label(item.transform, "ClaimLabel", "CLAIM");
             item.gameObject.SetActive(false);
             Prefabs.Set(mailbox, "mailboxItemTemplate", item.gameObject);
-            OnlineButton<Button>(menu.transform, "CloseButton", "CLOSE").onClick.AddListener(mailbox.CloseMailbox);
+            Button<Button>(menu.transform, "CloseButton", "CLOSE").onClick.AddListener(mailbox.CloseMailbox);
         }
 
         static void SpecialEvent(Transform canvas, Transform hub)
         {
             // The hub's event button, shown by SpecialEventAccessManager while an event runs.
             var access = Prefabs.Child<SpecialEventAccessManager>(hub, "SpecialEvent");
-            var eventButton = OnlineButton<SpecialEventButton>(access.transform, "SpecialEventButton", null);
+            var eventButton = Button<SpecialEventButton>(access.transform, "SpecialEventButton", null);
             Prefabs.Set(access, "eventButton", eventButton.GetComponent<Button>());
             eventButton.GetComponent<Button>().onClick.AddListener(eventButton.ShowSpecialEventMenu);
 
             // The event menu: one episode node a level.
             var menu = Prefabs.Menu(canvas, "EventMenu");
             var events = menu.gameObject.AddComponent<SpecialEventMenuManager>();
-            var node = OnlineButton<SpecialEventEpisodeNode>(Field<Transform>(events, "contentRoot"), "EpisodeNode", null);
+            var node = Button<SpecialEventEpisodeNode>(Prefabs.Field<Transform>(events, "contentRoot"), "EpisodeNode", null);
             Prefabs.Set(events, "nodeTemplate", node.gameObject);
-            var close = OnlineButton<MenuButton>(menu.transform, "CloseButton", "CLOSE");
+            var close = Button<MenuButton>(menu.transform, "CloseButton", "CLOSE");
             close.GetComponent<Button>().onClick.AddListener(events.HideSpecialEventMenu);
             Prefabs.Set(events, "menuButton", close);
 
@@ -71,13 +63,13 @@ namespace Player
             Label(shopMenu.transform, "Title", "EVENT SHOP");
             var shop = Prefabs.Child<EventShopManager>(shopMenu.transform, "EventShop");
             var tile = Prefabs.Child<Button>(shop.cardRoot, "EventItem").gameObject.AddComponent<Purchasable>();
-            Transform bar = Field<GameObject>(tile, "levelBarGroup").transform;
+            Transform bar = Prefabs.Field<GameObject>(tile, "levelBarGroup").transform;
             foreach (string part in new[] { "levelBarLabel", "levelBarFill", "levelBar", "barFlash", "levelUpArrow" })
                 tile.transform.Find(part).SetParent(bar, false);
             shop.itemTemplate = tile.gameObject;
             shop.gameObject.SetActive(false);
-            OnlineButton<Button>(shopMenu.transform, "CloseButton", "CLOSE").onClick.AddListener(shop.CloseEventShop);
-            var shopButton = OnlineButton<MenuButton>(menu.transform, "ShopButton", "EVENT SHOP");
+            Button<Button>(shopMenu.transform, "CloseButton", "CLOSE").onClick.AddListener(shop.CloseEventShop);
+            var shopButton = Button<MenuButton>(menu.transform, "ShopButton", "EVENT SHOP");
             shopButton.GetComponent<Button>().onClick.AddListener(() =>
             {
                 shop.gameObject.SetActive(true);
@@ -88,9 +80,9 @@ namespace Player
             // The event combat setup: bonuses, stamina cost, team, play.
             var setupMenu = Prefabs.Menu(canvas, "EventCombatSetupMenu");
             var setup = setupMenu.gameObject.AddComponent<EventCombatSetupManager>();
-            Transform navigation = Field<GameObject>(setup, "navigationRoot").transform;
-            OnlineButton<Button>(navigation, "PlayButton", "PLAY").onClick.AddListener(setup.LoadLevel);
-            OnlineButton<Button>(navigation, "CloseButton", "CLOSE").onClick.AddListener(setup.CloseEventCombatSetupMenu);
+            Transform navigation = Prefabs.Field<GameObject>(setup, "navigationRoot").transform;
+            Button<Button>(navigation, "PlayButton", "PLAY").onClick.AddListener(setup.LoadLevel);
+            Button<Button>(navigation, "CloseButton", "CLOSE").onClick.AddListener(setup.CloseEventCombatSetupMenu);
         }
 
         static void Leaderboard(Transform canvas)
@@ -98,22 +90,22 @@ namespace Player
             var menu = Prefabs.Menu(canvas, "LeaderboardMenu");
             var leaderboard = menu.gameObject.AddComponent<LeaderboardManager>();
             Label(menu.transform, "Title", "LEADERBOARD");
-            var entry = Prefabs.Child<LeaderboardEntry>(Field<Transform>(leaderboard, "contentPanel"), "LeaderboardEntry");
+            var entry = Prefabs.Child<LeaderboardEntry>(Prefabs.Field<Transform>(leaderboard, "contentPanel"), "LeaderboardEntry");
             entry.gameObject.SetActive(false);
             Prefabs.Set(leaderboard, "entryTemplate", entry.gameObject);
-            var play = Field<GameObject>(leaderboard, "playButton");
+            var play = Prefabs.Field<GameObject>(leaderboard, "playButton");
             Label(play.transform, "Label", "PLAY");
             play.AddComponent<Button>().onClick.AddListener(leaderboard.ShowEventCombatSetup);
-            OnlineButton<Button>(menu.transform, "CloseButton", "CLOSE").onClick.AddListener(leaderboard.CloseLeaderboard);
+            Button<Button>(menu.transform, "CloseButton", "CLOSE").onClick.AddListener(leaderboard.CloseLeaderboard);
 
             var prizeMenu = Prefabs.Menu(canvas, "PrizeTableMenu");
             var prizes = prizeMenu.gameObject.AddComponent<PrizeTableManager>();
             Label(prizeMenu.transform, "Title", "PRIZES");
-            var prize = Prefabs.Child<PrizeTableEntry>(Field<Transform>(prizes, "contentPanel"), "PrizeTableEntry");
+            var prize = Prefabs.Child<PrizeTableEntry>(Prefabs.Field<Transform>(prizes, "contentPanel"), "PrizeTableEntry");
             prize.gameObject.SetActive(false);
             Prefabs.Set(prizes, "entryTemplate", prize.gameObject);
-            OnlineButton<Button>(prizeMenu.transform, "CloseButton", "CLOSE").onClick.AddListener(prizes.ClosePrizeTableMenu);
-            OnlineButton<Button>(menu.transform, "PrizeTableButton", "PRIZES").onClick.AddListener(prizes.StartRequestPrizeTable);
+            Button<Button>(prizeMenu.transform, "CloseButton", "CLOSE").onClick.AddListener(prizes.ClosePrizeTableMenu);
+            Button<Button>(menu.transform, "PrizeTableButton", "PRIZES").onClick.AddListener(prizes.StartRequestPrizeTable);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Player
             var loot = Tile(content, "LootItem", PurchaseType.Loot, Currency.HEXCOIN, PurchaseLimit.Infinite);
             loot.loot = Loot.StickyStuff;
             loot.costList = new List<int> { 50 };
-            Field<Text>(loot, "costLabel").text = "50";
+            Prefabs.Field<Text>(loot, "costLabel").text = "50";
 
             Button<MenuButton>(content, "DropRatesButton", "DROP RATES").GetComponent<Button>().onClick.AddListener(() => MenuEventManager.Instance.ShowMenu("ProbabilityMenu"));
 
@@ -51,7 +51,7 @@ namespace Player
             tile.currency = currency;
             tile.purchaseLimit = limit;
             tile.initializeOnStart = limit != PurchaseLimit.Daily;
-            Transform bar = Field<GameObject>(tile, "levelBarGroup").transform;
+            Transform bar = Prefabs.Field<GameObject>(tile, "levelBarGroup").transform;
             foreach (string part in new[] { "levelBarLabel", "levelBarFill", "levelBar", "barFlash", "levelUpArrow" })
                 tile.transform.Find(part).SetParent(bar, false);
             button.onClick.AddListener(tile.TryToBuy);
@@ -69,7 +69,7 @@ namespace Player
             tile.initializeOnStart = true;
             tile.inAppItemIndex = index;
             tile.IAPCost = price.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
-            Field<Text>(tile, "costLabel").text = "$" + tile.IAPCost;
+            Prefabs.Field<Text>(tile, "costLabel").text = "$" + tile.IAPCost;
             var iap = button.gameObject.AddComponent<IAPButton>();
             iap.productId = name.ToLowerInvariant();
             iap.onPurchaseComplete.AddListener(tile.OnIAPPurchaseComplete);
@@ -82,27 +82,27 @@ namespace Player
         {
             var menu = Prefabs.Menu(canvas, "PurchaseMenu");
             var manager = menu.gameObject.AddComponent<PurchaseMenuManager>();
-            Field<Text>(manager, "heroCardLeftLabel").transform.SetParent(Field<Image>(manager, "heroCardImage").transform, false);
-            Transform levelBar = Field<GameObject>(manager, "levelBar").transform;
+            Prefabs.Field<Text>(manager, "heroCardLeftLabel").transform.SetParent(Prefabs.Field<Image>(manager, "heroCardImage").transform, false);
+            Transform levelBar = Prefabs.Field<GameObject>(manager, "levelBar").transform;
             foreach (string part in new[] { "levelBarFill", "bar", "barFlash", "levelUpArrow", "heroCardCount" })
                 menu.transform.Find(part).SetParent(levelBar, false);
-            Field<Text>(manager, "lootLeftLabel").transform.SetParent(Field<Image>(manager, "lootImage").transform, false);
-            Transform counter = Field<GameObject>(manager, "bulkCounter").transform;
-            var add = Field<Button>(manager, "bulkCounterAddButton");
-            var subtract = Field<Button>(manager, "bulkCounterSubtractButton");
+            Prefabs.Field<Text>(manager, "lootLeftLabel").transform.SetParent(Prefabs.Field<Image>(manager, "lootImage").transform, false);
+            Transform counter = Prefabs.Field<GameObject>(manager, "bulkCounter").transform;
+            var add = Prefabs.Field<Button>(manager, "bulkCounterAddButton");
+            var subtract = Prefabs.Field<Button>(manager, "bulkCounterSubtractButton");
             add.transform.SetParent(counter, false);
             subtract.transform.SetParent(counter, false);
-            Field<Text>(manager, "bulkCounterLabel").transform.SetParent(counter, false);
+            Prefabs.Field<Text>(manager, "bulkCounterLabel").transform.SetParent(counter, false);
             add.onClick.AddListener(manager.AddBulkCounter);
             subtract.onClick.AddListener(manager.SubtractBulkCounter);
             Label(add.transform, "Label", "+");
             Label(subtract.transform, "Label", "-");
 
-            var chests = Field<List<GameObject>>(manager, "chests");
+            var chests = Prefabs.Field<List<GameObject>>(manager, "chests");
             foreach (Rarity rarity in Enum.GetValues(typeof(Rarity)))
                 chests.Add(Prefabs.Child<Image>(menu.transform, rarity + "ChestImage").gameObject);
-            var coins = Field<List<GameObject>>(manager, "coinOptions");
-            var crystals = Field<List<GameObject>>(manager, "crystalOptions");
+            var coins = Prefabs.Field<List<GameObject>>(manager, "coinOptions");
+            var crystals = Prefabs.Field<List<GameObject>>(manager, "crystalOptions");
             for (int i = 0; i < 3; i++)
             {
                 coins.Add(Prefabs.Child<Image>(menu.transform, "CoinOption" + i).gameObject);
@@ -111,7 +111,7 @@ namespace Player
             foreach (string tweener in new[] { "heroCardTweener", "levelBarTweener", "lootCountTweener", "bulkCounterTweener", "cardGlowTweener", "levelBarGlowTweener" })
                 Prefabs.Set(manager, tweener, Prefabs.Child<Tweener>(menu.transform, tweener));
 
-            Transform navigation = Field<GameObject>(manager, "navigationGroup").transform;
+            Transform navigation = Prefabs.Field<GameObject>(manager, "navigationGroup").transform;
             Button<Button>(navigation, "BuyButton", "BUY").onClick.AddListener(manager.Purchase);
             Button<MenuButton>(navigation, "CloseButton", "CLOSE").GetComponent<Button>().onClick.AddListener(() => MenuEventManager.Instance.HideMenu("PurchaseMenu"));
         }
@@ -121,7 +121,7 @@ namespace Player
             var menu = Prefabs.Menu(canvas, "ProbabilityMenu");
             var manager = menu.gameObject.AddComponent<ProbabilityMenuManager>();
             Label(menu.transform, "Title", "DROP RATES");
-            Prefabs.Set(manager, "entryTemplate", Prefabs.Child<ProbabilityEntry>(Field<RectTransform>(manager, "contentPanel"), "ProbabilityEntry").gameObject);
+            Prefabs.Set(manager, "entryTemplate", Prefabs.Child<ProbabilityEntry>(Prefabs.Field<RectTransform>(manager, "contentPanel"), "ProbabilityEntry").gameObject);
             Button<MenuButton>(menu.transform, "CloseButton", "CLOSE").GetComponent<Button>().onClick.AddListener(() => MenuEventManager.Instance.HideMenu("ProbabilityMenu"));
         }
 
@@ -135,10 +135,10 @@ namespace Player
             manager.starterPackButtonHandler = handler;
             Label(menu.transform, "Title", "STARTER PACK");
             var card = Prefabs.Child<StarterPackCard>(manager.contentRow0, "StarterPackCard");
-            Transform rarityPanel = Field<GameObject>(card, "rarityPanel").transform;
-            Field<Image>(card, "rarityTag").transform.SetParent(rarityPanel, false);
-            Field<Text>(card, "rarityLabel").transform.SetParent(rarityPanel, false);
-            Field<Image>(card, "lootCardIcon").transform.SetParent(Field<GameObject>(card, "lootCard").transform, false);
+            Transform rarityPanel = Prefabs.Field<GameObject>(card, "rarityPanel").transform;
+            Prefabs.Field<Image>(card, "rarityTag").transform.SetParent(rarityPanel, false);
+            Prefabs.Field<Text>(card, "rarityLabel").transform.SetParent(rarityPanel, false);
+            Prefabs.Field<Image>(card, "lootCardIcon").transform.SetParent(Prefabs.Field<GameObject>(card, "lootCard").transform, false);
             card.gameObject.SetActive(false);
             manager.starterPackCardTemplate = card;
 
