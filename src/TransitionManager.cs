@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -5,6 +6,7 @@ using UnityEngine.SceneManagement;
 /// Leaves the current scene for another one, keeping the name of the scene left in
 /// lastLoadedScene, and reports OnLoadedIntroScene, OnLoadedMenuScene or OnLoadedCombatScene once
 /// the "Intro", "Menu" or "Game" scene has loaded. Lives on the persistent GameManager object.
+/// A transition fades out for fadeSeconds (real time) before the scene loads.
 /// </summary>
 public class TransitionManager : MonoBehaviour
 {
@@ -14,6 +16,8 @@ public class TransitionManager : MonoBehaviour
     /// The scene left most recently.
     /// </summary>
     public string lastLoadedScene = string.Empty;
+
+    public float fadeSeconds = 0.5f;
 
     public static TransitionManager Instance { get { return _instance; } }
 
@@ -42,14 +46,19 @@ public class TransitionManager : MonoBehaviour
     public void TransitionOut(string scene)
     {
         Time.timeScale = 1f;
-        lastLoadedScene = SceneManager.GetActiveScene().name;
-        SceneManager.LoadScene(scene);
+        StartCoroutine(FadeOut(() => SceneManager.LoadScene(scene)));
     }
 
     public void TransitionOut(int buildIndex)
     {
+        StartCoroutine(FadeOut(() => SceneManager.LoadScene(buildIndex)));
+    }
+
+    IEnumerator FadeOut(System.Action load)
+    {
+        yield return new WaitForSecondsRealtime(fadeSeconds);
         lastLoadedScene = SceneManager.GetActiveScene().name;
-        SceneManager.LoadScene(buildIndex);
+        load();
     }
 
     private void OnSceneLoaded(Scene scene, LoadSceneMode mode)

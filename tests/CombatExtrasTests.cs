@@ -39,7 +39,7 @@ namespace Tests
             // Energy blocks only: the first block each pod breaks charges its super. Chloe heals, Sparky's shockwave hits the boss.
             using (var run = Team())
             {
-                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/EnergyBlocks; wait 1.5; call Super1/SuperButton.ActivateSuper; wait 0.5; show; "
+                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/EnergyBlocks; wait 2; call Super1/SuperButton.ActivateSuper; wait 0.5; show; "
                     + "call GenericPromptManager.RespondYes; wait 8; call Super1/SuperButton.ActivateSuper; wait 0.5; show; call GenericPromptManager.RespondYes; "
                     + Turn + "; " + Turn + "; " + Turn + "; show; call Super0/SuperButton.ActivateSuper; wait 4; show; call Super2/SuperButton.ActivateSuper; wait 4; show");
                 string[] shows = output.Split("> show");

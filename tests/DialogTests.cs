@@ -13,7 +13,7 @@ namespace Tests
         {
             using (var run = new GameRun())
             {
-                const string next = "call IntroStoryController.LoadNextScene; wait 0.5; show";
+                const string next = "call IntroStoryController.LoadNextScene; wait 1; show";
                 string output = run.Play(NewPlayerToIntro + "; show; " + next + "; call IntroStoryController.LoadPreviousScene; wait 0.5; show; "
                     + next + "; " + next + "; " + next);
                 int at = 0;

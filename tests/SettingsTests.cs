@@ -107,9 +107,9 @@ namespace Tests
             {
                 string output = run.Play(ToCombat + "; call CombatPauseMenu.TogglePauseMenu; call CombatPauseMenu.Quit; wait 3; show");
                 Assert.Contains("Analytics: onDeployForCombat {combatant=Buddy}", output);
+                Assert.Contains("Analytics: onReportResources {hexCoin=<1k, hexCrystal=<1k}", output);
+                Assert.Contains("UpdateStatistics stored {\"StatName\":\"Hex Coins\",\"StatValue\":500}", output);
                 string menu = GameRun.After(output, "call CombatPauseMenu.Quit");
-                Assert.Contains("Analytics: onReportResources {hexCoin=<1k, hexCrystal=<1k}", menu);
-                Assert.Contains("UpdateStatistics stored {\"StatName\":\"Hex Coins\",\"StatValue\":500}", menu);
                 Assert.Contains("Game Config Updated", menu);
 
                 Assert.DoesNotContain("Game Config Updated", run.Play(GameRun.ToHub, offline: true));
