@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Plays the game's sound events and background music, named by FMOD event paths such as
@@ -24,6 +25,7 @@ public class AudioManager : MonoBehaviour
         if (_instance == null)
         {
             _instance = this;
+            SceneManager.sceneLoaded += OnSceneLoaded;
         }
 
         if (_instance != this)
@@ -31,9 +33,32 @@ public class AudioManager : MonoBehaviour
             Destroy(this.gameObject);
         }
 
-        // Writes the settings back so that the menus, which read a missing key as off, show them.
         bgmOn = PlayerPrefs.GetInt("BGM", 1) == 1;
         sfxOn = PlayerPrefs.GetInt("SFX", 1) == 1;
+        WriteSettings();
+    }
+
+    private void OnDestroy()
+    {
+        if (_instance == this)
+        {
+            SceneManager.sceneLoaded -= OnSceneLoaded;
+        }
+    }
+
+    /// <summary>
+    /// A scene load writes the settings again, since a data reset deletes every PlayerPref.
+    /// </summary>
+    private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+        WriteSettings();
+    }
+
+    /// <summary>
+    /// Writes the settings back so that the menus, which read a missing key as off, show them.
+    /// </summary>
+    private void WriteSettings()
+    {
         PlayerPrefs.SetInt("BGM", bgmOn ? 1 : 0);
         PlayerPrefs.SetInt("SFX", sfxOn ? 1 : 0);
     }

@@ -36,7 +36,7 @@ public class CharacterDataManager : MonoBehaviour {
     void InitializeData() {
         if (!File.Exists(dataPath)) {               //if no file, create a new file and store as initial data
             for (int i = 0; i < initialEntityData.Length; i++) {
-                SaveEntityData(initialEntityData[i]);
+                SaveEntityData(JsonUtility.FromJson<Entity>(JsonUtility.ToJson(initialEntityData[i])));
             }
         }
     }

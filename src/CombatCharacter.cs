@@ -69,7 +69,7 @@ public class CombatCharacter : CombatObject {
         //if hit value is normal damage, add defense to mitigate
         if(usesResistantStates) {
             //immunity of 1 if hp loss is completely mitigated
-            damage -= characterData.defense;
+            damage -= combatData.defense;
             if(damage <= 0) {
                 damage = 1;
             }

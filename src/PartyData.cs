@@ -156,7 +156,8 @@ public class PartyDataManager : MonoBehaviour
     {
         if (!File.Exists(dataPath))
         {
-            SavePartyData(initData);
+            SavePartyData(JsonUtility.FromJson<PartyData>(JsonUtility.ToJson(initData)));
+            CleanData();
         }
     }
 

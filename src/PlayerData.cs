@@ -113,7 +113,7 @@ public class PlayerDataManager : MonoBehaviour
     {
         if (!File.Exists(dataPath))
         {
-            SavePlayerData(initData);
+            SavePlayerData(JsonUtility.FromJson<PlayerData>(JsonUtility.ToJson(initData)));
         }
     }
 
@@ -472,6 +472,12 @@ public class PlayerDataManager : MonoBehaviour
 
         if (op == Operation.Subtract)
         {
+            if (GetPlayerStamina() >= GetPlayerMaxStamina())
+            {
+                StaminaManager.Instance.lastEvent = UnbiasedTime.Instance.Now();
+                SaveStaminaEvent(UnbiasedTime.Instance.Now());
+            }
+
             PlayerActionTracker.Instance.ReportAction(PlayerAction.OnUseStamina, value.ToString());
         }
 

@@ -127,6 +127,7 @@ public class SpecialEventManager : MonoBehaviour
 				if(SpecialEventAccessManager.Instance)
 				{
 					SpecialEventAccessManager.Instance.DisableEvent();
+					PlayerActionTracker.Instance.ReportAction(PlayerAction.OnLoadedMainHubWithoutEvents);
 				}
 				return false;
 			}
@@ -137,6 +138,7 @@ public class SpecialEventManager : MonoBehaviour
 			if(SpecialEventAccessManager.Instance)
 			{
 				SpecialEventAccessManager.Instance.DisableEvent();
+				PlayerActionTracker.Instance.ReportAction(PlayerAction.OnLoadedMainHubWithoutEvents);
 			}
 			return false;
 		}
@@ -198,6 +200,7 @@ public class SpecialEventManager : MonoBehaviour
 						if(SpecialEventAccessManager.Instance)
 						{
 							SpecialEventAccessManager.Instance.DisableEvent();
+							PlayerActionTracker.Instance.ReportAction(PlayerAction.OnLoadedMainHubWithoutEvents);
 						}
 					}
 				}
@@ -207,6 +210,7 @@ public class SpecialEventManager : MonoBehaviour
 					if(SpecialEventAccessManager.Instance)
 					{
 						SpecialEventAccessManager.Instance.DisableEvent();
+						PlayerActionTracker.Instance.ReportAction(PlayerAction.OnLoadedMainHubWithoutEvents);
 					}
 				}
 			},

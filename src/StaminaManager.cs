@@ -17,7 +17,7 @@ public class StaminaManager : MonoBehaviour
 	/// Cached copies of the saved regen timestamps, read from PlayerDataManager when the timer
 	/// routine starts and rewritten here and in storage together after each gain.
 	/// </summary>
-	[HideInInspector] private System.DateTime lastEvent = new System.DateTime ();
+	[HideInInspector] public System.DateTime lastEvent = new System.DateTime ();
 	[HideInInspector] public System.DateTime lastSpecialEvent = new System.DateTime ();
 	public System.TimeSpan elapsedTime = new System.TimeSpan ();
 	public System.TimeSpan specialElapsedTime = new System.TimeSpan ();

@@ -84,7 +84,7 @@ public class TechDataManager : MonoBehaviour
         // present.
         if (!System.IO.File.Exists(dataPath))
         {
-            SaveTechData(initData);
+            SaveTechData(JsonUtility.FromJson<TechSaveData>(JsonUtility.ToJson(initData)));
         }
     }
 

@@ -27,7 +27,7 @@ namespace Tests
             using (var run = new GameRun().Seed(p => { p.stamina = 3; p.crystals = 100; p.lastStaminaEvent = Now(); }))
             {
                 string output = run.Play(GameRun.ToHub + "; wait 1; show; clock 0.5; wait 2; show; call StaminaManager.UseStamina 10; show; "
-                    + "call GenericPromptManager.RespondYes; wait 1; show; call StaminaManager.UseStamina 5; call StaminaManager.UseStamina 26; call GenericPromptManager.RespondYes; wait 1; show");
+                    + "call GenericPromptManager.RespondYes; wait 1; show; clock 0.1; wait 1; call StaminaManager.UseStamina 5; call StaminaManager.UseStamina 26; call GenericPromptManager.RespondYes; wait 2; show");
                 string[] shows = output.Split("> show");
                 Assert.Contains("staminaText: 3/30", shows[1]);
                 Assert.Contains("staminaTimer/staminaTimerText: 04:", shows[1]);
@@ -38,6 +38,7 @@ namespace Tests
                 Assert.DoesNotContain("staminaTimerText", shows[4]);
                 Assert.Contains("bodyText: Your energy is full again!", shows[4]);
                 Assert.Contains("staminaText: 25/30", shows[5]);
+                Assert.Contains("staminaTimerText: 04:5", shows[5]);   // a spend from a full pool starts the regeneration anew
                 Assert.Contains("bodyText: You do not have enough Hex Crystals.", shows[5]);
             }
         }

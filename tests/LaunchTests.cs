@@ -34,6 +34,7 @@ namespace Tests
                 string output = run.Play("wait 3; show; call TitleStartButton.StartGame; wait 1; show");
                 Assert.Contains("scene: Menu\nmenus: TitleMenu", output);
                 Assert.DoesNotContain("PLAY AS GUEST", output);
+                Assert.Contains("KTPlay: interstitial 100", output);   // no event open for a player at progress 1
                 Assert.Contains("menus: MainHubMenu, NavigationMenu", GameRun.After(output, "show"));
             }
         }
@@ -57,6 +58,26 @@ namespace Tests
                 string output = run.Play("wait 3; show", offline: true);
                 Assert.Contains("scene: Menu", output);
                 Assert.Contains("goldText: 777", output);
+            }
+        }
+
+        [Fact]
+        public void KTPlaySignInIsKeptOnTheDeviceAndSigningOutStartsAgainAsANewPlayer()
+        {
+            using (var run = new GameRun())
+            {
+                Assert.Contains("KTPLAY: Logged In", run.Play("wait 3; call Preloader.LaunchKTPlay; wait 4"));
+                Assert.Contains("\"KTPlayerId\": \"kt", File.ReadAllText(Path.Combine(run.DataDir, "playerprefs.json")));
+            }
+            using (var run = new GameRun().Seed(p => p.gold = 1234))
+            {
+                File.WriteAllText(Path.Combine(run.DataDir, "ktplay-user.json"), "{\"userId\":\"kt1\",\"nickname\":\"Hero\"}");
+                string output = run.Play(GameRun.ToHub + "; call KTPlayButton.ShowKTPlayCommunityMenu; wait 1; call KTPlayWindow.SignOut; wait 5; show");
+                Assert.Contains("KTPLAY: Logged Out", output);
+                string end = GameRun.After(output, "show");
+                Assert.Contains("scene: Preloader", end);
+                Assert.Contains("PLAY AS GUEST", end);
+                Assert.Contains("goldText: 500", end);
             }
         }
     }

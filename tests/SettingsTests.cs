@@ -47,6 +47,26 @@ namespace Tests
         }
 
         [Fact]
+        public void EachResetInOneSessionStartsFromTheInitialDataAndShowsTheSoundOn()
+        {
+            const string turn = "aim -2 9; call PlayerCursor.OnPointerDown null; wait 0.5; fire; wait 15";
+            const string reset = "call ResetGameButton.OnClickResetGame; wait 0.5; call GenericPromptManager.RespondYes; wait 6";
+            const string newGame = "call Preloader.PlayAsGuest; call GenericPromptManager.RespondYes; wait 3";
+            using (var run = new GameRun().Seed(p => p.gold = 1234))
+            {
+                string output = run.Play(GameRun.ToHub + "; " + reset + "; " + newGame + "; call IntroStoryController.Skip; wait 8; call DialogRenderer.SkipTutorial; wait 2; "
+                    + turn + "; " + turn + "; " + turn + "; call CombatPauseMenu.Quit; wait 3; show; " + reset + "; show; " + newGame + "; show");
+                string[] shows = output.Split("> show");
+                Assert.Contains("goldText: 600", shows[1]);
+                Assert.Contains(Page + "MusicButton", shows[1]);
+                Assert.DoesNotContain("Slash", shows[1]);
+                Assert.Contains("goldText: 500", shows[2]);
+                Assert.Contains("scene: Intro", shows[3]);
+                Assert.DoesNotContain("Exception", output);
+            }
+        }
+
+        [Fact]
         public void DemoResetStartsTheIntroAgain()
         {
             using (var run = new GameRun().Seed(p => { p.progress = 3; p.playerLevel = 4; }))

@@ -1,4 +1,5 @@
-// Stand-in for the KTplay SDK's KTAccountManager: the login view signs in one local user, kept in GAME_DATA_DIR/ktplay-user.json.
+// Stand-in for the KTplay SDK's KTAccountManager: the login view signs in one local user, kept in GAME_DATA_DIR/ktplay-user.json;
+// the community window (KTPlayWindow.SignOut) signs them out. Both report to the login status delegate.
 using System;
 using System.IO;
 using Newtonsoft.Json;
@@ -7,6 +8,7 @@ using UnityEngine;
 public static class KTAccountManager
 {
     static string UserPath { get { return Path.Combine(Host.DataDir, "ktplay-user.json"); } }
+    static Action<bool, KTUser> loginStatusDelegate;
 
     public static bool isLoggedIn() { return File.Exists(UserPath); }
 
@@ -18,16 +20,29 @@ public static class KTAccountManager
     /// <summary>Signs in the local user (made on first use) and calls back on the next frame with no error.</summary>
     public static void ShowLoginView(bool closeable, Action<KTUser, KTError> callback)
     {
-        if (!isLoggedIn())
+        bool signIn = !isLoggedIn();
+        if (signIn)
         {
             string id = Guid.NewGuid().ToString("N").Substring(0, 8);
             File.WriteAllText(UserPath, JsonConvert.SerializeObject(new KTUser { userId = "kt" + id, nickname = "Hero " + id.Substring(0, 4).ToUpperInvariant() }));
         }
         KTUser user = CurrentAccount();
-        Host.Defer(() => callback(user, null));
+        Host.Defer(() =>
+        {
+            callback(user, null);
+            if (signIn) loginStatusDelegate?.Invoke(true, user);
+        });
     }
 
-    public static void SetLoginStatusChangeDelegate(Action<bool, KTUser> callback) { }
+    /// <summary>Signs the local user out, as the community window's sign-out does, and reports it on the next frame.</summary>
+    public static void Logout()
+    {
+        if (!isLoggedIn()) return;
+        File.Delete(UserPath);
+        Host.Defer(() => loginStatusDelegate?.Invoke(false, null));
+    }
+
+    public static void SetLoginStatusChangeDelegate(Action<bool, KTUser> callback) { loginStatusDelegate = callback; }
 }
 
 public class KTUser

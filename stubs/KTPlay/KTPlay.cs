@@ -1,4 +1,5 @@
-// Stand-in for the KTplay SDK's KTPlay class: enabled; community screens and interstitials do nothing visible;
+// Stand-in for the KTplay SDK's KTPlay class: enabled; the community screen is a KTPlayWindow object whose SignOut signs the user out;
+// an interstitial, loaded only when online, is logged when shown;
 // showing the community dispatches the rewards waiting in GAME_DATA_DIR/ktplay-rewards.json ([{"typeId":"Coin","value":100}]).
 using System;
 using System.Collections.Generic;
@@ -10,11 +11,13 @@ public static class KTPlay
 {
     static readonly HashSet<string> requested = new HashSet<string>();
     static Action<KTPlayReward> rewardsDelegate;
+    static KTPlayWindow window;
 
     public static bool IsEnabled() { return true; }
     public static void Show()
     {
         Host.Log("KTPlay: community shown");
+        if (!window) window = new GameObject("KTPlayWindow").AddComponent<KTPlayWindow>();
         string path = Path.Combine(Host.DataDir, "ktplay-rewards.json");
         if (!File.Exists(path) || rewardsDelegate == null) return;
         var reward = new KTPlayReward();
@@ -22,7 +25,7 @@ public static class KTPlay
         File.Delete(path);
         Host.Defer(() => rewardsDelegate(reward));
     }
-    public static void Dismiss() { }
+    public static void Dismiss() { if (window) UnityEngine.Object.Destroy(window.gameObject); }
     public static void OpenDeepLink(string link) { Host.Log("KTPlay: deep link " + link); }
 
     public static void SetActivityStatusChangedDelegate(Action<bool> callback) { }
@@ -32,6 +35,22 @@ public static class KTPlay
     public static void SetDeepLinkDelegate(Action<string> callback) { }
 
     public static bool HasInterstitialNotification(string identifier) { return requested.Contains(identifier); }
-    public static void RequestInterstitialNotification(string identifier) { requested.Add(identifier); }
-    public static void ShowInterstitialNotification(string identifier, Action<string> callback) { Host.Log("KTPlay: interstitial " + identifier); }
+    public static void RequestInterstitialNotification(string identifier)
+    {
+        if (Application.internetReachability != NetworkReachability.NotReachable) requested.Add(identifier);
+    }
+    public static void ShowInterstitialNotification(string identifier, Action<string> callback)
+    {
+        if (requested.Contains(identifier)) Host.Log("KTPlay: interstitial " + identifier);
+    }
+}
+
+/// <summary>The community screen while it is shown: what the player can do in it here is sign out.</summary>
+public class KTPlayWindow : MonoBehaviour
+{
+    public void SignOut()
+    {
+        KTAccountManager.Logout();
+        KTPlay.Dismiss();
+    }
 }
