@@ -22,7 +22,7 @@ namespace Player
             Register("Attacks/Hack", () => Super<Hack>(SuperDB.rowIds.Hack, ActionIntent.SUPERDAMAGE, ActionTarget.RANDOM_ENEMY, StatusEffect.HACK).gameObject);
             Register("Attacks/Panic", () => Super<Panic>(SuperDB.rowIds.Panic, ActionIntent.SUPERDAMAGE, ActionTarget.RANDOM_ENEMY, StatusEffect.PANIC).gameObject);
             Register("Attacks/StasisField", () => Super<StasisField>(SuperDB.rowIds.StasisField, ActionIntent.SUPERDAMAGE, ActionTarget.RANDOM_ENEMY, StatusEffect.STASIS).gameObject);
-            Register("Attacks/Decay", () => Super<Decay>(SuperDB.rowIds.Decay, ActionIntent.DECAY, ActionTarget.RANDOM_ENEMY, StatusEffect.DECAY).gameObject);
+            Register("Attacks/Decay", () => Super<Decay>(SuperDB.rowIds.Decay, ActionIntent.SUPERDAMAGE, ActionTarget.RANDOM_ENEMY, StatusEffect.DECAY).gameObject);
             Register("Attacks/BigShot", () =>
             {
                 var shot = Super<BigShot>(SuperDB.rowIds.BigShot, ActionIntent.SUPERDAMAGE, ActionTarget.RANDOM_ENEMY);
@@ -74,7 +74,7 @@ namespace Player
             Register("Attacks/Hack1337", () => MultiCast(SuperDB.rowIds.Hack1337, Super<Hack>(SuperDB.rowIds.Hack1337, ActionIntent.SUPERDAMAGE, ActionTarget.ALL_ENEMY, StatusEffect.HACK)));
             Register("Attacks/TimeBreak", () => MultiCast(SuperDB.rowIds.TimeBreak, Super<StasisField>(SuperDB.rowIds.TimeBreak, ActionIntent.SUPERDAMAGE, ActionTarget.ALL_ENEMY, StatusEffect.STASIS)));
             Register("Attacks/Chaos", () => MultiCast(SuperDB.rowIds.Chaos, Super<Panic>(SuperDB.rowIds.Chaos, ActionIntent.SUPERDAMAGE, ActionTarget.ALL_ENEMY, StatusEffect.PANIC)));
-            Register("Attacks/Pandemic", () => MultiCast(SuperDB.rowIds.Pandemic, Super<Decay>(SuperDB.rowIds.Pandemic, ActionIntent.DECAY, ActionTarget.ALL_ENEMY, StatusEffect.DECAY)));
+            Register("Attacks/Pandemic", () => MultiCast(SuperDB.rowIds.Pandemic, Super<Decay>(SuperDB.rowIds.Pandemic, ActionIntent.SUPERDAMAGE, ActionTarget.ALL_ENEMY, StatusEffect.DECAY)));
 
             // Special block actions: spawned by a breaking block, so they take no turn action of their own.
             Register("SpecialActions/HealthBlockAction", () => Special<HealthBlockAction>(ActionIntent.HEAL, true).gameObject);

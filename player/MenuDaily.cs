@@ -74,6 +74,10 @@ namespace Player
 
             var card = Prefabs.Child<RewardCard>(menu.transform, "RewardCard");
             card.tweener = card.gameObject.AddComponent<Tweener>();
+            foreach (Component part in new Component[] { card.heroImage, card.rarityLabel })
+                part.transform.SetParent(card.heroCard.transform, false);
+            foreach (Component part in new Component[] { card.levelBarFill, card.levelBarLabel, card.levelUpBarImage, card.levelUpArrowFlash.transform, card.levelUpBarFlash.transform })
+                part.transform.SetParent(card.levelBar.transform, false);
             card.gameObject.SetActive(false);
             rewards.rewardCardPrefab = card.gameObject;
 

@@ -96,17 +96,20 @@ namespace Player
             // The player level-up menu is shown by LevelUpManager's own name.
             canvas.Find("PlayerLevelUpMenu").GetComponent<MenuEventListener>().menuID = nameof(LevelUpManager);
 
-            // Feature locks on the navigation bar's page buttons.
+            // Feature locks on the navigation bar: the page button, or while locked the button of the lock prompt.
             var nav = canvas.Find("NavigationMenu");
             var lockData = Prefabs.Asset<FeatureLockData>("Data/FeatureLockData");
+            int[] pages = { 1, 5, 3, 0 };   // the hub page of each Feature (MenuSettings)
             foreach (Feature feature in System.Enum.GetValues(typeof(Feature)))
             {
                 var locker = UI(nav, feature + "Button").gameObject.AddComponent<FeatureLocker>();
                 locker.data = lockData;
                 locker.feature = feature;
                 if (feature == Feature.LootPage) locker.lockStyle = FeatureLocker.FeatureLockStyle.Hide;
-                Label(locker.featureRoot.transform, "Label", feature.ToString().Replace("Page", "").ToUpper());
-                Label(locker.featureSub.transform, "Label", "LOCKED");
+                string name = feature.ToString().Replace("Page", "");
+                int page = pages[(int)feature];
+                Button<Button>(locker.featureRoot.transform, name + "NavButton", name.ToUpper()).onClick.AddListener(() => ScrollSwipeManager.Instance.FocusPanel(page));
+                Button<Button>(locker.featureSub.transform, name + "LockedButton", "LOCKED").onClick.AddListener(locker.OnButtonClick);
                 locker.featureSub.SetActive(false);
             }
         }

@@ -42,8 +42,9 @@ namespace Player
             var stars = new GameObject[3];
             for (int i = 0; i < 3; i++) stars[i] = Label(setup.transform, "Star" + i, "STAR").gameObject;
             Prefabs.Set(setup, "stars", stars);
-            Label(Prefabs.Field<Button>(setup, "deployButton").transform, "Label", "QUICK LOOT");
-            Label(Prefabs.Child<Button>(setup.transform, "DeployButton").transform, "Label", "DEPLOY");
+            var deploy = Prefabs.Field<Button>(setup, "deployButton");
+            Label(deploy.transform, "Label", "DEPLOY");
+            deploy.onClick.AddListener(setup.LoadLevel);
         }
     }
 }

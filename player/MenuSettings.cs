@@ -1,4 +1,4 @@
-// The Menu scene's hub pages (ScrollSwipeManager, main page 2, as the back button needs) and its settings page.
+// The Menu scene's hub pages (ScrollSwipeManager, main page 2, as the back button needs) with the tech and loot panels on theirs, and its settings page.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,13 +10,15 @@ namespace Player
         {
             var swipe = Prefabs.Child<ScrollSwipeManager>(canvas.Find("MainHubMenu"), "HubScroll");
             swipe.scrollRect.content = Prefabs.Child<RectTransform>(swipe.scrollRect.transform, "Content");
-            string[] pages = { "ShopPage", "HeroesPage", "MainPage", "TechPage", "SettingsPage" };
+            string[] pages = { "ShopPage", "HeroesPage", "MainPage", "TechPage", "SettingsPage", "LootPage" };
             for (int i = 0; i < pages.Length; i++)
                 new GameObject(pages[i], typeof(RectTransform)).transform.SetParent(swipe.scrollRect.content, false);
             for (int i = 0; i < pages.Length; i++)
                 ((RectTransform)swipe.scrollRect.content.GetChild(i)).anchoredPosition = new Vector2(800f * i, 0f);
             swipe.initPanel = 2;
-            swipe.playerActionsMenuView = new[] { PlayerAction.OnViewShopMenu, PlayerAction.OnViewPartyMenu, PlayerAction.OnViewMainHub, PlayerAction.OnViewTechMenu, PlayerAction.None };
+            swipe.playerActionsMenuView = new[] { PlayerAction.OnViewShopMenu, PlayerAction.OnViewPartyMenu, PlayerAction.OnViewMainHub, PlayerAction.OnViewTechMenu, PlayerAction.None, PlayerAction.OnViewLootMenu };
+            canvas.Find("MainHubMenu/TechPanel").SetParent(swipe.scrollRect.content.GetChild(3), false);
+            canvas.Find("MainHubMenu/LootPanel").SetParent(swipe.scrollRect.content.GetChild(5), false);
 
             Transform page = swipe.scrollRect.content.GetChild(4);
             var settings = page.gameObject.AddComponent<SettingsManager>();

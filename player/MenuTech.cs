@@ -16,6 +16,8 @@ namespace Player
             Prefabs.Child<Button>(panel.transform, "TechInfoButton").gameObject.AddComponent<TechInfoButton>();
 
             var inspector = Prefabs.Menu(canvas, "TechInspectorMenu").gameObject.AddComponent<TechInspectorManager>();
+            inspector.canvas.SetActive(false);
+            inspector.gameObject.AddComponent<ShowClipKeys>().child = inspector.canvas;
             var delta = Prefabs.Child<LevelUpDeltaRenderer>(inspector.transform, "LevelUpDelta");
             delta.skrim = Prefabs.Child<Image>(delta.transform, "Skrim");
             delta.valueText = Prefabs.Child<Text>(delta.transform, "Value");

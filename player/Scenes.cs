@@ -43,8 +43,13 @@ namespace Player
             var title = Prefabs.Menu(canvas, "TitleMenu");
             title.gameObject.AddComponent<TitleScreen>();
             Label(Prefabs.Child<TitleStartButton>(title.transform, "StartButton").transform, "Label", "TAP TO START");
-            Prefabs.Menu(canvas, "MainHubMenu");
-            Prefabs.Menu(canvas, "NavigationMenu");
+            // The hub is shown under the title, which hides on a return from Game.
+            foreach (string hub in new[] { "MainHubMenu", "NavigationMenu" })
+            {
+                var menu = Prefabs.Menu(canvas, hub);
+                menu.canvasGroup.alpha = 1f;
+                menu.transform.SetSiblingIndex(title.transform.GetSiblingIndex());
+            }
             var levelUp = Prefabs.Menu(canvas, "PlayerLevelUpMenu").gameObject.AddComponent<LevelUpManager>();
             levelUp.playerResourcesRenderer = PlayerDataManager.Instance ? PlayerDataManager.Instance.playerResourcesRenderer : null;
             MenuLevelSelect(canvas);

@@ -62,14 +62,15 @@ namespace Tests
         }
 
         [Fact]
-        public void FirstFightToVictorySavesStarsProgressAndRewards()
+        public void FirstFightToVictorySavesStarsProgressAndRewardsAndALaterDefeatReturnsToTheHub()
         {
             using (var run = new GameRun())
             {
-                // A new player: guest login, the intro, then C0L0 with its tutorial dialog skipped.
+                // A new player: guest login, the intro, then C0L0 with its tutorial dialog skipped; then C0L1, lost, back to the Menu never seen before.
                 string output = run.Play("wait 3; call Preloader.PlayAsGuest; call GenericPromptManager.RespondYes; wait 3; call IntroStoryController.Skip; wait 10; show; "
                     + "call DialogRenderer.SkipTutorial; wait 2; " + Turn + "; " + Turn + "; " + Turn + "; wait 0.1; show; "
-                    + "call RewardManager.ShowRewardMenu; call RewardManager.OpenChest; wait 3; show; call RewardManager.CloseMenu; wait 2; show");
+                    + "call RewardManager.ShowRewardMenu; call RewardManager.OpenChest; wait 3; show; call RewardManager.CloseMenu; wait 2; show; "
+                    + "wait 8; call DialogRenderer.SkipTutorial; wait 2; " + string.Join("; ", System.Linq.Enumerable.Repeat(Turn, 7)) + "; call GenericPromptManager.RespondNo; wait 1.5; call EndGameManager.LoadMenu; wait 2; show");
                 string start = Between(output, "show", "call DialogRenderer.SkipTutorial");
                 Assert.Contains("waveLabel: WAVE 1 ( EASY )", start);
                 Assert.Contains("healthAmountText: 144 / 144", start);
@@ -84,9 +85,25 @@ namespace Tests
                 Assert.Contains("hexCoinQuantityLabel: 100", rewards);
                 Assert.Contains("rewardNameLabel: CHLOE", rewards);
                 // Progress 1 after C0L0 is the tutorial: closing goes on to C0L1 with the new gold saved.
-                string after = GameRun.After(output, "show");
-                Assert.Contains("Using override Level : C0L1", GameRun.After(output, "call RewardManager.CloseMenu"));
+                string after = Between(output, "call RewardManager.CloseMenu", "wait 8");
+                Assert.Contains("Using override Level : C0L1", after);
                 Assert.Contains("goldText: 600", after);
+                Assert.Contains("scene: Menu\nmenus: MainHubMenu, NavigationMenu", GameRun.After(output, "show"));
+            }
+        }
+
+        [Fact]
+        public void DecaySuperHitsForItsValueThenDecayTicks()
+        {
+            // Hurg's Decay (super value 10) on the energy-block level's boss (400 health); the first block Hurg breaks charges it.
+            var party = new List<string> { "Hurg", "Buddy", "Sparky" };
+            var heroes = new EntityDataList { pList = party.ConvertAll(h => new Entity { name = h, level = 1, unlocked = true }) };
+            using (var run = new GameRun().Seed(p => { p.progress = 3; p.mainTriggers = new List<bool> { true, true, true, true }; })
+                .Save("PartySaveData", new PartyData { party0 = party, party1 = party, party2 = party }).Save("CharacterSaveData", heroes))
+            {
+                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/EnergyBlocks; wait 10; " + Turn + "; call Super0/SuperButton.ActivateSuper; wait 4; show; " + Turn + "; " + Turn + "; show");
+                Assert.Contains("EnemyHealthBar/healthText: 385\n", Between(output, "show", "aim"));
+                Assert.Contains("EnemyHealthBar/healthText: 308\n", GameRun.After(output, "show"));
             }
         }
 

@@ -184,22 +184,26 @@ namespace Tests
         {
             using (var run = new GameRun().Seed(p => p.playerLevel = 1))
             {
-                string output = run.Play(GameRun.ToHub + "; show; call TechPageButton/FeatureLocker.OnButtonClick; show");
-                string locked = GameRun.After(output.Substring(0, output.IndexOf("> call TechPageButton")), "show");
-                Assert.Contains("HeroPageButton/featureRoot/Label: HERO", locked);
+                string output = run.Play(GameRun.ToHub + "; show; call TechNavButton/Button.OnPointerClick null; call TechLockedButton/Button.OnPointerClick null; show");
+                string locked = GameRun.After(output.Substring(0, output.IndexOf("> call TechNavButton")), "show");
+                Assert.Contains("HeroPageButton/featureRoot/HeroNavButton/Label: HERO", locked);
                 Assert.DoesNotContain("LootPageButton/", locked);
-                Assert.Contains("TechPageButton/featureSub/Label: LOCKED", locked);
-                Assert.Contains("ShopPageButton/featureSub/Label: LOCKED", locked);
+                Assert.Contains("TechPageButton/featureSub/TechLockedButton/Label: LOCKED", locked);
+                Assert.Contains("ShopPageButton/featureSub/ShopLockedButton/Label: LOCKED", locked);
+                Assert.Contains("no active Button on TechNavButton", output);
                 Assert.Contains("bodyText: Reach player level 3 to unlock this!", GameRun.After(output, "show"));
             }
-            using (var run = new GameRun().Seed(p => { p.playerLevel = 2; p.playerExp = 260; }))
+            // Past C0L2, its dialogs seen: an unlocked page button opens its page, so the back button first returns to the main page.
+            using (var run = new GameRun().Seed(p => { p.progress = 3; p.mainTriggers = new List<bool> { true, true, true, true }; p.playerLevel = 2; p.playerExp = 260; }))
             {
-                string unlocked = GameRun.After(run.Play(GameRun.ToHub + "; show"), "show");
+                string output = run.Play(GameRun.ToHub + "; show; call TechNavButton/Button.OnPointerClick null; wait 1; key Escape; wait 1; show");
+                string unlocked = GameRun.After(output.Substring(0, output.IndexOf("> call TechNavButton")), "show");
                 Assert.Contains("levelText: 3", unlocked);
-                Assert.Contains("LootPageButton/featureRoot/Label: LOOT", unlocked);
-                Assert.Contains("TechPageButton/featureRoot/Label: TECH", unlocked);
+                Assert.Contains("LootPageButton/featureRoot/LootNavButton/Label: LOOT", unlocked);
+                Assert.Contains("TechPageButton/featureRoot/TechNavButton/Label: TECH", unlocked);
                 Assert.DoesNotContain("TechPageButton/featureSub", unlocked);
-                Assert.Contains("ShopPageButton/featureSub/Label: LOCKED", unlocked);
+                Assert.Contains("Audio: play event:/UI/Back", output);
+                Assert.DoesNotContain("Exit Game", output);
             }
         }
     }

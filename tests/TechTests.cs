@@ -106,15 +106,29 @@ namespace Tests
         }
 
         [Fact]
+        public void GoldSpentInTheMenuLeavesAClosedInspectorClosed()
+        {
+            const string Buy = "call LootItem/Purchasable.TryToBuy; call PurchaseMenuManager.Purchase; wait 1; call RewardManager.CloseMenu";
+            using (var run = new GameRun().Seed(null))
+            {
+                string output = run.Play(GameRun.ToHub + "; " + Buy + "; call TechBlock.InspectTech; wait 1; call TechInspectorManager.HideTechInspectorManager; " + Buy + "; wait 1; show");
+                Assert.DoesNotContain("Exception", output);
+                Assert.Contains("goldText: 400", GameRun.After(output, "show"));
+                Assert.DoesNotContain("TechInspectorMenu", GameRun.After(output, "show"));
+            }
+        }
+
+        [Fact]
         public void LootPanelShowsOwnedLootAndRefreshesWhenSpent()
         {
             using (var run = new GameRun().Seed(p => p.gold = 500).Save("LootSaveData", Loot(1, 1, 31, 2)))
             {
                 string output = run.Play(GameRun.ToHub + "; show; call TechBlock.InspectTech; call TechInspectorManager.UpgradeTech; wait 1; show");
-                Assert.Contains("LootBlock(Clone)/nameLabel: STICKY STUFF\n  Canvas/MainHubMenu/LootPanel/lootRoot/LootBlock(Clone)/amountLabel: x1", output);
+                const string Blocks = "Canvas/MainHubMenu/HubScroll/scrollRect/Content/LootPage/LootPanel/lootRoot/LootBlock(Clone)/";
+                Assert.Contains("LootBlock(Clone)/nameLabel: STICKY STUFF\n  " + Blocks + "amountLabel: x1", output);
                 string after = GameRun.After(output, "show");
                 Assert.DoesNotContain("STICKY STUFF", after);
-                Assert.Contains("LootBlock(Clone)/nameLabel: MEDAL\n  Canvas/MainHubMenu/LootPanel/lootRoot/LootBlock(Clone)/amountLabel: x2", after);
+                Assert.Contains("LootBlock(Clone)/nameLabel: MEDAL\n  " + Blocks + "amountLabel: x2", after);
             }
         }
     }
