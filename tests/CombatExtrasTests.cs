@@ -10,23 +10,35 @@ namespace Tests
     {
         const string Turn = "aim -2 9; call PlayerCursor.OnPointerDown null; wait 0.5; fire; wait 15";
 
-        /// <summary>A player with the event open (progress 6) and Chloe, Buddy and Sparky (or the heroes given) in the party.</summary>
+        static string TurnAt(string aim) { return Turn.Replace("-2 9", aim); }
+
+        /// <summary>A player who has won C0L0 and C0L1, with the event open, and Chloe, Buddy and Sparky (or the heroes given) in the party.</summary>
         static GameRun Team(Action<PlayerData> change = null, params string[] heroes)
         {
             var party = new List<string>(heroes.Length > 0 ? heroes : new[] { "Chloe", "Buddy", "Sparky" });
-            return new GameRun().Seed(p => { p.progress = 6; p.stamina = 30; change?.Invoke(p); })
+            return new GameRun().Seed(p => { OnlineTests.WonC0L1(p); p.stamina = 30; change?.Invoke(p); })
                 .Save("PartySaveData", new PartyData { party0 = party, party1 = party, party2 = party });
         }
+
+        /// <summary>From the hub into C0L2, the boss level that progress 2 opens, through the level select.</summary>
+        const string ToBossLevel = "call MenuButton.ShowMenu LevelSelectMenu; wait 1; call ChapterNode.OnSelectChapter; wait 0.5; call Episode2/EpisodeNode.SelectLevel; wait 0.5; call CombatSetupManager.LoadLevel";
+
+        /// <summary>From the hub into an episode of the special event.</summary>
+        static string EventEpisode(int n) { return "call SpecialEventButton.ShowSpecialEventMenu; wait 1; call Episode (" + n + ")/SpecialEventEpisodeNode.SelectLevel; call EventCombatSetupManager.LoadLevel; wait 8; call DialogRenderer.SkipTutorial; wait 2"; }
+
+        /// <summary>With the leaderboard event set on the server: the event button, the leaderboard's PLAY and the setup's PLAY lead into Endless.</summary>
+        const string ToEndless = "call SpecialEventButton.ShowSpecialEventMenu; wait 1; call playButton/Button.OnPointerClick null; wait 1; call EventCombatSetupManager.LoadLevel; wait 10";
 
         [Fact]
         public void SpecialBlocksRunTheirActions()
         {
-            // Each level holds one kind of special block around a boss, so any block a shot breaks is of that kind.
+            // Event episode 1 holds beam and key blocks, episode 2 shield and boom blocks, beside its colour blocks.
             using (var run = Team())
             {
-                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/SpecialBlocks; wait 10; " + Turn
-                    + "; call DialogMenu.LoadLevel LevelData/ShieldBlocks; wait 10; " + Turn + "; show; call DialogMenu.LoadLevel LevelData/KeyBlocks; wait 10; " + Turn);
-                Assert.Matches("Beam Row : \\d\nBeamBlock BOOM\n", output);
+                string output = run.Play(GameRun.ToHub + "; " + EventEpisode(1) + "; " + Turn
+                    + "; call RewardManager.ShowRewardMenu; call RewardManager.OpenChest; wait 3; call RewardManager.CloseMenu; wait 3; "
+                    + EventEpisode(2) + "; aim -2 9; call PlayerCursor.OnPointerDown null; wait 0.5; fire; wait 3; show");
+                Assert.Matches("Beam Row : \\d\n(Audio: .*\n)*\\w+ BOOM\n", output);
                 Assert.Contains("EffectsPool/Shield/shieldValueLabel: 100", GameRun.After(output, "show"));
                 var saved = JsonUtility.FromJson<PlayerData>(Decrypt.DecryptString(File.ReadAllText(Path.Combine(run.DataDir, "PlayerSaveData"))));
                 Assert.True(saved.keys > 0);
@@ -36,12 +48,12 @@ namespace Tests
         [Fact]
         public void SupersFireWhenChargedElseThePromptsTellWhy()
         {
-            // Energy blocks only: the first block each pod breaks charges its super. Chloe heals, Sparky's shockwave hits the boss.
+            // C0L2's energy blocks charge the super of the pod that breaks one. Chloe heals, Sparky's shockwave hits the boss.
             using (var run = Team())
             {
-                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/EnergyBlocks; wait 2; call Super1/SuperButton.ActivateSuper; wait 0.5; show; "
+                string output = run.Play(GameRun.ToHub + "; " + ToBossLevel + "; wait 2; call Super1/SuperButton.ActivateSuper; wait 0.5; show; "
                     + "call GenericPromptManager.RespondYes; wait 8; call Super1/SuperButton.ActivateSuper; wait 0.5; show; call GenericPromptManager.RespondYes; "
-                    + Turn + "; " + Turn + "; " + Turn + "; show; call Super0/SuperButton.ActivateSuper; wait 4; show; call Super2/SuperButton.ActivateSuper; wait 4; show");
+                    + TurnAt("0 9") + "; " + TurnAt("1 9") + "; " + Turn + "; show; call Super0/SuperButton.ActivateSuper; wait 4; show; call Super2/SuperButton.ActivateSuper; wait 4; show");
                 string[] shows = output.Split("> show");
                 Assert.Contains("bodyText: There is no target to hit!", shows[1]);
                 Assert.Contains("bodyText: Buddy cannot use a super right now.", shows[2]);
@@ -49,17 +61,17 @@ namespace Tests
                 Assert.Contains("announcementText: HEAL", shows[4]);
                 Assert.Contains("healthAmountText: 244 / 384", shows[4]);
                 Assert.Contains("announcementText: SHOCKWAVE", shows[5]);
-                Assert.Matches("EnemyHealthBar/healthText: 3\\d\\d\n", shows[5]);
+                Assert.Matches("EnemyHealthBar/healthText: 1\\d\\d\n", shows[5]);
             }
         }
 
         [Fact]
         public void AbilitiesApplyAtBattleStartUnderHalfHealthAndOnRewards()
         {
-            // Hurg is a tough guy, Buddy a cheerleader (+20 % health), Cluck a looter (+25 % coins).
+            // Hurg is a tough guy, Buddy a cheerleader (+20 % health), Cluck a looter (+25 % coins). C0L2's boss brings them under half health.
             using (var run = Team(null, "Hurg", "Buddy", "Cluck"))
             {
-                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/EnergyBlocks; wait 10; show; "
+                string output = run.Play(GameRun.ToHub + "; " + ToBossLevel + "; wait 10; show; "
                     + string.Join("; ", System.Linq.Enumerable.Repeat(Turn, 6)) + "; show");
                 string[] shows = output.Split("> show");
                 Assert.Contains("healthAmountText: 420 / 420", shows[1]);
@@ -80,9 +92,10 @@ namespace Tests
         {
             using (var run = Team())
             {
-                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/Endless; wait 10; show; " + Turn + "; " + Turn + "; " + Turn + "; show; "
+                OnlineTests.LeaderboardEvent(run);
+                string output = run.Play(GameRun.ToHub + "; " + ToEndless + "; show; " + Turn + "; " + Turn + "; " + Turn + "; show; "
                     + "call DominanceShop.ShowDominanceShop; wait 1; call Item0/DominanceShopItem.Select; show; call DominanceShop.Purchase; wait 1; show; call DominanceShop.ActivateBonus; wait 3; "
-                    + string.Join("; ", System.Linq.Enumerable.Repeat(Turn, 14)) + "; show");
+                    + string.Join("; ", System.Linq.Enumerable.Repeat(Turn, 14)) + "; show; call EndGameManager.LoadLeaderboard; wait 1; show");
                 string[] shows = output.Split("> show");
                 Assert.Contains("dangerLevelText: DANGER LEVEL 1", shows[1]);
                 Assert.Contains("CombatInfo/waveLabel: SCORE : 0", shows[1]);
@@ -93,11 +106,11 @@ namespace Tests
                 Assert.Matches("shopPanel/Item0/costLabel: \\d+", shows[3]);
                 Assert.Contains("feedbackPanel/feedbackBonusEffectsLabel:", shows[4]);
                 Assert.Contains("Activating Bonus:", output);
-                // Defeat: the results show the score and, with no earlier high score, the same as the high score kept on the server.
+                // Defeat: the results show the score and, with no earlier high score, the same as the high score; the leaderboard ranks it.
                 string score = System.Text.RegularExpressions.Regex.Match(shows[5], "currentScoreLabel: (\\d+)").Groups[1].Value;
                 Assert.Contains("menus: EndlessResultsMenu", shows[5]);
                 Assert.Contains("highScoreLabel: " + score + "\n", shows[5]);
-                Assert.Contains("\"Dominance\": " + score, File.ReadAllText(Path.Combine(run.DataDir, "playfab", "server.json")));
+                Assert.Matches("rankLabel: RANK 1\n.*nameLabel: PLAYER .*\n.*scoreLabel: " + score + "\n", shows[6]);
             }
         }
 
@@ -113,7 +126,8 @@ namespace Tests
                     Accounts = new { device = "ME" },
                     Users = new { ME = new { ReadOnlyData = new { Cheater = "1" }, Statistics = new { Dominance = 5, DominanceCheater = 99999 } } },
                 }));
-                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/Endless; wait 10; " + string.Join("; ", System.Linq.Enumerable.Repeat(Turn, 14)) + "; show");
+                OnlineTests.LeaderboardEvent(run);
+                string output = run.Play(GameRun.ToHub + "; " + ToEndless + "; " + string.Join("; ", System.Linq.Enumerable.Repeat(Turn, 14)) + "; show");
                 Assert.Contains("EndlessResultsMenu/highScoreLabel: 99999\n", GameRun.After(output, "show"));
             }
         }

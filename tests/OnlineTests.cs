@@ -1,8 +1,10 @@
 // Online jobs: mailbox, news, special event menus, event shop, leaderboard, prize table, KTPlay.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Tests
@@ -18,6 +20,18 @@ namespace Tests
             File.WriteAllText(Path.Combine(dir, "server.json"), JsonConvert.SerializeObject(new { Accounts = new { device = "ME" }, Users = users }));
         }
 
+        /// <summary>A player who has won C0L0 and C0L1 and met the campaign's dialogs (progress 2), for whom the special event is open.</summary>
+        internal static void WonC0L1(PlayerData p) { p.progress = 2; p.mainTriggers = new List<bool> { true, true, true, true }; }
+
+        /// <summary>The server's operator switches the special event to the leaderboard one (event type 1) in the server's title data.</summary>
+        internal static void LeaderboardEvent(GameRun run)
+        {
+            var titleData = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "PlayFab", "title-data.json")));
+            titleData["Data"]["SpecialEventData"]["eventType"] = 1;
+            Directory.CreateDirectory(Path.Combine(run.DataDir, "playfab"));
+            File.WriteAllText(Path.Combine(run.DataDir, "playfab", "title-data.json"), titleData.ToString());
+        }
+
         static object Items(params string[] classes)
         {
             return classes.Select((c, i) => new { ItemId = c, ItemInstanceId = "I" + i, ItemClass = c, CatalogVersion = "Master", RemainingUses = 1 }).ToList();
@@ -31,7 +45,7 @@ namespace Tests
         [Fact]
         public void MailboxListsItemsClaimsThemAndOpensContainers()
         {
-            using (var run = new GameRun().Seed(p => p.progress = 6))
+            using (var run = new GameRun().Seed(WonC0L1))
             {
                 Server(run, new Dictionary<string, object> { { "ME", new { Inventory = Items("HCO.300", "PRZ02") } } });
                 string output = run.Play(GameRun.ToHub + "; show; call MailboxButton.StartRequestMail; wait 1; show"
@@ -57,10 +71,11 @@ namespace Tests
         [Fact]
         public void HubShowsNewsLeaderboardAroundThePlayerAndPrizes()
         {
-            using (var run = new GameRun().Seed(p => p.progress = 6))
+            using (var run = new GameRun().Seed(WonC0L1))
             {
                 Server(run, new Dictionary<string, object> { { "ME", Score("", 400) }, { "P2", Score("ACE", 900) }, { "P3", Score("BOB", 100) } });
-                string output = run.Play(GameRun.ToHub + "; call NewsRenderer.RefreshNews; wait 1; call LeaderboardManager.StartRequestLeaderboard; wait 1; show"
+                LeaderboardEvent(run);
+                string output = run.Play(GameRun.ToHub + "; call NewsRenderer.RefreshNews; wait 1; call SpecialEventButton.ShowSpecialEventMenu; wait 1; show"
                     + "; call PrizeTableManager.StartRequestPrizeTable; wait 1; show");
                 string[] shows = output.Split("> show");
                 Assert.Contains("NewsPanel/newsLabel: <b>Welcome, hero!</b>\\nSticky Week runs now", shows[1]);
@@ -76,7 +91,7 @@ namespace Tests
         [Fact]
         public void OfflineTheOnlineButtonsShowTheirPrompts()
         {
-            using (var run = new GameRun().Seed(p => p.progress = 6))
+            using (var run = new GameRun().Seed(WonC0L1))
             {
                 string output = run.Play(GameRun.ToHub + "; show; call MailboxButton.StartRequestMail; wait 1; show; call GenericPromptManager.RespondYes"
                     + "; call LeaderboardManager.StartRequestLeaderboard; wait 1; show; call GenericPromptManager.RespondYes"
@@ -99,8 +114,8 @@ namespace Tests
         public void WinningANewEventLevelGivesItsFirstWinRewardAndEventLootForTheEventShop()
         {
             string fight = "";
-            for (int i = 0; i < 6; i++) fight += "; aim -2 9; call PlayerCursor.OnPointerDown null; wait 0.5; fire; wait 15";
-            using (var run = new GameRun().Seed(p => { p.progress = 6; p.crystals = 50; }))
+            for (int i = 0; i < 2; i++) fight += "; aim -2 9; call PlayerCursor.OnPointerDown null; wait 0.5; fire; wait 15";
+            using (var run = new GameRun().Seed(p => { WonC0L1(p); p.crystals = 50; }))
             {
                 string output = run.Play(GameRun.ToHub + "; call SpecialEventButton.ShowSpecialEventMenu; wait 1; call Episode (1)/SpecialEventEpisodeNode.SelectLevel"
                     + "; call EventCombatSetupManager.LoadLevel; wait 8; call DialogRenderer.SkipTutorial; wait 2" + fight
@@ -119,7 +134,7 @@ namespace Tests
         [Fact]
         public void EventButtonOpensTheEventMenuItsShopAndALevelThatSpendsSpecialStamina()
         {
-            using (var run = new GameRun().Seed(p => p.progress = 6))
+            using (var run = new GameRun().Seed(WonC0L1))
             {
                 string output = run.Play(GameRun.ToHub + "; call SpecialEventButton.ShowSpecialEventMenu; wait 1; show"
                     + "; call SpecialEventEpisodeNode.SelectLevel; wait 1; show; call EventCombatSetupManager.CloseEventCombatSetupMenu"
@@ -143,7 +158,7 @@ namespace Tests
                 Assert.Contains("CombatInfo/chapterNameLabel: STICKY WEEK 1", shows[4]);
                 Assert.Contains("specialStaminaText: 4/5", shows[4]);
             }
-            using (var run = new GameRun().Seed(p => p.progress = 5))
+            using (var run = new GameRun().Seed(p => p.progress = 1))
                 Assert.DoesNotContain("SpecialEventButton", GameRun.After(run.Play(GameRun.ToHub + "; show"), "show"));
         }
 
@@ -160,7 +175,7 @@ namespace Tests
                 Assert.Contains("\"" + JsonConvert.DeserializeObject<KTUser>(user).userId + "\":", server);
                 Assert.Contains("\"DisplayName\": \"" + JsonConvert.DeserializeObject<KTUser>(user).nickname + "\"", server);
             }
-            using (var run = new GameRun().Seed(p => p.progress = 6))
+            using (var run = new GameRun().Seed(WonC0L1))
             {
                 File.WriteAllText(Path.Combine(run.DataDir, "ktplay-rewards.json"), "[{\"typeId\":\"Coin\",\"value\":100},{\"typeId\":\"Crystal\",\"value\":5},{\"typeId\":\"Stamina\",\"value\":10}]");
                 string output = run.Play(GameRun.ToHub + "; call KTPlayTopicLoader.LoadTopic 1001; call KTPlayButton.ShowKTPlayCommunityMenu; wait 1; call RewardManager.OpenChest; wait 2; show");

@@ -14,6 +14,12 @@ namespace Tests
     {
         static int Count(string text, string part) { return Regex.Matches(text, Regex.Escape(part)).Count; }
 
+        /// <summary>Back in the hub after winning C0L1 (progress 2) before its rewards were closed, the player meets Sparky's dialog.</summary>
+        static void MeetsSparky(PlayerData p) { p.progress = 2; p.mainTriggers = new List<bool> { true, true, true }; }
+
+        /// <summary>Reads Sparky's dialog line by line to its end, which starts the starter pack.</summary>
+        const string SparkyDialog = "wait 3; call DialogRenderer.Interact; wait 3; call DialogRenderer.Interact; wait 3; call DialogRenderer.Interact";
+
         [Fact]
         public void DailyCardsSellAtTheRisingPriceUntilSoldOutAndRefreshAfterADay()
         {
@@ -78,11 +84,9 @@ namespace Tests
         {
             using (var run = new GameRun().Seed(p => { p.crystals = 50; }))
             {
-                string output = run.Play(GameRun.ToHub + "; call Crystal0/Button.OnPointerClick null; wait 1; show; call GenericPromptManager.RespondYes"
-                    + "; call StarterPackManager.InitializeStarterPack; wait 1; call StarterPackBuyButton/Button.OnPointerClick null; wait 1; show");
+                string output = run.Play(GameRun.ToHub + "; call Crystal0/Button.OnPointerClick null; wait 1; show");
                 Assert.Contains("IAP: purchase crystal0 declined", output);
-                Assert.Contains("IAP: purchase starter_pack declined", output);
-                Assert.Equal(2, Count(output, "bodyText: PaymentDeclined"));
+                Assert.Contains("bodyText: PaymentDeclined", output);
                 Assert.Contains("crystalText: 50", GameRun.After(output, "show"));
                 Assert.DoesNotContain("Validating", output);
             }
@@ -93,7 +97,7 @@ namespace Tests
         {
             var console = Console.Out;
             var log = new StringWriter();
-            using (var run = new GameRun().Seed(p => { p.crystals = 50; }))
+            using (var run = new GameRun().Seed(p => { MeetsSparky(p); p.crystals = 50; }))
             {
                 Environment.SetEnvironmentVariable("GAME_DATA_DIR", run.DataDir);
                 Host.Reset();
@@ -101,8 +105,8 @@ namespace Tests
                 try
                 {
                     Console.SetOut(log);
-                    Player.Program.Run(new StringReader((GameRun.ToHub + "; call Crystal0/Button.OnPointerClick null; wait 1"
-                        + "; call StarterPackManager.InitializeStarterPack; wait 1; call StarterPackBuyButton/Button.OnPointerClick null; wait 1; show; quit").Replace("; ", "\n")), log);
+                    Player.Program.Run(new StringReader((GameRun.ToHub + "; " + SparkyDialog + "; wait 1; call Crystal0/Button.OnPointerClick null; wait 1"
+                        + "; call StarterPackBuyButton/Button.OnPointerClick null; wait 1; show; quit").Replace("; ", "\n")), log);
                 }
                 finally
                 {
@@ -121,25 +125,31 @@ namespace Tests
         }
 
         [Fact]
-        public void StarterPackIsOfferedFor48Hours()
+        public void StarterPackIsOfferedAfterSparkysDialogFor48HoursAndItsPurchaseIsDeclined()
         {
-            using (var run = new GameRun().Seed(null))
+            using (var run = new GameRun().Seed(MeetsSparky))
             {
-                string output = run.Play(GameRun.ToHub + "; call StarterPackManager.InitializeStarterPack; wait 2; show; clock 49; wait 2; show");
-                string offered = GameRun.After(output.Split("> clock")[0], "show");
-                Assert.Contains("StarterPackMenu/timerLabel: 47:59:5", offered);
-                Assert.Contains("StarterPackButton/timerLabel: 47:59:5", offered);
-                Assert.Contains("crystalQuantityLabel: 300", offered);
-                Assert.Contains("coinQuantityLabel: 5000", offered);
-                Assert.Contains("heroQuantityLabel: x10", offered);
-                Assert.DoesNotContain("StarterPackButton/", GameRun.After(output, "show"));
+                string output = run.Play(GameRun.ToHub + "; " + SparkyDialog + "; wait 2; show; call StarterPackBuyButton/Button.OnPointerClick null; wait 1; show"
+                    + "; call GenericPromptManager.RespondYes; clock 49; wait 2; show");
+                string[] shows = output.Split("> show");
+                Assert.Contains("menus: MainHubMenu, NavigationMenu, StarterPackMenu\n", shows[1]);
+                Assert.Contains("StarterPackMenu/timerLabel: 47:59:5", shows[1]);
+                Assert.Contains("StarterPackButton/timerLabel: 47:59:5", shows[1]);
+                Assert.Contains("crystalQuantityLabel: 300", shows[1]);
+                Assert.Contains("coinQuantityLabel: 5000", shows[1]);
+                Assert.Contains("heroQuantityLabel: x10", shows[1]);
+                Assert.Contains("IAP: purchase starter_pack declined", shows[1]);
+                Assert.Contains("bodyText: PaymentDeclined", shows[2]);
+                Assert.Contains("crystalText: 50\n", shows[2]);
+                Assert.Contains("goldText: 500\n", shows[2]);
+                Assert.DoesNotContain("StarterPackButton/", shows[3]);
             }
         }
 
         [Fact]
         public void SpecialOfferShowsWhenGameConfigNamesOneForAnEligiblePlayer()
         {
-            using (var run = new GameRun().Seed(p => { p.progress = 8; }))
+            using (var run = new GameRun().Seed(p => { p.progress = 3; p.mainTriggers = new List<bool> { true, true, true, true }; }))
             {
                 Directory.CreateDirectory(Path.Combine(run.DataDir, "playfab"));
                 File.WriteAllText(Path.Combine(run.DataDir, "playfab", "device-id"), "shop-test");

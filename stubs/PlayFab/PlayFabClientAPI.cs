@@ -1,5 +1,5 @@
 // Stand-in for the PlayFab SDK's PlayFabClientAPI: a local server kept as JSON under GAME_DATA_DIR/playfab/server.json,
-// title data, news and catalogue from PlayFab/title-data.json; every callback runs on the next frame.
+// title data, news and catalogue in GAME_DATA_DIR/playfab/title-data.json; every callback runs on the next frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -273,7 +273,8 @@ namespace PlayFab
 
     class CatalogItem { public string ItemId; public string ItemClass; public List<string> Contents; }
 
-    /// <summary>PlayFab/title-data.json beside the program: "Data" (values given as JSON text or as JSON), "News", "Catalog".</summary>
+    /// <summary>The server's title data in GAME_DATA_DIR/playfab/title-data.json, made from the shipped PlayFab/title-data.json
+    /// on first use and read at each request, so the server's operator can change it: "Data" (values given as JSON text or as JSON), "News", "Catalog".</summary>
     static class TitleData
     {
         static Dictionary<string, string> data;
@@ -286,8 +287,13 @@ namespace PlayFab
 
         static void Read()
         {
-            if (data != null) return;
-            JObject file = JObject.Parse(File.ReadAllText(System.IO.Path.Combine(AppContext.BaseDirectory, "PlayFab", "title-data.json")));
+            string path = System.IO.Path.Combine(Host.DataDir, "playfab", "title-data.json");
+            if (!File.Exists(path))
+            {
+                Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+                File.Copy(System.IO.Path.Combine(AppContext.BaseDirectory, "PlayFab", "title-data.json"), path);
+            }
+            JObject file = JObject.Parse(File.ReadAllText(path));
             data = new Dictionary<string, string>();
             foreach (var p in (JObject)file["Data"])
                 data[p.Key] = p.Value.Type == JTokenType.String ? (string)p.Value : p.Value.ToString(Formatting.None);
