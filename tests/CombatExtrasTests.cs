@@ -72,13 +72,14 @@ namespace Tests
             using (var run = Team(null, "Hurg", "Buddy", "Cluck"))
             {
                 string output = run.Play(GameRun.ToHub + "; " + ToBossLevel + "; wait 10; show; "
-                    + string.Join("; ", System.Linq.Enumerable.Repeat(Turn, 6)) + "; show");
+                    + string.Join("; ", System.Linq.Enumerable.Repeat(TurnAt("1 9"), 5)) + "; " + TurnAt("1 9").Replace("wait 15", "wait 3.8") + "; show");
                 string[] shows = output.Split("> show");
                 Assert.Contains("healthAmountText: 420 / 420", shows[1]);
                 Assert.Contains("Abilities/AbilityNode(Clone)/label: Cheerleader", shows[1]);
                 Assert.DoesNotContain("Tough Guy", shows[1]);
                 Assert.Matches("healthAmountText: \\d+ / 420", shows[2]);
                 Assert.Contains("Abilities/AbilityNode(Clone)/label: Tough Guy", shows[2]);
+                Assert.Contains("warningDamageText: 55", shows[2]);   // the boss's 60-point shot less Tough Guy's 5 defense
 
                 output = run.Play(GameRun.ToHub + "; call MenuButton.ShowMenu LevelSelectMenu; wait 1; call ChapterNode.OnSelectChapter; wait 0.5; call Episode0/EpisodeNode.SelectLevel; wait 0.5; "
                     + "call CombatSetupManager.LoadLevel; wait 10; " + string.Join("; ", System.Linq.Enumerable.Repeat(Turn, 4)) + "; wait 0.1; call RewardManager.ShowRewardMenu; call RewardManager.OpenChest; wait 3; show");

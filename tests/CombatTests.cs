@@ -95,15 +95,15 @@ namespace Tests
         [Fact]
         public void DecaySuperHitsForItsValueThenDecayTicks()
         {
-            // Hurg's Decay (super value 10) on the energy-block level's boss (400 health); the first block Hurg breaks charges it.
+            // Hurg's Decay (super value 10) on C0L2's boss (400 health); the first energy block Hurg breaks charges it.
             var party = new List<string> { "Hurg", "Buddy", "Sparky" };
             var heroes = new EntityDataList { pList = party.ConvertAll(h => new Entity { name = h, level = 1, unlocked = true }) };
             using (var run = new GameRun().Seed(p => { p.progress = 3; p.mainTriggers = new List<bool> { true, true, true, true }; })
                 .Save("PartySaveData", new PartyData { party0 = party, party1 = party, party2 = party }).Save("CharacterSaveData", heroes))
             {
-                string output = run.Play(GameRun.ToHub + "; call DialogMenu.LoadLevel LevelData/EnergyBlocks; wait 10; " + Turn + "; call Super0/SuperButton.ActivateSuper; wait 4; show; " + Turn + "; " + Turn + "; show");
+                string output = run.Play(Deploy(2) + "; " + Turn + "; call Super0/SuperButton.ActivateSuper; wait 4; show; " + Turn + "; " + Turn + "; show");
                 Assert.Contains("EnemyHealthBar/healthText: 385\n", Between(output, "show", "aim"));
-                Assert.Contains("EnemyHealthBar/healthText: 308\n", GameRun.After(output, "show"));
+                Assert.Contains("EnemyHealthBar/healthText: 206\n", GameRun.After(output, "show"));   // two turns of shots and decay ticks
             }
         }
 
