@@ -105,13 +105,14 @@ namespace PlayFab
             Call(resultCallback, errorCallback, true, s =>
             {
                 ItemInstance container = s.User.Inventory.Find(i => i.ItemId == request.ContainerItemId);
-                CatalogItem entry = TitleData.Catalog.Find(c => c.ItemId == request.ContainerItemId);
+                List<CatalogItem> catalog = TitleData.Catalog;
+                CatalogItem entry = catalog.Find(c => c.ItemId == request.ContainerItemId);
                 if (container == null || entry == null || entry.Contents == null) throw new ServerError("Container not found in inventory");
                 s.User.Inventory.Remove(container);
                 var granted = new List<ItemInstance>();
                 foreach (string itemId in entry.Contents)
                 {
-                    CatalogItem c = TitleData.Catalog.Find(x => x.ItemId == itemId);
+                    CatalogItem c = catalog.Find(x => x.ItemId == itemId);
                     granted.Add(s.Grant(itemId, c != null ? c.ItemClass : itemId, request.CatalogVersion));
                 }
                 return new UnlockContainerItemResult { GrantedItems = granted, UnlockedItemInstanceId = container.ItemInstanceId };
