@@ -30,6 +30,7 @@ namespace Player
             settings.batteryImage = Prefabs.Child<Image>(Button<Button>(page, "PowerSaveButton", "POWER SAVE").transform, "Battery");
             var cloud = Button<KTPlaySettingsButton>(page, "CloudButton", null);
             Prefabs.Set(cloud, "ktButton", cloud.GetComponent<Button>());
+            cloud.GetComponent<Button>().onClick.AddListener(cloud.gameObject.AddComponent<KTPlayButton>().ShowKTPlayCommunityMenu);
             Button<ResetGameButton>(page, "ResetGameButton", "RESET GAME");
             Button<DemoResetButton>(page, "DemoResetButton", "RESET DEMO");
             Button<FeedbackMailer>(page, "FeedbackButton", "FEEDBACK");

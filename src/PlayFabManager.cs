@@ -2,9 +2,9 @@
  * Signs the player into PlayFab with a custom ID taken from the KTPlay account or the device
  * identifier, then on a first login asks five data managers to load their cloud data and counts
  * their reports until all five have arrived. One instance is kept in a static, and the login flag
- * and state are static as well. Start delays the login by 0.2 seconds. A successful login moves
- * the state to Downloading and then, on a first login, to Resolving, before it updates the display
- * name. Save and load work on one key per request.
+ * and state are static as well. Start delays the login by 0.2 seconds. A successful first login
+ * moves the state to Downloading and then to Resolving; any other successful login sets it to Done.
+ * Then it updates the display name. Save and load work on one key per request.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -86,7 +86,7 @@ public class PlayFabManager : MonoBehaviour
 			// failing the login.
 			PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest(){CreateAccount = true, CustomId = userID, TitleId = "YOUR_TITLE_ID"},	(result) => {
 				_playerID = result.PlayFabId;
-				SetCloudState(CloudDataState.Downloading);
+				SetCloudState(initLogin ? CloudDataState.Downloading : CloudDataState.Done);
 				Debug.Log("<color=green>Logged In : </color>" + result.PlayFabId);
 				_loggedIn = true;
 				if(initLogin){

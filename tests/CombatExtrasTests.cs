@@ -10,10 +10,10 @@ namespace Tests
     {
         const string Turn = "aim -2 9; call PlayerCursor.OnPointerDown null; wait 0.5; fire; wait 15";
 
-        static string TurnAt(string aim) { return Turn.Replace("-2 9", aim); }
+        internal static string TurnAt(string aim) { return Turn.Replace("-2 9", aim); }
 
         /// <summary>A player who has won C0L0 and C0L1, with the event open, and Chloe, Buddy and Sparky (or the heroes given) in the party.</summary>
-        static GameRun Team(Action<PlayerData> change = null, params string[] heroes)
+        internal static GameRun Team(Action<PlayerData> change = null, params string[] heroes)
         {
             var party = new List<string>(heroes.Length > 0 ? heroes : new[] { "Chloe", "Buddy", "Sparky" });
             return new GameRun().Seed(p => { OnlineTests.WonC0L1(p); p.stamina = 30; change?.Invoke(p); })
@@ -21,7 +21,7 @@ namespace Tests
         }
 
         /// <summary>From the hub into C0L2, the boss level that progress 2 opens, through the level select.</summary>
-        const string ToBossLevel = "call MenuButton.ShowMenu LevelSelectMenu; wait 1; call ChapterNode.OnSelectChapter; wait 0.5; call Episode2/EpisodeNode.SelectLevel; wait 0.5; call CombatSetupManager.LoadLevel";
+        internal const string ToBossLevel = "call MenuButton.ShowMenu LevelSelectMenu; wait 1; call ChapterNode.OnSelectChapter; wait 0.5; call Episode2/EpisodeNode.SelectLevel; wait 0.5; call CombatSetupManager.LoadLevel";
 
         /// <summary>From the hub into an episode of the special event.</summary>
         static string EventEpisode(int n) { return "call SpecialEventButton.ShowSpecialEventMenu; wait 1; call Episode (" + n + ")/SpecialEventEpisodeNode.SelectLevel; call EventCombatSetupManager.LoadLevel; wait 8; call DialogRenderer.SkipTutorial; wait 2"; }

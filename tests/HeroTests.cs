@@ -194,7 +194,7 @@ namespace Tests
                 Assert.Contains("bodyText: Reach player level 3 to unlock this!", GameRun.After(output, "show"));
             }
             // Past C0L2, its dialogs seen: an unlocked page button opens its page, so the back button first returns to the main page.
-            using (var run = new GameRun().Seed(p => { p.progress = 3; p.mainTriggers = new List<bool> { true, true, true, true }; p.playerLevel = 2; p.playerExp = 260; }))
+            using (var run = new GameRun().Seed(p => { p.progress = 3; p.mainTriggers = new List<bool> { true, true, true, true, true }; p.playerLevel = 2; p.playerExp = 260; }))
             {
                 string output = run.Play(GameRun.ToHub + "; show; call TechNavButton/Button.OnPointerClick null; wait 1; key Escape; wait 1; show");
                 string unlocked = GameRun.After(output.Substring(0, output.IndexOf("> call TechNavButton")), "show");

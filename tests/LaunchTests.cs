@@ -72,12 +72,15 @@ namespace Tests
             using (var run = new GameRun().Seed(p => p.gold = 1234))
             {
                 File.WriteAllText(Path.Combine(run.DataDir, "ktplay-user.json"), "{\"userId\":\"kt1\",\"nickname\":\"Hero\"}");
-                string output = run.Play(GameRun.ToHub + "; call KTPlayButton.ShowKTPlayCommunityMenu; wait 1; call KTPlayWindow.SignOut; wait 5; show");
+                string output = run.Play(GameRun.ToHub + "; call KTPlayButton.ShowKTPlayCommunityMenu; wait 1; call KTPlayWindow.SignOut; wait 5; show"
+                    + "; call Preloader.PlayAsGuest; call GenericPromptManager.RespondYes; wait 3; show");
                 Assert.Contains("KTPLAY: Logged Out", output);
-                string end = GameRun.After(output, "show");
-                Assert.Contains("scene: Preloader", end);
-                Assert.Contains("PLAY AS GUEST", end);
-                Assert.Contains("goldText: 500", end);
+                string[] shows = output.Split("> show");
+                Assert.Contains("scene: Preloader", shows[1]);
+                Assert.Contains("PLAY AS GUEST", shows[1]);
+                Assert.Contains("goldText: 500", shows[1]);
+                Assert.Contains("scene: Intro", shows[2]);   // a guest again, once PlayFab is logged in with the device id
+                Assert.DoesNotContain("Retrying to launch game", output);
             }
         }
     }

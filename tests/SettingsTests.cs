@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -80,7 +81,7 @@ namespace Tests
         [Fact]
         public void BackButtonClosesCreditsThenGoesToTheMainPageThenSavesAndQuits()
         {
-            using (var run = new GameRun().Seed(p => p.progress = 4))
+            using (var run = new GameRun().Seed(p => { p.progress = 4; p.mainTriggers = new List<bool> { true, true, true, true, true }; }))
             {
                 string output = run.Play(GameRun.ToHub + "; call CreditsButton/Button.OnPointerClick null; show; key Escape; show; call ScrollSwipeManager.FocusPanel 4; wait 1"
                     + "; key Escape; wait 1; key Escape; wait 0.5; show; call GenericPromptManager.RespondYes; wait 0.5; show; call GenericPromptManager.RespondYes; wait 3; show");
@@ -161,6 +162,24 @@ namespace Tests
                 Assert.Contains(Page + "VersionCode/label: 1.0.0RC1", output);
                 Assert.Matches("SupportID/label: \\[ ID: [0-9A-F]{16} \\]", output);
                 Assert.Contains(Page + "Credits/Content/Text: CREDITS", output);
+            }
+        }
+
+        [Fact]
+        public void EnableCloudOpensTheCommunityWhereSigningInReloadsTheMenuWithThePlayersData()
+        {
+            using (var run = new GameRun().Seed(p => p.gold = 1234))
+            {
+                string output = run.Play(GameRun.ToHub + "; show; call CloudButton/Button.OnPointerClick null; wait 1; call KTPlayWindow.SignIn; wait 8; show; call CloudButton/Button.OnPointerClick null; wait 1");
+                string[] shows = output.Split("> show");
+                Assert.Contains(Page + "CloudButton/text: ENABLE CLOUD", shows[1]);
+                Assert.Contains("KTPLAY: Logged In", shows[1]);
+                Assert.Contains("LoginCallback: True", shows[1]);
+                Assert.Contains("scene: Menu", shows[2]);
+                Assert.Contains("goldText: 1234", shows[2]);
+                Assert.Contains(Page + "CloudButton/text: CLOUD ENABLED", shows[2]);
+                Assert.Single(Regex.Matches(output, "KTPlay: community shown"));   // the button is no longer interactable
+                Assert.Contains("\"KTPlayerId\": \"kt", System.IO.File.ReadAllText(System.IO.Path.Combine(run.DataDir, "playerprefs.json")));
             }
         }
     }

@@ -14,11 +14,11 @@ namespace Tests
     {
         static int Count(string text, string part) { return Regex.Matches(text, Regex.Escape(part)).Count; }
 
-        /// <summary>Back in the hub after winning C0L1 (progress 2) before its rewards were closed, the player meets Sparky's dialog.</summary>
-        static void MeetsSparky(PlayerData p) { p.progress = 2; p.mainTriggers = new List<bool> { true, true, true }; }
+        /// <summary>Won C0L2 (progress 3) and left at its victory screen: back in the hub, the player meets the dialog that starts the starter pack.</summary>
+        static void WonC0L2(PlayerData p) { p.progress = 3; p.mainTriggers = new List<bool> { true, true, true, true }; }
 
-        /// <summary>Reads Sparky's dialog line by line to its end, which starts the starter pack.</summary>
-        const string SparkyDialog = "wait 3; call DialogRenderer.Interact; wait 3; call DialogRenderer.Interact; wait 3; call DialogRenderer.Interact";
+        /// <summary>Reads that dialog line by line to its end, which starts the starter pack.</summary>
+        const string StarterPackDialog = "wait 3; call DialogRenderer.Interact; wait 3; call DialogRenderer.Interact";
 
         [Fact]
         public void DailyCardsSellAtTheRisingPriceUntilSoldOutAndRefreshAfterADay()
@@ -97,7 +97,7 @@ namespace Tests
         {
             var console = Console.Out;
             var log = new StringWriter();
-            using (var run = new GameRun().Seed(p => { MeetsSparky(p); p.crystals = 50; }))
+            using (var run = new GameRun().Seed(p => { WonC0L2(p); p.crystals = 50; }))
             {
                 Environment.SetEnvironmentVariable("GAME_DATA_DIR", run.DataDir);
                 Host.Reset();
@@ -105,7 +105,7 @@ namespace Tests
                 try
                 {
                     Console.SetOut(log);
-                    Player.Program.Run(new StringReader((GameRun.ToHub + "; " + SparkyDialog + "; wait 1; call Crystal0/Button.OnPointerClick null; wait 1"
+                    Player.Program.Run(new StringReader((GameRun.ToHub + "; " + StarterPackDialog + "; wait 1; call Crystal0/Button.OnPointerClick null; wait 1"
                         + "; call StarterPackBuyButton/Button.OnPointerClick null; wait 1; show; quit").Replace("; ", "\n")), log);
                 }
                 finally
@@ -125,24 +125,33 @@ namespace Tests
         }
 
         [Fact]
-        public void StarterPackIsOfferedAfterSparkysDialogFor48HoursAndItsPurchaseIsDeclined()
+        public void StarterPackIsOfferedAfterC0L2sWinFor48HoursAndItsPurchaseIsDeclined()
         {
-            using (var run = new GameRun().Seed(MeetsSparky))
+            // C0L1's rewards were closed, so Sparky's dialog is marked seen; C0L2 is won later from the level select.
+            using (var run = CombatExtrasTests.Team())
             {
-                string output = run.Play(GameRun.ToHub + "; " + SparkyDialog + "; wait 2; show; call StarterPackBuyButton/Button.OnPointerClick null; wait 1; show"
-                    + "; call GenericPromptManager.RespondYes; clock 49; wait 2; show");
+                string win = string.Join("; ", Array.ConvertAll(new[] { "0 9", "1 9", "-2 9" }, CombatExtrasTests.TurnAt))
+                    + "; call Super0/SuperButton.ActivateSuper; wait 4; call Super2/SuperButton.ActivateSuper; wait 4; "
+                    + string.Join("; ", Array.ConvertAll(new[] { "4 5", "2 9", "3 9", "-4 5", "0.5 9", "-1 9", "-3 9" }, CombatExtrasTests.TurnAt));
+                string output = run.Play(GameRun.ToHub + "; " + CombatExtrasTests.ToBossLevel + "; wait 10; " + win
+                    + "; wait 2; call RewardManager.ShowRewardMenu; call RewardManager.OpenChest; wait 3; call RewardManager.CloseMenu; wait 1"
+                    + "; call LevelUpManager.ClaimReward; call RewardManager.OpenChest; wait 3; call RewardManager.CloseMenu; wait 5; show"
+                    + "; call ScrollSwipeManager.FocusPanel 1; wait 1; call ScrollSwipeManager.FocusPanel 2; " + StarterPackDialog + "; wait 2; show"
+                    + "; call StarterPackBuyButton/Button.OnPointerClick null; wait 1; show; call GenericPromptManager.RespondYes; clock 49; wait 2; show");
                 string[] shows = output.Split("> show");
-                Assert.Contains("menus: MainHubMenu, NavigationMenu, StarterPackMenu\n", shows[1]);
-                Assert.Contains("StarterPackMenu/timerLabel: 47:59:5", shows[1]);
-                Assert.Contains("StarterPackButton/timerLabel: 47:59:5", shows[1]);
-                Assert.Contains("crystalQuantityLabel: 300", shows[1]);
-                Assert.Contains("coinQuantityLabel: 5000", shows[1]);
-                Assert.Contains("heroQuantityLabel: x10", shows[1]);
-                Assert.Contains("IAP: purchase starter_pack declined", shows[1]);
-                Assert.Contains("bodyText: PaymentDeclined", shows[2]);
-                Assert.Contains("crystalText: 50\n", shows[2]);
-                Assert.Contains("goldText: 500\n", shows[2]);
-                Assert.DoesNotContain("StarterPackButton/", shows[3]);
+                Assert.Contains("scene: Menu", shows[1]);
+                Assert.DoesNotContain("StarterPackButton/", shows[1]);
+                Assert.Contains("menus: MainHubMenu, NavigationMenu, StarterPackMenu\n", shows[2]);
+                Assert.Contains("StarterPackMenu/timerLabel: 47:59:5", shows[2]);
+                Assert.Contains("StarterPackButton/timerLabel: 47:59:5", shows[2]);
+                Assert.Contains("crystalQuantityLabel: 300", shows[2]);
+                Assert.Contains("coinQuantityLabel: 5000", shows[2]);
+                Assert.Contains("heroQuantityLabel: x10", shows[2]);
+                Assert.Contains("IAP: purchase starter_pack declined", shows[2]);
+                Assert.Contains("bodyText: PaymentDeclined", shows[3]);
+                Assert.Contains("crystalText: 70\n", shows[3]);
+                Assert.Contains("goldText: 700\n", shows[3]);
+                Assert.DoesNotContain("StarterPackButton/", shows[4]);
             }
         }
 

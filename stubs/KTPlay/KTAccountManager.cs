@@ -1,5 +1,5 @@
 // Stand-in for the KTplay SDK's KTAccountManager: the login view signs in one local user, kept in GAME_DATA_DIR/ktplay-user.json;
-// the community window (KTPlayWindow.SignOut) signs them out. Both report to the login status delegate.
+// the community window (KTPlayWindow.SignIn, KTPlayWindow.SignOut) signs them in or out. Both report to the login status delegate.
 using System;
 using System.IO;
 using Newtonsoft.Json;
@@ -29,7 +29,7 @@ public static class KTAccountManager
         KTUser user = CurrentAccount();
         Host.Defer(() =>
         {
-            callback(user, null);
+            if (callback != null) callback(user, null);
             if (signIn) loginStatusDelegate?.Invoke(true, user);
         });
     }

@@ -1,4 +1,4 @@
-// Stand-in for the KTplay SDK's KTPlay class: enabled; the community screen is a KTPlayWindow object whose SignOut signs the user out;
+// Stand-in for the KTplay SDK's KTPlay class: enabled; the community screen is a KTPlayWindow object whose SignIn and SignOut sign the user in and out;
 // an interstitial, loaded only when online, is logged when shown;
 // showing the community dispatches the rewards waiting in GAME_DATA_DIR/ktplay-rewards.json ([{"typeId":"Coin","value":100}]).
 using System;
@@ -45,9 +45,15 @@ public static class KTPlay
     }
 }
 
-/// <summary>The community screen while it is shown: what the player can do in it here is sign out.</summary>
+/// <summary>The community screen while it is shown: what the player can do in it here is sign in or out.</summary>
 public class KTPlayWindow : MonoBehaviour
 {
+    public void SignIn()
+    {
+        KTAccountManager.ShowLoginView(false, null);
+        KTPlay.Dismiss();
+    }
+
     public void SignOut()
     {
         KTAccountManager.Logout();
