@@ -46,6 +46,12 @@ public class AnalyticsManager : MonoBehaviour
     {
         Invoke("SubscribeToEvents", 1f);
     }
+
+    private void OnDisable()
+    {
+        CancelInvoke("SubscribeToEvents");
+        UnsubscribeToEvents();
+    }
     #endregion
 
     #region Event Subscriptions

@@ -1,9 +1,9 @@
 /*
  * Routes the Back key, read as Escape, once per frame: the most recently registered handler gets
- * the press, and otherwise the active scene's name picks the action. Handlers and the pause flag
- * are reset on every scene load, so each scene registers its own. Quitting runs as a chain of
+ * the press, and otherwise the active scene's name picks the action. Every inhibitor that is
+ * enabled pauses it until it is disabled. Quitting runs as a chain of
  * prompt callbacks: confirm, show a save notice, then save online and quit once the save finishes,
- * or quit after a delay when offline.
+ * or quit after a delay when offline or not logged in.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,8 +19,8 @@ public class AndroidBackButtonManager : MonoBehaviour {
     /// </summary>
     public List<AndroidBackButtonHandler> handlerList = new List<AndroidBackButtonHandler>();
 
-    // things like popup menus may pause the ABB
-    [SerializeField] private bool pausedByInhibitor = false;
+    // things like popup menus may pause the ABB; counts the inhibitors that pause it
+    [SerializeField] private int pausedByInhibitor = 0;
 
     private static AndroidBackButtonManager _instance;
     public static AndroidBackButtonManager Instance { get { return _instance; } }
@@ -48,20 +48,21 @@ public class AndroidBackButtonManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// A fresh list drops handlers left from the previous scene, and unpausing stops a pause set by
-    /// an old popup from blocking Back in the new scene.
+    /// Runs after the new scene's handlers and inhibitors have registered in OnEnable, so it keeps
+    /// them: it drops the handlers destroyed with the previous scene and counts the inhibitors now
+    /// enabled, so a pause set by an old popup does not block Back in the new scene.
     /// </summary>
     private void OnSceneLoaded(Scene arg0, LoadSceneMode arg1) {
-        UnpauseBackButton();
-        handlerList = new List<AndroidBackButtonHandler>();
+        pausedByInhibitor = FindObjectsOfType<AndroidBackButtonInhibitor>().Length;
+        handlerList.RemoveAll(h => !h);
     }
 
     public void PauseBackButton() {
-        pausedByInhibitor = true;
+        pausedByInhibitor++;
     }
 
     public void UnpauseBackButton() {
-        pausedByInhibitor = false;
+        if (pausedByInhibitor > 0) pausedByInhibitor--;
     }
 
     public void AddHandlerToStack( AndroidBackButtonHandler h ) {
@@ -75,7 +76,7 @@ public class AndroidBackButtonManager : MonoBehaviour {
     private void Update() {
         if (Input.GetKeyDown(KeyCode.Escape)) {
             // do nothing when back button is pressed while a dialog menu is active or AndroidBackButtonManager is paused
-            if ( pausedByInhibitor || DialogMenu.Instance && DialogMenu.Instance.dialogState == DialogState.Active ) {
+            if ( pausedByInhibitor > 0 || DialogMenu.Instance && DialogMenu.Instance.dialogState == DialogState.Active ) {
                 // Both cases swallow the press with an error sound, before any handler or scene
                 // logic runs.
                 AudioManager.Instance.Play( "event:/UI/Error" );
@@ -144,9 +145,11 @@ public class AndroidBackButtonManager : MonoBehaviour {
         if (Application.internetReachability != NetworkReachability.NotReachable) {
             if (PlayFabManager.loggedIn) {
                 PlayerDataManager.Instance.ManualSave();
-                // QuitGame runs only when the save-complete event fires, and when the network is
-                // reachable but not logged in, neither branch schedules a quit.
+                // QuitGame runs only when the save-complete event fires.
                 PlayFabManager.OnDataSaved += QuitGame;
+            } else {
+                // Not logged in, the save stays local, so the game quits as it does offline.
+                Invoke("QuitGame", 2);
             }
         } else {
             // Invoke finds the method by its name string, so renaming QuitGame would break this

@@ -41,8 +41,9 @@ public class GameSettings : MonoBehaviour
     {
         if (Screen.height >= data.maxHeight)
         {
-            Screen.SetResolution(Mathf.FloorToInt(Screen.width * data.resolutionScaling), Mathf.FloorToInt(Screen.height * data.resolutionScaling), true);            
-            Debug.Log(string.Format("Rendering Game at {0}x{1} resolution", Screen.width, Screen.height));
+            int width = Mathf.FloorToInt(Screen.width * data.resolutionScaling), height = Mathf.FloorToInt(Screen.height * data.resolutionScaling);
+            Screen.SetResolution(width, height, true);            
+            Debug.Log(string.Format("Rendering Game at {0}x{1} resolution", width, height));
         }
     }
 

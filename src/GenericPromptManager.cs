@@ -101,7 +101,7 @@ public class GenericPromptManager : MonoBehaviour {
 
 		//if we have an image to show, show it, otherwise turn it off
 		if (promptData.promptSpriteName != string.Empty && promptData.promptSpriteName != null) {
-			string fileName = "GenericPromptImages\\" + promptData.promptSpriteName;
+			string fileName = "GenericPromptImages/" + promptData.promptSpriteName;
 			Debug.Log (fileName);
 			promptImage.sprite = Resources.Load <Sprite> (fileName);
 			promptImage.gameObject.SetActive (true);
@@ -167,7 +167,6 @@ public class GenericPromptManager : MonoBehaviour {
 
 	//yes button has been clicked
 	public void RespondYes () {
-		PlayerActionTracker.Instance.ReportAction(PlayerAction.OnDismissGenericPrompt);
 		// The hide is played before the callback runs, so if the callback opens a new prompt, its
 		// ShowMenu play comes after this HideMenu play.
 		HideGenericPromptMenuWithoutCallback ();
@@ -179,7 +178,6 @@ public class GenericPromptManager : MonoBehaviour {
 
 	//no button has been clicked
 	public void RespondNo () {
-		PlayerActionTracker.Instance.ReportAction(PlayerAction.OnDismissGenericPrompt);
 		HideGenericPromptMenuWithoutCallback ();
 		//trigger the delegate function
 		if (promptData.PromptCallback != null) {

@@ -86,7 +86,7 @@ public class MenuEventListener : MonoBehaviour {
 			if (canvasGroup == null) {
 				anim.Play ("HideMenu");
 			} else if (canvasGroup) {
-				anim.Play ("ShowMenu");
+				anim.Play ("HideMenu");
 				// Alpha 0 with interaction and raycasts off makes the menu invisible and lets
 				// clicks pass through to whatever lies beneath.
 				canvasGroup.alpha = 0;

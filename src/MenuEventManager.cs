@@ -49,11 +49,11 @@ public class MenuEventManager : MonoBehaviour {
 	public static event DelHideMenu EventHideMenu;
 
 	public void ShowMenu (string menuID) {
-		EventShowMenu (menuID);
+		EventShowMenu?.Invoke (menuID);
 	}
 
 	public void ShowMenuAndStack (string menuID) {
-		EventShowMenu (menuID);
+		EventShowMenu?.Invoke (menuID);
 		menuStack.Add (menuID);
 	}
 
@@ -105,7 +105,7 @@ public class MenuEventManager : MonoBehaviour {
 	public void HideCurrentMenu () {
 		// Reads the last stacked ID and only raises the hide event. The ID stays in menuStack, and
 		// an empty stack makes the index throw.
-		EventHideMenu (menuStack [menuStack.Count - 1]);
+		EventHideMenu?.Invoke (menuStack [menuStack.Count - 1]);
 	}
 
 	void OnSceneLoaded (UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode loadSceneMode ) {

@@ -607,14 +607,18 @@ public class PlayerDataManager : MonoBehaviour
 
         if (activePlayerData.chapterStars.Count <= chapterIndex)
         {
+            int firstNewChapter = activePlayerData.chapterStars.Count;
             ResizeList(activePlayerData.chapterStars, chapterIndex + 1);
             if (showDebugs)
             {
                 Debug.Log("Resized chapter to " + activePlayerData.chapterStars.Count);
             }
 
-            activePlayerData.chapterStars[chapterIndex] = new ChapterStars();
-            activePlayerData.chapterStars[chapterIndex].levelStarsCount = new List<int>();
+            for (int i = firstNewChapter; i <= chapterIndex; i++)
+            {
+                activePlayerData.chapterStars[i] = new ChapterStars();
+                activePlayerData.chapterStars[i].levelStarsCount = new List<int>();
+            }
         }
 
         if (activePlayerData.chapterStars[chapterIndex].levelStarsCount.Count <= levelIndex)

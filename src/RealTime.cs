@@ -41,12 +41,11 @@ public class RealTime : MonoBehaviour {
 		get
 		{
 			// With a positive scale, dividing undoes the scale: 0.01 at timeScale 0.5 gives 0.02.
-			// At zero it measures real time since the clock reading taken one Update before the
-			// latest.
+			// At zero it measures real time between the last two Update clock readings.
 			if (Time.timeScale > 0f)
 				return Time.deltaTime/Time.timeScale;
 			else
-				return Time.realtimeSinceStartup - RealTime.Instance.prevRealTime;
+				return RealTime.Instance.thisRealTime - RealTime.Instance.prevRealTime;
 		}
 	}
 

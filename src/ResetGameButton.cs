@@ -85,12 +85,8 @@ public class ResetGameButton : ButtonBehaviour
 
             Debug.Log("Data Reset Complete");
 
-            // Unsubscribe from event if the client is logged in and reset was performed
-            if(PlayFabClientAPI.IsClientLoggedIn() && Application.internetReachability != NetworkReachability.NotReachable) 
-            {
-                // Unsubscribe from event
-                PlayFabManager.OnDataSaved -= DataResetComplete;
-            }
+            // Unsubscribe from event; removing a handler that was not added does nothing
+            PlayFabManager.OnDataSaved -= DataResetComplete;
 
             // Hide the busy screen
             BusyScreen.Instance.Hide();

@@ -20,6 +20,7 @@ public class TextRenderer : MonoBehaviour
 
 
     public void RenderText() {
+        finalString = dialogLabel.text;
 
         if (gameObject.activeInHierarchy) {
 

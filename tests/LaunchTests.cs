@@ -36,6 +36,11 @@ namespace Tests
                 Assert.DoesNotContain("PLAY AS GUEST", output);
                 Assert.Contains("KTPlay: interstitial 100", output);   // no event open for a player at progress 1
                 Assert.Contains("menus: MainHubMenu, NavigationMenu", GameRun.After(output, "show"));
+
+                // A tap on start as the Menu scene opens, before its menus listen for show events.
+                output = run.Play("wait 1.3; call TitleStartButton.StartGame; wait 1; show");
+                Assert.Contains("scene: Menu", output);
+                Assert.DoesNotContain("Exception", output);
             }
         }
 

@@ -108,7 +108,8 @@ namespace Tests
             }
         }
 
-        const string ToCombat = GameRun.ToHub + "; call ChapterNode.OnSelectChapter; wait 1; call EpisodeNode.SelectLevel; wait 1; call CombatSetupManager.LoadLevel; wait 3";
+        const string LoadCombat = GameRun.ToHub + "; call ChapterNode.OnSelectChapter; wait 1; call EpisodeNode.SelectLevel; wait 1; call CombatSetupManager.LoadLevel";
+        const string ToCombat = LoadCombat + "; wait 3";
 
         [Fact]
         public void BackButtonTogglesThePauseMenuInCombat()
@@ -117,6 +118,11 @@ namespace Tests
             {
                 string output = run.Play(ToCombat + "; key Escape; wait 1; show; key Escape; wait 1; show");
                 Assert.Contains("scene: Game\nmenus: CombatPauseMenu\n", output);
+                Assert.Contains("scene: Game\nmenus: \n", GameRun.After(output, "show"));
+
+                // Back pressed as the Game scene opens, before its menus listen for show events.
+                output = run.Play(LoadCombat + "; wait 0.5; key Escape; wait 1; key Escape; wait 1; show");
+                Assert.DoesNotContain("Exception", output);
                 Assert.Contains("scene: Game\nmenus: \n", GameRun.After(output, "show"));
             }
         }
