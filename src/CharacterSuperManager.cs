@@ -78,9 +78,9 @@ public class CharacterSuperManager : MonoBehaviour
     }
 
     void Update() {
-        // A fill of 1 means a slot has zero energy. The pulse runs only while at least one of the
+        // A fill of 0 means a slot is fully charged. The pulse runs only while at least one of the
         // three slots is at that value.
-        if (fills[0].fillAmount == 1f || fills[1].fillAmount == 1f || fills[2].fillAmount == 1f) {
+        if (fills[0].fillAmount == 0f || fills[1].fillAmount == 0f || fills[2].fillAmount == 0f) {
             // The phase advances 5 radians per second and wraps near 2π, so one pulse lasts about
             // 1.26 s. The alpha swings from 0 to 20/255.
             glowTime = (glowTime + (Time.deltaTime * 5f)) % 6.28f;

@@ -33,6 +33,7 @@ public class CombatScreenEffect : MonoBehaviour
         // CombatScreenEffectType.
         screenEffects[(int)effectType].SetActive(true);
         timer = duration;
+        StopAllCoroutines();
         StartCoroutine( EffectRoutine() );
     } 
 

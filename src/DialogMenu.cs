@@ -783,8 +783,8 @@ public class DialogMenu : MonoBehaviour {
       header = header.Substring(0, header.IndexOf(';'));
 
       GetSequence(header);
-      PlaySequence();
       ShowOneOption();
+      PlaySequence();
     }
     
     else if (sequenceLines[curEventIndex].Contains("?~")) {
@@ -1075,8 +1075,8 @@ public class DialogMenu : MonoBehaviour {
   private IEnumerator DelayRoutine(float seconds) {
     isDelaying = true;
     yield return new WaitForSeconds(seconds);
-    curEventIndex ++; PlaySequence();
     isDelaying = false;
+    curEventIndex ++; PlaySequence();
   }
 
   private IEnumerator FadeInRoutine(float seconds) {

@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class DialogSMB : StateMachineBehaviour {
 
-    public string path = @"Dialog\DialogData\";
+    public string path = "Dialog/DialogData/";
     public string textAssetName;
     public int selectedDialog;
 

@@ -148,7 +148,7 @@ public class DialogTriggerManager : MonoBehaviour
                     break;
                 case DialogEndAction.End_Task:
                     currentTaskProgress = 0;
-                    ClearTaskSeries(index);
+                    ClearTaskSeries(index - 1);
                     break;
                 case DialogEndAction.End_Task_And_Save_Trigger_Progress:
                     PlayerDataManager.Instance.SaveMainTrigger(index);

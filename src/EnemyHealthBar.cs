@@ -1,8 +1,8 @@
 /*
  * Pooled health bar that hovers over a target. Setup sizes it, snaps it into place, fills the
  * meter and shows the max HP, but leaves it hidden until ToggleVisibility(true). After that, every
- * frame it follows the target at a vertical offset and copies its scale. UpdateHealthBar changes
- * only the number.
+ * frame it follows the target at a vertical offset and copies its scale. UpdateHealthBar sets the
+ * number and fills the meter by the share of max HP left.
  */
 using UnityEngine;
 using PathologicalGames;
@@ -45,6 +45,7 @@ public class EnemyHealthBar : MonoBehaviour
     public void UpdateHealthBar(int hp, int maxHp)
     {
         healthText.text = hp.ToString();
+        healthMeter.fillAmount = (float)hp / maxHp;
     }
 
     private Vector3 GetTargetPosition()

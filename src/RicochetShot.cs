@@ -73,6 +73,7 @@ public class RicochetShot : CharacterAction
             }
             else if (time < 10f)
             {
+                time += Time.deltaTime;
                 if (speedBoost != 1.5f)
                 {
                     speedBoost = Mathf.MoveTowards(speedBoost, 1.5f, Time.deltaTime / 2f);
