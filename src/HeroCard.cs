@@ -421,7 +421,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
         switch (HeroPanelManager.Instance.sortMode)
         {
             case SortMode.LEVEL:
-                if (other.characterData.level > this.characterData.level && other.owned)
+                if (other.characterData.level > this.characterData.level && other.owned == owned)
                 {
                     return 1;
                 }
@@ -437,7 +437,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
 
                 return 0;
             case SortMode.RANK:
-                if (other.characterData.GetRank() > this.characterData.GetRank() && other.owned)
+                if (other.characterData.GetRank() > this.characterData.GetRank() && other.owned == owned)
                 {
                     return 1;
                 }
@@ -453,7 +453,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
 
                 return 0;
             case SortMode.POWER:
-                if (other.characterData.power > this.characterData.power && other.owned)
+                if (other.characterData.power > this.characterData.power && other.owned == owned)
                 {
                     return 1;
                 }
@@ -469,7 +469,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
 
                 return 0;
             case SortMode.HP:
-                if (other.characterData.hp > this.characterData.hp && other.owned)
+                if (other.characterData.hp > this.characterData.hp && other.owned == owned)
                 {
                     return 1;
                 }
@@ -485,7 +485,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
 
                 return 0;
             case SortMode.COLOR:
-                if (other.characterData.colorType > this.characterData.colorType && other.owned)
+                if (other.characterData.colorType > this.characterData.colorType && other.owned == owned)
                 {
                     return 1;
                 }
@@ -501,7 +501,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
 
                 return 0;
             case SortMode.COMBAT:
-                if (other.characterData.combat > this.characterData.combat && other.owned)
+                if (other.characterData.combat > this.characterData.combat && other.owned == owned)
                 {
                     return 1;
                 }
@@ -517,7 +517,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
 
                 return 0;
             case SortMode.INTEL:
-                if (other.characterData.intel > this.characterData.intel && other.owned)
+                if (other.characterData.intel > this.characterData.intel && other.owned == owned)
                 {
                     return 1;
                 }
@@ -533,7 +533,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
 
                 return 0;
             case SortMode.SUPPORT:
-                if (other.characterData.support > this.characterData.support && other.owned)
+                if (other.characterData.support > this.characterData.support && other.owned == owned)
                 {
                     return 1;
                 }
@@ -549,7 +549,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
 
                 return 0;
             case SortMode.MEDIC:
-                if (other.characterData.medic > this.characterData.medic && other.owned)
+                if (other.characterData.medic > this.characterData.medic && other.owned == owned)
                 {
                     return 1;
                 }
