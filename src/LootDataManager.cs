@@ -111,6 +111,7 @@ public class LootDataManager : MonoBehaviour
     {
         if (PlayFabManager.loggedIn)
         {
+            LoadLocalData();
             PlayFabManager.Instance.LoadDataFromPlayFab("LootSaveData", ResolveLoadedData);
         }
         else

@@ -196,6 +196,7 @@ public class PartyDataManager : MonoBehaviour
     {
         if (PlayFabManager.loggedIn)
         {
+            LoadLocalData();
             PlayFabManager.Instance.LoadDataFromPlayFab("PartySaveData", ResolveLoadedData);
         }
         else

@@ -4,9 +4,9 @@
  * held in activeTechData, and every change goes through SaveTechData, which turns it into JSON,
  * encrypts it, overwrites the file under persistentDataPath and, when a PlayFabManager exists,
  * uploads the same string. Awake seeds the file from initData on first run, then LoadTechData
- * either reads that file or asks PlayFab and lets ResolveLoadedData keep the copy with the greater
- * totalProgress. Static tier tables come from the three TechData fields, and display text comes
- * from sheet rows indexed by GameManager.language.
+ * reads that file and, when logged in, also asks PlayFab and lets ResolveLoadedData keep the copy
+ * with the greater totalProgress. Static tier tables come from the three TechData fields, and
+ * display text comes from sheet rows indexed by GameManager.language.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -128,14 +128,15 @@ public class TechDataManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Either loads local data or attempts to loads data from playfab
+    /// Loads local data and, when logged in, also attempts to load data from playfab
     /// </summary>
     public void LoadTechData()
     {
-        // When logged in, the local file is not read here. ResolveLoadedData receives the cloud
+        // When logged in, the local file is read first. ResolveLoadedData receives the cloud
         // string later and compares it with whatever activeTechData holds at that moment.
         if (PlayFabManager.loggedIn)
         {
+            LoadLocalData();
             PlayFabManager.Instance.LoadDataFromPlayFab("TechSaveData", ResolveLoadedData);
         }
         else
