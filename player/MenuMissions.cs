@@ -51,6 +51,8 @@ namespace Player
             details.skillLabels = new Text[skills.Length];
             for (int i = 0; i < skills.Length; i++) details.skillLabels[i] = Prefabs.Child<Text>(details.transform, skills[i] + "Rating");
             Label(details.deployButton.transform, "Label", "DEPLOY");
+            details.deployButton.name = "MissionDeployButton";
+            details.deployButton.onClick.AddListener(details.Deploy);
             // The hero card's mark for a hero picked for the mission (MenuHeroes builds the card), off until picked.
             var selected = canvas.GetComponentInChildren<HeroPanelManager>().originalCard.GetComponent<HeroCard>().selectedIcon;
             Label(selected.transform, "Label", "SELECTED");

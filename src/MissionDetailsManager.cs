@@ -282,6 +282,7 @@ public class MissionDetailsManager : MonoBehaviour
 
 		// reset things in display
 		ResetSelectedHeroes();
+		deployButton.interactable = false;
 		HeroPanelManager.Instance.RefreshCollection(RefreshMode.ALL);
 
 		// reset mission entry in mission list

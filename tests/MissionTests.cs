@@ -80,14 +80,20 @@ namespace Tests
         {
             using (var run = Run(50, "2 120 60 Hurg Scorch Boaris"))
             {
-                string output = GameRun.After(run.Play(List + "; " + PickThree + "; call MissionDetailsManager.Deploy; wait 1; show"), "show");
+                // A second tap on DEPLOY, once the team is cleared, deploys nothing more.
+                string played = run.Play(List + "; " + PickThree + "; call MissionDeployButton/Button.OnPointerClick null; wait 1; show"
+                    + "; call GenericPromptManager.RespondYes; call MissionDeployButton/Button.OnPointerClick null; wait 1");
+                string output = GameRun.After(played, "show");
                 Assert.Contains("GenericPrompt/titleText: Mission Control", output);
                 Assert.Contains("GenericPrompt/bodyText: Chloe, Sparky and Cluck are on their way!", output);
                 Assert.Contains(Entries + "MissionEntry0/speedUpButton/Label: SPEED UP", output);
-                string again = GameRun.After(run.Play(List + "; show"), "show");
-                Assert.Contains(Entries + "MissionEntry0/durationLabel: 00:29:", again);
-                Assert.Contains(Cards + "(1)/mainRoot/MISSION/Label: ON MISSION", again);
-                Assert.Contains(Cards + "(3)/mainRoot/MISSION/Label: ON MISSION", again);
+                Assert.DoesNotContain("Exception", played);
+                string again = run.Play(List + "; show; clock 3; wait 2; call MissionEntry0/MissionEntry.GetMissionResults; wait 20; show");
+                string listed = GameRun.After(again.Substring(0, again.IndexOf("> clock")), "show");
+                Assert.Contains(Entries + "MissionEntry0/durationLabel: 00:29:", listed);
+                Assert.Contains(Cards + "(1)/mainRoot/MISSION/Label: ON MISSION", listed);
+                Assert.Contains(Cards + "(3)/mainRoot/MISSION/Label: ON MISSION", listed);
+                Assert.Contains(Entries + "MissionEntry0/setupButton/Label: SET UP", GameRun.After(again, "show"));
             }
         }
 
