@@ -3,6 +3,7 @@ using PlayFab.ClientModels;
 using PlayFab;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class SpecialEventManager : MonoBehaviour
 {
@@ -154,10 +155,12 @@ public class SpecialEventManager : MonoBehaviour
 			};
 			PlayFabClientAPI.GetTitleData(request,
 			result => {
-				Debug.Log("Checking EventKey Validity: " + result.Data["SpecialEventData"]);
-				if(result.Data["SpecialEventData"] != null)
+				string eventDataJson;
+				result.Data.TryGetValue("SpecialEventData", out eventDataJson);
+				Debug.Log("Checking EventKey Validity: " + eventDataJson);
+				if(eventDataJson != null)
 				{
-					_eventData = JsonUtility.FromJson<SpecialEventData>(result.Data["SpecialEventData"]);
+					_eventData = JsonUtility.FromJson<SpecialEventData>(eventDataJson);
 
 					bool isOfflineEventForced = false;
 					if(GameSettings.forceEventOn)
@@ -255,7 +258,7 @@ public class SpecialEventManager : MonoBehaviour
 
 	private bool hasEventEnded(string endDateString)
 	{
-		DateTime eventDate = DateTime.Parse(endDateString);
+		DateTime eventDate = DateTime.Parse(endDateString, CultureInfo.InvariantCulture);
 		eventDate = eventDate.ToLocalTime();
 
 		TimeSpan endTime = eventDate - UnbiasedTime.Instance.Now();
@@ -293,6 +296,7 @@ public class SpecialEventManager : MonoBehaviour
             resultCallback => 
             {
             	Debug.Log("Retrieving level data");
+            	_eventLevelDatas.Clear();
             	for (int i = 0; i < _eventData.levelCount; i++)
             	{
             		string levelKey = string.Format("EventLevel{0}", i);
@@ -310,6 +314,7 @@ public class SpecialEventManager : MonoBehaviour
         		_eventItemsList = JsonUtility.FromJson<PurchasableDataContainer>(resultCallback.Data["EventItemsList"]);
             	Debug.Log("Retrieved all item data."); 
 
+            	_eventDialogDatas.Clear();
             	for (int i = 0; i < _eventData.levelCount; i++)
             	{
             		string dialogKey = string.Format("EventDialog{0}", i);
