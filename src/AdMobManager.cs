@@ -62,7 +62,11 @@ public class AdMobManager : MonoBehaviour
         }
         else
         {
+#if UNITY_IOS
+            appId = iosAppID;
+#else
             appId = androidAppID;
+#endif
         }
 
         //Initialize Mobile Ads
@@ -98,7 +102,11 @@ public class AdMobManager : MonoBehaviour
         }
         else
         {
+#if UNITY_IOS
+            adUnitId = iosAdUnitID;
+#else
             adUnitId = androidAdUnitID;
+#endif
         }
 
         AdRequest request = new AdRequest.Builder().Build();

@@ -22,10 +22,10 @@ public class AdsButton : MonoBehaviour
     System.TimeSpan timeSpan;
 
     /// <summary>
-    /// Starts true, so until the timer's first tick, about a second after enabling, a press is not
-    /// held back by the hourly limit.
+    /// Starts false, so until the timer's first tick, about a second after enabling, when the saved
+    /// ad time is known, a press plays no ad.
     /// </summary>
-    [SerializeField] bool isWatchable = true;
+    [SerializeField] bool isWatchable = false;
 
     /// <summary>
     /// Time of the last rewarded view, loaded from player data by the timer and updated locally

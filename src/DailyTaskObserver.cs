@@ -7,6 +7,12 @@ public class DailyTaskObserver : MonoBehaviour
         Invoke("SubscribeToEvents", 1);
     }
 
+    void OnDisable()
+    {
+        CancelInvoke();
+        UnsubscribeToEvents();
+    }
+
     void SubscribeToEvents()
     {
         PlayerActionTracker.OnPlayerAction += PlayerEvent;

@@ -141,7 +141,7 @@ public class MailboxItem : MonoBehaviour
                 return RewardType.CONTAINER;
             case "DVG":
                 return RewardType.CONTAINER;
-            case "StarterPack":
+            case "Sta":
                 return RewardType.NULLPACK;
             // An unknown prefix logs an error and falls back to COIN.
             default:
@@ -164,7 +164,7 @@ public class MailboxItem : MonoBehaviour
 
     int GetItemQuantity ()
     {
-        if(GetItemType() == RewardType.CONTAINER)
+        if(GetItemType() == RewardType.CONTAINER || GetItemType() == RewardType.NULLPACK)
         {
             return 1;
         }

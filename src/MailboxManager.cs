@@ -186,7 +186,7 @@ public class MailboxManager : MonoBehaviour
 
     void ReportMailboxContent ()
     {
-        if (inventory.Count > 0)
+        if (inventory.Any(i => i.ItemClass != "StarterPack"))
         {
             PlayerActionTracker.Instance.ReportAction (PlayerAction.OnMailboxFilled);
         } 

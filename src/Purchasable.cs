@@ -416,13 +416,10 @@ public class Purchasable : ButtonBehaviour
     /// </summary>
     void InitializeHexCoin()
     {
-        if(initializeOnStart)
+        if(initializeOnStart && purchaseLimit == PurchaseLimit.Infinite)
         {
             costList = new List<int>();
-            if (purchaseLimit == PurchaseLimit.Infinite)
-            {
-                costList.Add(GameSettings.coinShopCosts[inAppItemIndex]);
-            }
+            costList.Add(GameSettings.coinShopCosts[inAppItemIndex]);
         }        
         
         if(costLabel)

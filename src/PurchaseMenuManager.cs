@@ -29,7 +29,7 @@ public class PurchaseMenuManager : MonoBehaviour
     private int itemsLeft;
     /// <summary>
     /// Number of items the player has chosen to buy, kept between 1 and itemsLeft by
-    /// AdjustBulkCounter and reset to 1 on every render.
+    /// AdjustBulkCounter and reset to 1 on every opening, before the render.
     /// </summary>
     private int purchaseQuantity = 1;
     /// <summary>
@@ -131,8 +131,10 @@ public class PurchaseMenuManager : MonoBehaviour
         PurchaseCallback = _purchaseCallback;
         // Example: totalItems 10 with 3 already purchased gives itemsLeft 7.
         itemsLeft = p.totalItems - p.itemsPurchased;
+        // Each opening starts at a quantity of one regardless of the previous offer.
+        purchaseQuantity = 1;
         descriptionLabel.gameObject.SetActive(true);
-        // Rendering reads p and itemsLeft, so both must be set first.
+        // Rendering reads p, itemsLeft and purchaseQuantity, so all three must be set first.
         RenderPurchaseMenu();
     }
     private void RenderPurchaseMenu()
@@ -238,8 +240,6 @@ public class PurchaseMenuManager : MonoBehaviour
              }
          }
 
-                     // Each opening starts at a quantity of one regardless of the previous offer.
-                     purchaseQuantity = 1;
              // Loot offers can bundle several units per item, so the label shows quantity times
              // lootQuantity; a lootQuantity of 0 is clamped to 1, e.g. quantity 1 with
              // lootQuantity 5 shows "x5" and with 0 shows "x1".

@@ -51,6 +51,7 @@ public class SpecialOfferManager : MonoBehaviour
             }
         }
         specialOffers[GameConfig.Instance.specialOffer].SetActive(true);
+        StopAllCoroutines();
         StartCoroutine(TimerRoutine());
     }
 

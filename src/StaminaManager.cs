@@ -117,10 +117,10 @@ public class StaminaManager : MonoBehaviour
 				Invoke("RefreshRender", 0.3f);
 
 				// This local shadows the field. The new anchor is now, moved back by leftOver
-				// while stamina stays below 20, so the partial interval counts toward the next
-				// gain.
+				// while stamina stays below the maximum, so the partial interval counts toward the
+				// next gain.
 				System.DateTime lastEvent = UnbiasedTime.Instance.Now();
-				if(PlayerDataManager.Instance.GetPlayerStamina() < 20)
+				if(PlayerDataManager.Instance.GetPlayerStamina() < PlayerDataManager.Instance.GetPlayerMaxStamina())
 					lastEvent = lastEvent.Subtract(System.TimeSpan.FromSeconds(leftOver));
 				this.lastEvent = lastEvent;
 
