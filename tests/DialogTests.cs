@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Tests
@@ -89,12 +86,9 @@ namespace Tests
             // The operator's intro dialog for the event's first episode: a choice, then a jump to a sequence that opens with another choice.
             using (var run = CombatExtrasTests.Team())
             {
-                var titleData = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "PlayFab", "title-data.json")));
-                titleData["Data"]["EventDialog0"] = "<styles>\nstyle:C,speaker:Chloe,tagColor:Red,portrait:Chloe,textColor:black,textSize:30,orientation:Left;\n</styles>\n"
+                OnlineTests.TitleData(run, t => t["Data"]["EventDialog0"] = "<styles>\nstyle:C,speaker:Chloe,tagColor:Red,portrait:Chloe,textColor:black,textSize:30,orientation:Left;\n</styles>\n"
                     + "=== Entry ===\n-C:Sticky Week is on!\n&=Tell me more&&Let us fly;\n->Shop;\n->Go;\n=== End ===\n"
-                    + "=== Shop ===\n&=Open the shop&&Later;\n->Go;\n->Go;\n=== End ===\n=== Go ===\n!~End;\n=== End ===\n";
-                Directory.CreateDirectory(Path.Combine(run.DataDir, "playfab"));
-                File.WriteAllText(Path.Combine(run.DataDir, "playfab", "title-data.json"), titleData.ToString());
+                    + "=== Shop ===\n&=Open the shop&&Later;\n->Go;\n->Go;\n=== End ===\n=== Go ===\n!~End;\n=== End ===\n");
                 string output = run.Play(GameRun.ToHub + "; call SpecialEventButton.ShowSpecialEventMenu; wait 1; call Episode (1)/SpecialEventEpisodeNode.SelectLevel; "
                     + "call EventCombatSetupManager.LoadLevel; wait 8; " + Next + "; show; call DialogMenu.FirstResponse; wait 1; show; call DialogMenu.SecondResponse; wait 1; show");
                 string[] shows = output.Split("> show");

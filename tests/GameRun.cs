@@ -42,8 +42,9 @@ namespace Tests
             return this;
         }
 
-        /// <summary>Runs the commands ("; " separates them) from the start and returns what the player printed.</summary>
-        public string Play(string script, bool offline = false)
+        /// <summary>Runs the commands ("; " separates them) from the start and returns what the player printed. With between,
+        /// it runs script, calls between, then runs rest; lang sets the device language.</summary>
+        public string Play(string script, bool offline = false, string lang = null, Action between = null, string rest = "")
         {
             var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
             {
@@ -53,12 +54,22 @@ namespace Tests
             info.Environment["GAME_DATA_DIR"] = DataDir;
             info.Environment["GAME_OFFLINE"] = offline ? "1" : "0";
             info.Environment["GAME_SEED"] = "1";
+            if (lang != null) info.Environment["LANG"] = info.Environment["LC_ALL"] = lang;
             using (var p = Process.Start(info))
             {
                 var err = p.StandardError.ReadToEndAsync();
+                string output = "";
+                if (between != null)
+                {
+                    p.StandardInput.Write(script.Replace("; ", "\n") + "\nwait 0\n");
+                    p.StandardInput.Flush();
+                    for (string line; (line = p.StandardOutput.ReadLine()) != null && line != "> wait 0"; ) output += line + "\n";
+                    between();
+                    script = rest;
+                }
                 p.StandardInput.Write(script.Replace("; ", "\n") + "\nquit\n");
                 p.StandardInput.Close();
-                string output = p.StandardOutput.ReadToEnd();
+                output += p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
                 return output + err.Result;
             }

@@ -1,7 +1,6 @@
 // Online jobs: mailbox, news, special event menus, event shop, leaderboard, prize table, KTPlay.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
@@ -24,44 +23,17 @@ namespace Tests
         /// <summary>A player who has won C0L0 and C0L1 and met the campaign's dialogs (progress 2), for whom the special event is open.</summary>
         internal static void WonC0L1(PlayerData p) { p.progress = 2; p.mainTriggers = new List<bool> { true, true, true, true }; }
 
-        /// <summary>The server's operator switches the special event to the leaderboard one (event type 1) in the server's title data.</summary>
-        internal static void LeaderboardEvent(GameRun run)
+        /// <summary>The server's operator changes the server's title data before the launch.</summary>
+        internal static void TitleData(GameRun run, Action<JObject> change)
         {
             var titleData = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "PlayFab", "title-data.json")));
-            titleData["Data"]["SpecialEventData"]["eventType"] = 1;
+            change(titleData);
             Directory.CreateDirectory(Path.Combine(run.DataDir, "playfab"));
             File.WriteAllText(Path.Combine(run.DataDir, "playfab", "title-data.json"), titleData.ToString());
         }
 
-        /// <summary>Runs the player as GameRun.Play does, in the device language lang when one is given, and calls
-        /// between once it has run the first commands, before it reads the rest.</summary>
-        static string PlayInTwoParts(GameRun run, string lang, string first, Action between, string rest)
-        {
-            var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
-            {
-                RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
-                WorkingDirectory = AppContext.BaseDirectory,
-            };
-            info.Environment["GAME_DATA_DIR"] = run.DataDir;
-            info.Environment["GAME_OFFLINE"] = "0";
-            info.Environment["GAME_SEED"] = "1";
-            if (lang != null) info.Environment["LANG"] = info.Environment["LC_ALL"] = lang;
-            using (var p = Process.Start(info))
-            {
-                var err = p.StandardError.ReadToEndAsync();
-                var output = new System.Text.StringBuilder();
-                p.StandardInput.Write(first.Replace("; ", "\n") + "\nwait 0\n");
-                p.StandardInput.Flush();
-                string line;
-                while ((line = p.StandardOutput.ReadLine()) != null && line != "> wait 0") output.AppendLine(line);
-                between?.Invoke();
-                p.StandardInput.Write(rest.Replace("; ", "\n") + "\nquit\n");
-                p.StandardInput.Close();
-                output.Append(p.StandardOutput.ReadToEnd());
-                p.WaitForExit();
-                return output + err.Result;
-            }
-        }
+        /// <summary>The server's operator switches the special event to the leaderboard one (event type 1).</summary>
+        internal static void LeaderboardEvent(GameRun run) { TitleData(run, t => t["Data"]["SpecialEventData"]["eventType"] = 1); }
 
         static object Items(params string[] classes)
         {
@@ -198,14 +170,14 @@ namespace Tests
         {
             using (var run = new GameRun().Seed(WonC0L1))
             {
-                string output = PlayInTwoParts(run, null, GameRun.ToHub + "; call SpecialEventButton.ShowSpecialEventMenu; wait 1; show", () =>
+                string output = run.Play(GameRun.ToHub + "; call SpecialEventButton.ShowSpecialEventMenu; wait 1; show", between: () =>
                 {
                     // The operator raises the first event level's energy cost while the game runs.
                     string path = Path.Combine(run.DataDir, "playfab", "title-data.json");
                     var titleData = JObject.Parse(File.ReadAllText(path));
                     titleData["Data"]["EventLevel0"]["staminaCost"] = 3;
                     File.WriteAllText(path, titleData.ToString());
-                }, "call SpecialEventMenuManager.HideSpecialEventMenu; call SpecialEventButton.ShowSpecialEventMenu; wait 1; show");
+                }, rest: "call SpecialEventMenuManager.HideSpecialEventMenu; call SpecialEventButton.ShowSpecialEventMenu; wait 1; show");
                 string[] shows = output.Split("> show");
                 Assert.Matches("Episode \\(1\\)/episodeLabel: EPISODE 1\n.*staminaLabel: 1\n", shows[1]);
                 Assert.Matches("Episode \\(1\\)/episodeLabel: EPISODE 1\n.*staminaLabel: 3\n", shows[2]);
@@ -218,11 +190,8 @@ namespace Tests
         {
             using (var run = new GameRun().Seed(WonC0L1))
             {
-                var titleData = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "PlayFab", "title-data.json")));
-                titleData["Data"]["SpecialEventData"]["endDate"] = "12/31/2100 12:00:00";
-                Directory.CreateDirectory(Path.Combine(run.DataDir, "playfab"));
-                File.WriteAllText(Path.Combine(run.DataDir, "playfab", "title-data.json"), titleData.ToString());
-                string output = PlayInTwoParts(run, "en_GB.UTF-8", GameRun.ToHub + "; show", null, "call SpecialEventButton.ShowSpecialEventMenu; wait 1; show");
+                TitleData(run, t => t["Data"]["SpecialEventData"]["endDate"] = "12/31/2100 12:00:00");
+                string output = run.Play(GameRun.ToHub + "; show; call SpecialEventButton.ShowSpecialEventMenu; wait 1; show", lang: "en_GB.UTF-8");
                 string[] shows = output.Split("> show");
                 Assert.Contains("SpecialEventButton/", shows[1]);
                 Assert.Contains("menus: MainHubMenu, NavigationMenu, EventMenu", shows[2]);
