@@ -220,14 +220,14 @@ public class Character : Entity {
     }
 
     public GameObject GetPod() {
-        string podPath = string.Format(@"Pods\{0}Pod", name);
+        string podPath = string.Format("Pods/{0}Pod", name);
         GameObject podPrefab = Resources.Load(podPath) as GameObject;
         podPrefab.GetComponent<CombatCharacter>().InitializeStats(this, 0);
         return podPrefab;
     }
 
     public GameObject GetEnemy() {
-        string enemyPath = @"Enemies\" + name;
+        string enemyPath = "Enemies/" + name;
         GameObject enemyPrefab = Resources.Load(enemyPath) as GameObject;
         return enemyPrefab;
     }

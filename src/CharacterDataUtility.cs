@@ -137,13 +137,13 @@ public class CharacterDataUtility : MonoBehaviour {
     }
 
     public GameObject GetJustPodPrefab(Google2u.CharacterNameDB.rowIds heroName) {
-        string podPath = string.Format(@"Pods\{0}Pod", heroName.ToString());
+        string podPath = string.Format("Pods/{0}Pod", heroName.ToString());
         GameObject podPrefab = Resources.Load(podPath) as GameObject;
         return podPrefab;
     }
 
     public GameObject GetJustPodPrefab(string heroName) {
-        string podPath = string.Format(@"Pods\{0}Pod", heroName);
+        string podPath = string.Format("Pods/{0}Pod", heroName);
         GameObject podPrefab = Resources.Load(podPath) as GameObject;
         return podPrefab;
     }

@@ -135,7 +135,7 @@ public class CombatCharacter : CombatObject {
 
                 if(hitsReceived > 10 && hitData.scalableDamage) {
                     //scale 10% damage
-                    damage = Mathf.FloorToInt(damage * (1f / (10 - hitsReceived)));
+                    damage = Mathf.FloorToInt(damage * (1f / (hitsReceived - 10)));
                     if(damage > -1) {
                         damage = -1;
                     }
@@ -521,7 +521,9 @@ public class CombatCharacter : CombatObject {
             activeStatusEffects.Remove(effect);
 
             if (activeStatusEffects.Count == 0) {
-                statusEffectRenderer.Despawn();
+                if (statusEffectRenderer) {
+                    statusEffectRenderer.Despawn();
+                }
                 statusEffectRenderer = null;
             }
         }

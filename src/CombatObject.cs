@@ -32,6 +32,9 @@ public class CombatObject : MonoBehaviour {
         originPos = transform.position;
         targetPos = _targetPos;
 
+        if (lerpRoutine != null) {
+            StopCoroutine(lerpRoutine);
+        }
         lerpRoutine = StartCoroutine(LerpToPositionRoutine(speed));
     }
 

@@ -83,7 +83,7 @@ public class CombatSetupManager : MonoBehaviour
             this.quickLootDetailsRoot.SetActive(false);
             for (int j = 0; j < 3; j++)
             {
-                if (j <= this.currentLevelData.starsAchieved)
+                if (j < this.currentLevelData.starsAchieved)
                 {
                     this.stars[j].SetActive(true);
                 }
@@ -180,11 +180,11 @@ public class CombatSetupManager : MonoBehaviour
             this.deployDetails.SetActive(this._isLootable);
             this.deployCooldownLabel.gameObject.SetActive(!this._isLootable);
             this.deployButton.interactable = this._isLootable;
-            // The remaining time counts down from 21600 seconds. After 2 hours (7200 seconds) have
-            // elapsed, the labels show the formatted value of 14400 seconds.
+            // The remaining time counts down from quickLootTimeInHours in seconds (21600 for 6 hours).
+            // After 2 hours (7200 seconds) have elapsed, the labels show the formatted value of 14400 seconds.
             if (!this._isLootable)
             {
-                double num = 21600.0 - this.timeSpan.TotalSeconds;
+                double num = (double)this.quickLootTimeInHours * 3600.0 - this.timeSpan.TotalSeconds;
                 this.quickLootCooldownLabel.text = TimeTools.ConvertSecondsToStringFormat(num, "{0}:{1}:{2}", "00");
                 this.deployCooldownLabel.text = this.quickLootCooldownLabel.text;
             }

@@ -504,6 +504,7 @@ public class EndGameManager : MonoBehaviour
 		else
 		{
 			highScoreLabel.text = "NO NETWORK";
+			scoreLoader.SetActive(false);
 		}
 	}
 

@@ -43,6 +43,11 @@ public class PlayerController : MonoBehaviour
         ResetAttackBonuses();
     }
 
+    private void OnDestroy()
+    {
+        PlayerActionTracker.OnPlayerAction -= OnPlayerEvent;
+    }
+
     void ResetAttackBonuses()
     {
         print("Resetting Attack bonuses");
@@ -209,6 +214,7 @@ public class PlayerController : MonoBehaviour
         if (warPod.HasStatusEffect(StatusEffect.PANIC))
         {
             panicModePanel.SetActive(true);
+            StopAllCoroutines();
             StartCoroutine(PanicRoutine());
         }
         else

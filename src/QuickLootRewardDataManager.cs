@@ -165,7 +165,7 @@ public class QuickLootRewardDataManager : MonoBehaviour
                 }
 
                 rewards.Add(new Reward(RewardType.COIN, 100));
-                rewards.Add(new Reward(heroID, 1, !CharacterDataManager.Instance.HasCharacter(targetItem)));
+                rewards.Add(new Reward(heroID, 1, !CharacterDataManager.Instance.HasCharacter(heroID.ToString())));
                 break;
             case "LOOT":
                 Loot loot = (Loot)System.Enum.Parse(typeof(Loot), targetItem);

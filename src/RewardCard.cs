@@ -105,6 +105,8 @@ public class RewardCard : MonoBehaviour
         expQuantityLabel.gameObject.SetActive(false);
         staminaQuantityLabel.gameObject.SetActive(false);
         maxStaminaQuantityLabel.gameObject.SetActive(false);
+        levelUpArrowFlash.SetActive(false);
+        levelUpBarFlash.SetActive(false);
         // The bar starts empty, so the hero fill animation always grows from zero.
         levelBarFill.fillAmount = 0f;
 

@@ -112,7 +112,7 @@ public class SpawnManager : MonoBehaviour
                 Debug.Log("Using override Level : " + levelData.name);
             } else
             {
-                levelData = Resources.Load("LevelData\\TestLevel") as LevelData;
+                levelData = Resources.Load("LevelData/TestLevel") as LevelData;
                 Debug.LogWarning("No Level Data Loaded. Loading backup from LevelData/TestLevel");
             }
 
@@ -154,13 +154,13 @@ public class SpawnManager : MonoBehaviour
                 switch (levelData.spawnDatas[i].blockType)
                 {
                     case BlockType.BLOCK:
-                        resourcePath = string.Format("Blocks\\{0}", levelData.spawnDatas[i].spawn.ToString());
+                        resourcePath = string.Format("Blocks/{0}", levelData.spawnDatas[i].spawn.ToString());
                         break;
                     case BlockType.SPECIAL:
-                        resourcePath = string.Format("Blocks\\{0}", levelData.spawnDatas[i].spawn.ToString());
+                        resourcePath = string.Format("Blocks/{0}", levelData.spawnDatas[i].spawn.ToString());
                         break;
                     case BlockType.ENEMY:
-                        resourcePath = string.Format("Enemies\\{0}", levelData.spawnDatas[i].spawn.ToString());
+                        resourcePath = string.Format("Enemies/{0}", levelData.spawnDatas[i].spawn.ToString());
                         break;
                     default:
                         break;
@@ -199,7 +199,7 @@ public class SpawnManager : MonoBehaviour
         typeRoot.name = type.ToString();
 
         string resourcePath = string.Empty;
-        resourcePath = string.Format("Blocks\\{0}", levelData.specialBlockDatas[_index].specialBlock.ToString());
+        resourcePath = string.Format("Blocks/{0}", levelData.specialBlockDatas[_index].specialBlock.ToString());
         Debug.Log("Loading " + resourcePath);
         GameObject obj = Resources.Load(resourcePath) as GameObject;
 
@@ -226,7 +226,7 @@ public class SpawnManager : MonoBehaviour
         typeRoot.name = type.ToString();
 
         string resourcePath = string.Empty;
-        resourcePath = string.Format("Blocks\\{0}", "ShiftyBlock");
+        resourcePath = string.Format("Blocks/{0}", "ShiftyBlock");
         Debug.Log("Loading " + resourcePath);
         GameObject obj = Resources.Load(resourcePath) as GameObject;
 
@@ -402,6 +402,32 @@ public class SpawnManager : MonoBehaviour
         {
             coors = originalCell.Value;
         }
+        else if (!isAvailable)
+        {
+            //no free cell found by chance: take the first free one in the rows drawn above
+            for (int r = blockType == BlockType.ENEMY ? 1 : 0; r <= 5 && !isAvailable; r++)
+            {
+                for (int c = 0; c <= 6 && !isAvailable; c++)
+                {
+                    isAvailable = true;
+                    for (int i = 0; i < gridSize.row; i++)
+                    {
+                        for (int j = 0; j < gridSize.col; j++)
+                        {
+                            if (r + i > 5 || c + j > 6 || cellOccupancy[r + i, c + j] != null)
+                            {
+                                isAvailable = false;
+                            }
+                        }
+                    }
+                    if (isAvailable)
+                    {
+                        coors.row = r;
+                        coors.col = c;
+                    }
+                }
+            }
+        }
 
         return coors;
     }
@@ -458,7 +484,7 @@ public class SpawnManager : MonoBehaviour
             if (cellOccupancy[coors.row, coors.col] != null)
             {
                 isAvailable = false;
-                break;
+                continue;
             }
         } while (!isAvailable && count < 20);
 

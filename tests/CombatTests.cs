@@ -25,16 +25,19 @@ namespace Tests
         {
             using (var run = new GameRun().Seed(p => p.chapterStars = new List<ChapterStars> { new ChapterStars { levelStarsCount = new List<int> { 2 } } }))
             {
-                string output = run.Play(GameRun.ToHub + "; call MenuButton.ShowMenu LevelSelectMenu; wait 1; show; call ChapterNode.OnSelectChapter; wait 0.5; show");
+                string output = run.Play(GameRun.ToHub + "; call MenuButton.ShowMenu LevelSelectMenu; wait 1; show; call ChapterNode.OnSelectChapter; wait 0.5; show; call Episode0/EpisodeNode.SelectLevel; wait 0.5; show");
                 string chapters = Between(output, "show", "call ChapterNode");
                 Assert.Contains("LevelSelectMenu/starCountLabel: 2", chapters);
                 Assert.Contains("Chapter0/chapterNameRoot/chapterNameLabel: PUFF PLAINS", chapters);
-                string episodes = GameRun.After(output, "show");
+                string episodes = Between(output, "call ChapterNode", "call Episode0");
                 Assert.Contains("EpisodeSelectMenu/starCountLabel: 2/9", episodes);
                 Assert.Contains("Episode0/activeImage/Star1: STAR", episodes);
                 Assert.DoesNotContain("Episode0/activeImage/Star2", episodes);
                 Assert.Contains("Episode1/activeImage/staminaLabel: 5", episodes);
                 Assert.Contains("Episode2/inactiveImage/Label: LOCKED", episodes);
+                string setup = GameRun.After(output, "show");
+                Assert.Contains("CombatSetupMenu/Star1: STAR", setup);
+                Assert.DoesNotContain("CombatSetupMenu/Star2", setup);
             }
         }
 
@@ -48,7 +51,7 @@ namespace Tests
                 string setup = Between(output, "show", "call CombatSetupManager.LoadLevel");
                 Assert.Contains("CombatSetupMenu", setup.Split('\n')[2]);
                 Assert.Contains("levelStaminaCostLabel: x5", setup);
-                Assert.Contains("CombatSetupMenu/Star0: STAR", setup);
+                Assert.DoesNotContain("CombatSetupMenu/Star0", setup);   // no star won yet
                 string game = GameRun.After(output, "show");
                 Assert.Contains("scene: Game", game);
                 Assert.Contains("staminaText: 3/30", game);
@@ -104,6 +107,20 @@ namespace Tests
                 string output = run.Play(Deploy(2) + "; " + Turn + "; call Super0/SuperButton.ActivateSuper; wait 4; show; " + Turn + "; " + Turn + "; show");
                 Assert.Contains("EnemyHealthBar/healthText: 385\n", Between(output, "show", "aim"));
                 Assert.Contains("EnemyHealthBar/healthText: 206\n", GameRun.After(output, "show"));   // two turns of shots and decay ticks
+            }
+        }
+
+        [Fact]
+        public void HitsPastTheTenthInATurnStillDealScaledDamage()
+        {
+            // Aimed at 5 3, the shots of the fifth turn hit C0L2's boss (7 a hit) twelve times: the eleventh deals 7, the twelfth 4 (7 / 2 rounded up).
+            var party = new List<string> { "Cluck", "Chloe", "Buddy" };
+            var heroes = new EntityDataList { pList = party.ConvertAll(h => new Entity { name = h, level = 1, unlocked = true }) };
+            using (var run = new GameRun().Seed(p => { p.progress = 3; p.mainTriggers = new List<bool> { true, true, true, true }; })
+                .Save("PartySaveData", new PartyData { party0 = party, party1 = party, party2 = party }).Save("CharacterSaveData", heroes))
+            {
+                string output = run.Play(Deploy(2) + "; " + string.Join("; ", System.Linq.Enumerable.Repeat(Turn.Replace("-2 9", "5 3"), 5)) + "; show");
+                Assert.Contains("EnemyHealthBar/healthText: 139\n", GameRun.After(output, "show"));
             }
         }
 

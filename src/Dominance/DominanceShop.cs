@@ -83,7 +83,10 @@ namespace Dominance
 
 			for (int i = 0; i < names.Length; i++)
 			{
-				_bonusPurchased.Add((Bonus)System.Enum.Parse(typeof(Bonus), names[i]), 0);
+				if (!_bonusPurchased.ContainsKey((Bonus)System.Enum.Parse(typeof(Bonus), names[i])))
+				{
+					_bonusPurchased.Add((Bonus)System.Enum.Parse(typeof(Bonus), names[i]), 0);
+				}
 			}
 		}
 
