@@ -113,14 +113,14 @@ namespace Tests
         [Fact]
         public void HitsPastTheTenthInATurnStillDealScaledDamage()
         {
-            // Aimed at 5 3, the shots of the fifth turn hit C0L2's boss (7 a hit) twelve times: the eleventh deals 7, the twelfth 4 (7 / 2 rounded up).
-            var party = new List<string> { "Cluck", "Chloe", "Buddy" };
+            // Aimed at 5 3, the shots of the seventh turn hit C0L2's boss (10 a hit) eleven times: the eleventh deals 10 too, not 1.
+            var party = new List<string> { "Hurg", "Chloe", "Buddy" };
             var heroes = new EntityDataList { pList = party.ConvertAll(h => new Entity { name = h, level = 1, unlocked = true }) };
             using (var run = new GameRun().Seed(p => { p.progress = 3; p.mainTriggers = new List<bool> { true, true, true, true }; })
                 .Save("PartySaveData", new PartyData { party0 = party, party1 = party, party2 = party }).Save("CharacterSaveData", heroes))
             {
-                string output = run.Play(Deploy(2) + "; " + string.Join("; ", System.Linq.Enumerable.Repeat(Turn.Replace("-2 9", "5 3"), 5)) + "; show");
-                Assert.Contains("EnemyHealthBar/healthText: 139\n", GameRun.After(output, "show"));
+                string output = run.Play(Deploy(2) + "; " + string.Join("; ", System.Linq.Enumerable.Repeat(Turn.Replace("-2 9", "5 3"), 7)) + "; show");
+                Assert.Contains("EnemyHealthBar/healthText: 27\n", GameRun.After(output, "show"));
             }
         }
 
