@@ -122,6 +122,7 @@ public class CharacterDataManager : MonoBehaviour {
 
     public void LoadEntityData() {
         if(PlayFabManager.loggedIn) {
+            LoadLocalData();
             PlayFabManager.Instance.LoadDataFromPlayFab("CharacterSaveData", ResolveLoadedData);
         } else {
             LoadLocalData();

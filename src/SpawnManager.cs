@@ -484,7 +484,7 @@ public class SpawnManager : MonoBehaviour
             if (cellOccupancy[coors.row, coors.col] != null)
             {
                 isAvailable = false;
-                break;
+                continue;
             }
         } while (!isAvailable && count < 20);
 

@@ -61,7 +61,7 @@ namespace Tests
                 Assert.Contains("announcementText: HEAL", shows[4]);
                 Assert.Contains("healthAmountText: 244 / 384", shows[4]);
                 Assert.Contains("announcementText: SHOCKWAVE", shows[5]);
-                Assert.Matches("EnemyHealthBar/healthText: 1\\d\\d\n", shows[5]);
+                Assert.Contains("EnemyHealthBar/healthText: 212\n", shows[5]);   // 233 before the shockwave
             }
         }
 

@@ -12,6 +12,15 @@ namespace Tests
 
         static string Deploy(int episode) { return ToChapter + "; call Episode" + episode + "/EpisodeNode.SelectLevel; wait 0.5; call CombatSetupManager.LoadLevel; wait 10"; }
 
+        /// <summary>A player who has won C0L2 with these level 1 heroes in the party.</summary>
+        static GameRun PastC0L2(params string[] heroes)
+        {
+            var party = new List<string>(heroes);
+            return new GameRun().Seed(p => { p.progress = 3; p.mainTriggers = new List<bool> { true, true, true, true }; })
+                .Save("PartySaveData", new PartyData { party0 = party, party1 = party, party2 = party })
+                .Save("CharacterSaveData", new EntityDataList { pList = party.ConvertAll(h => new Entity { name = h, level = 1, unlocked = true }) });
+        }
+
         /// <summary>The output from command "from" up to the next occurrence of command "to".</summary>
         static string Between(string output, string from, string to)
         {
@@ -99,10 +108,7 @@ namespace Tests
         public void DecaySuperHitsForItsValueThenDecayTicks()
         {
             // Hurg's Decay (super value 10) on C0L2's boss (400 health); the first energy block Hurg breaks charges it.
-            var party = new List<string> { "Hurg", "Buddy", "Sparky" };
-            var heroes = new EntityDataList { pList = party.ConvertAll(h => new Entity { name = h, level = 1, unlocked = true }) };
-            using (var run = new GameRun().Seed(p => { p.progress = 3; p.mainTriggers = new List<bool> { true, true, true, true }; })
-                .Save("PartySaveData", new PartyData { party0 = party, party1 = party, party2 = party }).Save("CharacterSaveData", heroes))
+            using (var run = PastC0L2("Hurg", "Buddy", "Sparky"))
             {
                 string output = run.Play(Deploy(2) + "; " + Turn + "; call Super0/SuperButton.ActivateSuper; wait 4; show; " + Turn + "; " + Turn + "; show");
                 Assert.Contains("EnemyHealthBar/healthText: 385\n", Between(output, "show", "aim"));
@@ -113,14 +119,11 @@ namespace Tests
         [Fact]
         public void HitsPastTheTenthInATurnStillDealScaledDamage()
         {
-            // Aimed at 5 3, the shots of the seventh turn hit C0L2's boss (10 a hit) eleven times: the eleventh deals 10 too, not 1.
-            var party = new List<string> { "Hurg", "Chloe", "Buddy" };
-            var heroes = new EntityDataList { pList = party.ConvertAll(h => new Entity { name = h, level = 1, unlocked = true }) };
-            using (var run = new GameRun().Seed(p => { p.progress = 3; p.mainTriggers = new List<bool> { true, true, true, true }; })
-                .Save("PartySaveData", new PartyData { party0 = party, party1 = party, party2 = party }).Save("CharacterSaveData", heroes))
+            // Aimed at -5 2, the shots of the fourth turn hit C0L2's boss (7 a hit) twelve times: the eleventh deals 7, the twelfth 4 (7 / 2 rounded up).
+            using (var run = PastC0L2("Cluck", "Chloe", "Buddy"))
             {
-                string output = run.Play(Deploy(2) + "; " + string.Join("; ", System.Linq.Enumerable.Repeat(Turn.Replace("-2 9", "5 3"), 7)) + "; show");
-                Assert.Contains("EnemyHealthBar/healthText: 27\n", GameRun.After(output, "show"));
+                string output = run.Play(Deploy(2) + "; " + string.Join("; ", System.Linq.Enumerable.Repeat(Turn.Replace("-2 9", "-5 2"), 4)) + "; show");
+                Assert.Contains("EnemyHealthBar/healthText: 109\n", GameRun.After(output, "show"));
             }
         }
 

@@ -130,9 +130,10 @@ namespace Tests
             // C0L1's rewards were closed, so Sparky's dialog is marked seen; C0L2 is won later from the level select.
             using (var run = CombatExtrasTests.Team())
             {
-                string win = string.Join("; ", Array.ConvertAll(new[] { "0 9", "1 9", "-2 9" }, CombatExtrasTests.TurnAt))
+                Converter<string, string> turn = aim => CombatExtrasTests.TurnAt(aim) + "; wait 5";   // a round's end and cascade may outlast a turn's 15 s
+                string win = string.Join("; ", Array.ConvertAll(new[] { "0 9", "1 9", "-2 9" }, turn))
                     + "; call Super0/SuperButton.ActivateSuper; wait 4; call Super2/SuperButton.ActivateSuper; wait 4; "
-                    + string.Join("; ", Array.ConvertAll(new[] { "4 5", "2 9", "3 9", "-4 5", "0.5 9", "-1 9", "-3 9" }, CombatExtrasTests.TurnAt));
+                    + string.Join("; ", Array.ConvertAll(new[] { "-5 3", "5 5", "4 9", "-4 5", "-2 9", "-4 9", "4 5" }, turn));
                 string output = run.Play(GameRun.ToHub + "; " + CombatExtrasTests.ToBossLevel + "; wait 10; " + win
                     + "; wait 2; call RewardManager.ShowRewardMenu; call RewardManager.OpenChest; wait 3; call RewardManager.CloseMenu; wait 1"
                     + "; call LevelUpManager.ClaimReward; call RewardManager.OpenChest; wait 3; call RewardManager.CloseMenu; wait 5; show"
