@@ -83,9 +83,10 @@ namespace Dominance
 
 			for (int i = 0; i < names.Length; i++)
 			{
-				if (!_bonusPurchased.ContainsKey((Bonus)System.Enum.Parse(typeof(Bonus), names[i])))
+				Bonus bonus = (Bonus)System.Enum.Parse(typeof(Bonus), names[i]);
+				if (!_bonusPurchased.ContainsKey(bonus))
 				{
-					_bonusPurchased.Add((Bonus)System.Enum.Parse(typeof(Bonus), names[i]), 0);
+					_bonusPurchased.Add(bonus, 0);
 				}
 			}
 		}
