@@ -52,7 +52,7 @@ public class AndroidBackButtonManager : MonoBehaviour {
     /// them: it drops the handlers destroyed with the previous scene and counts the inhibitors now
     /// enabled, so a pause set by an old popup does not block Back in the new scene.
     /// </summary>
-    private void OnSceneLoaded(Scene arg0, LoadSceneMode arg1) {
+    private void OnSceneLoaded(Scene scene, LoadSceneMode mode) {
         pausedByInhibitor = FindObjectsOfType<AndroidBackButtonInhibitor>().Length;
         handlerList.RemoveAll(h => !h);
     }
@@ -116,8 +116,8 @@ public class AndroidBackButtonManager : MonoBehaviour {
     private void ShowQuitPrompt() {
         
         GenericPromptManager.Instance.ShowGenericPromptMenu(new GenericPromptData(
-            Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.ExitGame).GetStringDataByIndex((int)GameManager.language),
-            Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.ExitGameDescription).GetStringDataByIndex((int)GameManager.language),
+            Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.ExitGame).GetStringDataByIndex(GameManager.language),
+            Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.ExitGameDescription).GetStringDataByIndex(GameManager.language),
             null,
             null,
             PopUpColor.VIOLET,
@@ -130,8 +130,8 @@ public class AndroidBackButtonManager : MonoBehaviour {
         if (!result) return;
 
         GenericPromptManager.Instance.ShowGenericPromptMenu(new GenericPromptData(
-            Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.WaitAMoment).GetStringDataByIndex((int)GameManager.language),
-            Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.SavingGame).GetStringDataByIndex((int)GameManager.language),
+            Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.WaitAMoment).GetStringDataByIndex(GameManager.language),
+            Google2u.UIDB.Instance.GetRow(Google2u.UIDB.rowIds.SavingGame).GetStringDataByIndex(GameManager.language),
             null,
             null,
             PopUpColor.VIOLET,

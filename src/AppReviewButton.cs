@@ -20,8 +20,8 @@ public class AppReviewButton : ButtonBehaviour {
         } else {
             // Player is requesting to review the game without internet connection
             // Notify player that they cannot rate the game without internet connection
-            GenericPromptManager.Instance.ShowGenericPromptMenu(new GenericPromptData(PromptsDB.Instance.GetRow(PromptsDB.rowIds.UhOh).GetStringDataByIndex((int)GameManager.language).ToUpper(),
-        PromptsDB.Instance.GetRow(PromptsDB.rowIds.NoInternet).GetStringDataByIndex((int)GameManager.language), null,null, PopUpColor.VIOLET, ButtonOption.SINGLE));
+            GenericPromptManager.Instance.ShowGenericPromptMenu(new GenericPromptData(PromptsDB.Instance.GetRow(PromptsDB.rowIds.UhOh).GetStringDataByIndex(GameManager.language).ToUpper(),
+        PromptsDB.Instance.GetRow(PromptsDB.rowIds.NoInternet).GetStringDataByIndex(GameManager.language), null,null, PopUpColor.VIOLET, ButtonOption.SINGLE));
         }
     }
 }

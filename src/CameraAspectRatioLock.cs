@@ -18,7 +18,7 @@ public class CameraAspectRatioLock : MonoBehaviour
             // With a size of 10, defaultOrtho is 5.625, and on a 1080×2400 screen the new size is
             // 5.625 / 1080 × 2400 = 12.5.
             float defaultOrtho = (cam.orthographicSize / heightReference) * widthReference;
-            cam.orthographicSize = (defaultOrtho / (float)Screen.width) * (float)Screen.height;
+            cam.orthographicSize = (defaultOrtho / Screen.width) * Screen.height;
         }
     }
 }

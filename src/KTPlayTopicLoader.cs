@@ -25,8 +25,8 @@ public class KTPlayTopicLoader : ButtonBehaviour
             // Play error sound
             AudioManager.Instance.Play("event:/UI/Error", 0f);
             // Notify player that they cannot read topics without internet connection
-            GenericPromptManager.Instance.ShowGenericPromptMenu(new GenericPromptData(PromptsDB.Instance.GetRow(PromptsDB.rowIds.UhOh).GetStringDataByIndex((int)GameManager.language),
-        PromptsDB.Instance.GetRow(PromptsDB.rowIds.NoInternet).GetStringDataByIndex((int)GameManager.language), null, null, PopUpColor.RED, ButtonOption.SINGLE));
+            GenericPromptManager.Instance.ShowGenericPromptMenu(new GenericPromptData(PromptsDB.Instance.GetRow(PromptsDB.rowIds.UhOh).GetStringDataByIndex(GameManager.language),
+        PromptsDB.Instance.GetRow(PromptsDB.rowIds.NoInternet).GetStringDataByIndex(GameManager.language), null, null, PopUpColor.RED, ButtonOption.SINGLE));
         }
     }
 }

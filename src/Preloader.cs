@@ -67,10 +67,10 @@ public class Preloader : MonoBehaviour
     	GenericPromptManager.Instance.ShowGenericPromptMenu(new GenericPromptData(Google2u.PromptsDB.Instance.GetRow(Google2u.PromptsDB.rowIds.GuestAccount).GetStringDataByIndex(GameManager.language).ToUpper(), body, null, null, PopUpColor.VIOLET, ButtonOption.DOUBLE, LaunchGameAsGuest));
     }
 
-    private void LaunchGameAsGuest(bool action)
+    private void LaunchGameAsGuest(bool result)
     {
     	// Only the confirm button (true) goes ahead; declining leaves the canvas open.
-    	if(action)
+    	if(result)
     	{
     		HideFirstTimeCanvas();
 			PlayerPrefs.SetInt("InitLaunchCheck", 1);

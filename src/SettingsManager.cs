@@ -59,8 +59,8 @@ public class SettingsManager : MonoBehaviour
     /// </summary>
     public void TogglePowerSave()
     {
-        int currentSetting = (PlayerPrefs.GetInt("PowerSaveMode") + 1) % 2;
-        if (currentSetting == 0)
+        int newSetting = (PlayerPrefs.GetInt("PowerSaveMode") + 1) % 2;
+        if (newSetting == 0)
         {
             GameSettings.Instance.SetFrameRate(60);
             batteryImage.sprite = settingsAtlas.GetSprite("HalfBattery");

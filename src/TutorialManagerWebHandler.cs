@@ -16,7 +16,7 @@ public class TutorialManagerWebHandler : MonoBehaviour
     {
         UnityWebRequest www = new UnityWebRequest(url, "POST");
         byte[] bodyRaw = System.Text.Encoding.UTF8.GetBytes(json);
-        www.uploadHandler = (UploadHandler)new UploadHandlerRaw(bodyRaw);
+        www.uploadHandler = new UploadHandlerRaw(bodyRaw);
         www.uploadHandler.contentType = "application/json";
         www.downloadHandler = new DownloadHandlerBuffer();
         StartCoroutine(SendWebRequest(www));
