@@ -25,8 +25,6 @@ public class BoomBlockAction : CharacterAction
         RippleEffect.Instance.EmitRipple(data.transform.position, DimensionSpace.World);
 
         List<CombatCharacter> enemyList = new List<CombatCharacter>();
-        // This is SpawnManager's own list rather than a copy, so it has to stay unchanged while
-        // the loop runs.
         enemyList = SpawnManager.Instance.enemyList;
 
         //apply damage to all enemies

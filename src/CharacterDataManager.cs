@@ -295,7 +295,7 @@ public class CharacterDataManager : MonoBehaviour {
 
     public void UnlockCommonRareEntitiesInPossession() {
         for (int i = 0; i < entityDataList.pList.Count; ++i) {
-            if(CharacterDataUtility.Instance.GetCharacterRarity(entityDataList.pList[i].name) <= 1) {
+            if(CharacterDataUtility.Instance.GetCharacterRarity(entityDataList.pList[i].name) <= (int)Rarity.RARE) {
                 entityDataList.pList[i].unlocked = true;
             }
         }

@@ -109,13 +109,13 @@ public class CharacterDataUtility : MonoBehaviour {
         Google2u.CharacterNameDB.rowIds temp = (Google2u.CharacterNameDB.rowIds)System.Enum.Parse(typeof(Google2u.CharacterNameDB.rowIds), _name);
         
         if(GameSettings.commonCards.Contains(temp)) {
-            rarity = 0;
+            rarity = (int)Rarity.COMMON;
         } else if(GameSettings.rareCards.Contains(temp)) {
-            rarity = 1;
+            rarity = (int)Rarity.RARE;
         } else if(GameSettings.epicCards.Contains(temp)) {
-            rarity = 2;
+            rarity = (int)Rarity.EPIC;
         } else if(GameSettings.legendaryCards.Contains(temp)) {
-            rarity = 3;
+            rarity = (int)Rarity.LEGENDARY;
         }
 
         return rarity;

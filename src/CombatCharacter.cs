@@ -278,8 +278,8 @@ public class CombatCharacter : CombatObject {
     }
 
     public void SpawnSuperAttack() {
-        Transform bonus = PoolManager.Pools["Attacks"].Spawn(characterData.super.ToString(), center.position, root.rotation);
-        bonus.GetComponent<CharacterAction>().InitializeAction(this);
+        Transform superAttack = PoolManager.Pools["Attacks"].Spawn(characterData.super.ToString(), center.position, root.rotation);
+        superAttack.GetComponent<CharacterAction>().InitializeAction(this);
     }
 
     #region TURN

@@ -106,8 +106,8 @@ public class CombatSetupManager : MonoBehaviour
         }
         else
         {
-            List<Reward> questLootRewardForLevel = QuickLootRewardDataManager.Instance.GetQuickLootRewardForLevel(this.currentLevelData.chapterIndex, this.currentLevelData.levelIndex);
-            reward = questLootRewardForLevel[questLootRewardForLevel.Count - 1];
+            List<Reward> quickLootRewards = QuickLootRewardDataManager.Instance.GetQuickLootRewardForLevel(this.currentLevelData.chapterIndex, this.currentLevelData.levelIndex);
+            reward = quickLootRewards[quickLootRewards.Count - 1];
         }
         // HERO rewards show the separate hero card image, and every other type shares the normal
         // icon. A type other than HERO, LOOT, EXP or COIN logs an error and keeps the previous
@@ -167,7 +167,7 @@ public class CombatSetupManager : MonoBehaviour
             this.timeSpan = UnbiasedTime.Instance.Now() - this.lastEvent;
             // More than quickLootTimeInHours must have passed. With the default of 6, exactly six
             // hours elapsed still counts as cooling down.
-            if (this.timeSpan.TotalHours > (double)this.quickLootTimeInHours)
+            if (this.timeSpan.TotalHours > this.quickLootTimeInHours)
             {
                 this._isLootable = true;
             }
@@ -184,8 +184,8 @@ public class CombatSetupManager : MonoBehaviour
             // After 2 hours (7200 seconds) have elapsed, the labels show the formatted value of 14400 seconds.
             if (!this._isLootable)
             {
-                double num = (double)this.quickLootTimeInHours * 3600.0 - this.timeSpan.TotalSeconds;
-                this.quickLootCooldownLabel.text = TimeTools.ConvertSecondsToStringFormat(num, "{0}:{1}:{2}", "00");
+                double remainingSeconds = this.quickLootTimeInHours * 3600.0 - this.timeSpan.TotalSeconds;
+                this.quickLootCooldownLabel.text = TimeTools.ConvertSecondsToStringFormat(remainingSeconds, "{0}:{1}:{2}", "00");
                 this.deployCooldownLabel.text = this.quickLootCooldownLabel.text;
             }
             else
@@ -206,7 +206,7 @@ public class CombatSetupManager : MonoBehaviour
     {
         this.lastEvent = QuickLootTimeDataManager.Instance.GetQuickLootCooldownForLevel(this.currentLevelData.chapterIndex, this.currentLevelData.levelIndex);
         this.timeSpan = UnbiasedTime.Instance.Now() - this.lastEvent;
-        if (this.timeSpan.TotalHours > (double)this.quickLootTimeInHours)
+        if (this.timeSpan.TotalHours > this.quickLootTimeInHours)
         {
             this._isLootable = true;
         }
@@ -245,7 +245,7 @@ public class CombatSetupManager : MonoBehaviour
     /// </summary>
     public void LoadLevel()
     {
-        if (StaminaManager.Instance.UseStamina(this.currentLevelData.staminaCost, new bool?(false)))
+        if (StaminaManager.Instance.UseStamina(this.currentLevelData.staminaCost, false))
         {
             this.DismissMenu();
             PlayerActionTracker.Instance.ReportAction(PlayerAction.OnDeployForCombat, new string[]
@@ -273,19 +273,19 @@ public class CombatSetupManager : MonoBehaviour
             GenericPromptManager.Instance.ShowGenericPromptMenu(new GenericPromptData(PromptsDB.Instance.GetRow(PromptsDB.rowIds.UhOh).GetStringDataByIndex(GameManager.language), "Quick loot time is cooling down", string.Empty, string.Empty, PopUpColor.VIOLET, ButtonOption.SINGLE, null));
             return;
         }
-        if (StaminaManager.Instance.UseStamina(this.currentLevelData.staminaCost, new bool?(false)))
+        if (StaminaManager.Instance.UseStamina(this.currentLevelData.staminaCost, false))
         {
             // Grants the same list the icon previewed: the level rewards before any star is
             // earned, otherwise the stored quick loot rewards.
             if (this.currentLevelData.starsAchieved == 0)
             {
-                RewardManager.Instance.InitializeAndSaveRewards(this.currentLevelData.rewards, Rarity.COMMON, new bool?(false));
-                RewardManager.Instance.ShowRewardMenu(new bool?(true));
+                RewardManager.Instance.InitializeAndSaveRewards(this.currentLevelData.rewards, Rarity.COMMON, false);
+                RewardManager.Instance.ShowRewardMenu(true);
             }
             else
             {
-                RewardManager.Instance.InitializeAndSaveRewards(QuickLootRewardDataManager.Instance.GetQuickLootRewardForLevel(this.currentLevelData.chapterIndex, this.currentLevelData.levelIndex), Rarity.COMMON, new bool?(false));
-                RewardManager.Instance.ShowRewardMenu(new bool?(true));
+                RewardManager.Instance.InitializeAndSaveRewards(QuickLootRewardDataManager.Instance.GetQuickLootRewardForLevel(this.currentLevelData.chapterIndex, this.currentLevelData.levelIndex), Rarity.COMMON, false);
+                RewardManager.Instance.ShowRewardMenu(true);
             }
             // Generates a new quick loot reward set and saves the cooldown start as now, so the
             // next preview and the next cooldown both reflect this claim.

@@ -306,7 +306,7 @@ public class EndGameManager : MonoBehaviour
 			{
 				GenericPromptData genericPromptData = new GenericPromptData(PromptsDB.Instance.GetRow(PromptsDB.rowIds.UhOh).GetStringDataByIndex(GameManager.language).ToUpper(),
 																		PromptsDB.Instance.GetRow(PromptsDB.rowIds.NoCrystal).GetStringDataByIndex(GameManager.language),
-																		null, "HexCrystal", PopUpColor.RED, ButtonOption.SINGLE, (bool _PromptCallback) => { ShowDefeatPage(); });
+																		null, "HexCrystal", PopUpColor.RED, ButtonOption.SINGLE, (bool promptResult) => { ShowDefeatPage(); });
 				GenericPromptManager.Instance.ShowGenericPromptMenu(genericPromptData);
 			}
 		}
@@ -548,9 +548,9 @@ public class EndGameManager : MonoBehaviour
 			
 			
 			case LevelType.Event:
-				string eventT = string.Concat(SpecialEventManager.Instance.eventData.eventName[0], SpecialEventManager.Instance.eventData.eventName[1], SpecialEventManager.Instance.eventData.eventName[2]);
+				string eventPrefix = string.Concat(SpecialEventManager.Instance.eventData.eventName[0], SpecialEventManager.Instance.eventData.eventName[1], SpecialEventManager.Instance.eventData.eventName[2]);
 
-				return string.Format("{0}-Wave{1}", eventT + SpawnManager.Instance.levelData.levelIndex.ToString(), SpawnManager.Instance.GetCurrentWave());
+				return string.Format("{0}-Wave{1}", eventPrefix + SpawnManager.Instance.levelData.levelIndex.ToString(), SpawnManager.Instance.GetCurrentWave());
 
 			default:
 				Debug.Log("<color=yellow>LevelType Report not handled</color>");

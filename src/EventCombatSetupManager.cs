@@ -91,7 +91,7 @@ public class EventCombatSetupManager : MonoBehaviour
     /// </summary>
     public void LoadLevel()
     {
-        if (StaminaManager.Instance.UseStamina(this.currentLevelData.staminaCost, new bool?(true)))
+        if (StaminaManager.Instance.UseStamina(this.currentLevelData.staminaCost, true))
         {
             PlayerActionTracker.Instance.ReportAction(PlayerAction.OnDeployForCombat, new string[]
             {

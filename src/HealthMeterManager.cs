@@ -71,7 +71,7 @@ public class HealthMeterManager : MonoBehaviour
         }
 
         // For example, 100 of 200 gives 50.
-        healthPercentage = ((float)currentHealth / (float)totalHealth) * 100f;
+        healthPercentage = ((float)currentHealth / totalHealth) * 100f;
 
         AbilityManager.Instance.BattleThemeAbilityCheck();
         AbilityManager.Instance.SuperheroAbilityCheck();
@@ -101,7 +101,7 @@ public class HealthMeterManager : MonoBehaviour
     void UpdateHealthView( HealthUpdateType updateType ) {
         healthAmountText.text = currentHealth.ToString() + " / " + totalHealth.ToString();
 
-        targetFillAmount = (float)currentHealth/(float)totalHealth;
+        targetFillAmount = (float)currentHealth/totalHealth;
 
         // The lost bar starts at the old fill, so during a loss it marks the drained part while
         // the main bar slides down. During a gain, the gain bar jumps to the new level and the

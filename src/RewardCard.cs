@@ -118,7 +118,7 @@ public class RewardCard : MonoBehaviour
                 rewardNameLabel.text = UIDB.Instance.GetRow(UIDB.rowIds.HexCoins).GetStringDataByIndex(GameManager.language).ToUpper();
                 // Coins show the bare number rounded up, with no "x" prefix: a quantity of 150
                 // shows "150", while crystals of 10 show "x10".
-                hexCoinQuantityLabel.text = string.Format("{0}", Mathf.CeilToInt((float)reward.quantity));
+                hexCoinQuantityLabel.text = string.Format("{0}", Mathf.CeilToInt(reward.quantity));
                 break;
 
             case RewardType.CRYSTAL:
@@ -288,7 +288,7 @@ public class RewardCard : MonoBehaviour
         }
 
         // Clamp01 caps the fill at 1 once the player holds more cards than required.
-        float fillValue = Mathf.Clamp01((float)curQuantity / (float)requiredQuantity);
+        float fillValue = Mathf.Clamp01((float)curQuantity / requiredQuantity);
 
         if (CharacterDataUtility.Instance.isMaxedProgress(reqName))
         {

@@ -85,13 +85,13 @@ public class SpawnManager : MonoBehaviour
     {
         if (gridRoot)
         {
-            int col = gridRoot.transform.childCount;
-            int row = gridRoot.transform.GetChild(0).transform.childCount;
-            grid = new Transform[col, row];
+            int rowCount = gridRoot.transform.childCount;
+            int colCount = gridRoot.transform.GetChild(0).transform.childCount;
+            grid = new Transform[rowCount, colCount];
 
-            for (int i = 0; i < col; i++)
+            for (int i = 0; i < rowCount; i++)
             {
-                for (int j = 0; j < row; j++)
+                for (int j = 0; j < colCount; j++)
                 {
                     grid[i, j] = gridRoot.GetChild(i).GetChild(j);
                 }

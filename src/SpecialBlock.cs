@@ -16,9 +16,9 @@ public class SpecialBlock : Enemy
 
 	public override void Destroy()
 	{
-		Transform baad = PoolManager.Pools["SpecialActions"].Spawn(specialAction);
-		baad.position = center.position;
-		baad.GetComponent<CharacterAction>().InitializeAction(this);
+		Transform spawnedAction = PoolManager.Pools["SpecialActions"].Spawn(specialAction);
+		spawnedAction.position = center.position;
+		spawnedAction.GetComponent<CharacterAction>().InitializeAction(this);
 		base.Destroy();
 	}
 

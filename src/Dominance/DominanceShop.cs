@@ -232,9 +232,9 @@ namespace Dominance
 				// Make sure the Gem Cap bonus shows if player's coins are at their cap.
 				if (DominanceManager.Instance && DominanceManager.Instance.shiftyCoins == DominanceManager.Instance.shiftyCoinCap)
 				{
-					if(!usedBonusList.Contains(4))
+					if(!usedBonusList.Contains((int)Bonus.GemCap))
 					{
-						randomizedValue = 4;
+						randomizedValue = (int)Bonus.GemCap;
 					}
 				}
 
