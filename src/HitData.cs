@@ -1,12 +1,8 @@
 /*
- * Defines the data carried by one hit, and a pilot
- * animation loop. HitData bundles the hit value, intent and color with per-element and per-faction
- * bonuses and status lists. AddBonuses adds to those bonuses. PodPilot alternates left and right
- * dance animations at random intervals.
+ * Defines the data carried by one hit. HitData bundles the hit value, intent and color with
+ * per-element and per-faction bonuses and status lists. AddBonuses adds to those bonuses.
  */
 using System.Collections.Generic;
-using UnityEngine;
-using PathologicalGames;
 
 /// <summary>
 /// As a struct, HitData is copied on assignment, so AddBonuses on a copy leaves the original
@@ -50,33 +46,5 @@ public struct HitData
         pirateBonus += pirate;
         cyboidBonus += cyboid;
         nomnerBonus += nomner;
-    }
-}
-public class PodPilot : MonoBehaviour
-{
-    public Animator anim;
-
-    // Use this for initialization
-    void Start()
-    {
-        Dance();
-    }
-
-    private void Dance()
-    {
-        // The integer overload excludes the upper bound, so this gives 0 or 1, an even left or
-        // right choice.
-        int rando = Random.Range(0, 2);
-        if (rando == 0)
-        {
-            anim.Play("LeftDance");
-        }
-        else
-        {
-            anim.Play("RightDance");
-        }
-
-        // Schedules itself again after up to 2.5 seconds, which keeps the loop going.
-        Invoke("Dance", Random.Range(0f, 2.5f));
     }
 }
