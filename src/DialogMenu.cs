@@ -877,9 +877,9 @@ public class DialogMenu : MonoBehaviour {
         default: break;
       }
 
-      string object0 = sequenceLines[curEventIndex];
-      object0 = object0.Substring(object0.IndexOf(operation) + 1);
-      object0 = object0.Substring(0, object0.IndexOf('('));
+      string itemName = sequenceLines[curEventIndex];
+      itemName = itemName.Substring(itemName.IndexOf(operation) + 1);
+      itemName = itemName.Substring(0, itemName.IndexOf('('));
 
       string val = sequenceLines[curEventIndex];
       val = val.Substring(val.IndexOf("(") + 1);
@@ -887,7 +887,7 @@ public class DialogMenu : MonoBehaviour {
 
       Sprite iconItem;
 
-      switch (object0) {
+      switch (itemName) {
         case "Coin":
           if (op == Operation.Addition) PlayerDataManager.Instance.SavePlayerGold(int.Parse(val));
           else if (op == Operation.Subtract) PlayerDataManager.Instance.SavePlayerGold(-int.Parse(val));
@@ -901,7 +901,7 @@ public class DialogMenu : MonoBehaviour {
           break;
 
         default:
-          Loot loot = (Loot) Enum.Parse(typeof(Loot), object0);
+          Loot loot = (Loot) Enum.Parse(typeof(Loot), itemName);
           if (op == Operation.Addition) LootDataManager.Instance.SaveNewLootData(loot, int.Parse(val));
           else if (op == Operation.Subtract) LootDataManager.Instance.SaveNewLootData(loot, -int.Parse(val));
 
@@ -911,7 +911,7 @@ public class DialogMenu : MonoBehaviour {
 
       GameObject _dialogRenderer = Instantiate(noticeRendererPrefab, tempDialogParent);
       LayoutDialogInstance(_dialogRenderer);
-      _dialogRenderer.GetComponent<NoticeRenderer>().Render(isGaining, iconItem, int.Parse(val), object0);
+      _dialogRenderer.GetComponent<NoticeRenderer>().Render(isGaining, iconItem, int.Parse(val), itemName);
       ShowOneOption();
       
       

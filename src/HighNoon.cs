@@ -45,8 +45,8 @@ public class HighNoon : SuperAction
 		yield return shotWaitTime;
 		for(int i = 0; i < 7; ++i)
         {
-            Transform newChar = PoolManager.Pools["Attacks"].Spawn(projectile, transform.position, transform.rotation);
-			newChar.GetComponent<CharacterAction>().InitializeAction(characterRef, 0);
+            Transform newShot = PoolManager.Pools["Attacks"].Spawn(projectile, transform.position, transform.rotation);
+			newShot.GetComponent<CharacterAction>().InitializeAction(characterRef, 0);
 			yield return new WaitForSeconds(0.1f);
         }
         Despawn();

@@ -128,15 +128,15 @@ public class LineDotEmitter : MonoBehaviour {
 
                 lineRenderer1.enabled = true;
 
-                RaycastHit2D twoHits = Physics2D.Raycast(deflectFrom, outVec, distanceRemaining, collisionMask);
+                RaycastHit2D secondHit = Physics2D.Raycast(deflectFrom, outVec, distanceRemaining, collisionMask);
                 // Long mode also makes this cast but never draws the second segment. In ricochet
                 // mode, if nothing is hit within the remaining distance, the second segment is
                 // hidden.
-                if (twoHits.collider != null && lineMode == LineMode.Ricochet)
+                if (secondHit.collider != null && lineMode == LineMode.Ricochet)
                 {
                     lineRenderer2.positionCount = 2;
                     lineRenderer2.SetPosition(0, hit.point);
-                    lineRenderer2.SetPosition(1, twoHits.point);
+                    lineRenderer2.SetPosition(1, secondHit.point);
                     lineRenderer2.enabled = true;
                 }
                 else

@@ -44,15 +44,15 @@ public class MultiCast : SuperAction
 			{
 				OverrideTargetUsingTargeter();
 
-				Transform newChar = PoolManager.Pools["Attacks"].Spawn(projectile, combatTarget[targetIndex].center.position, Quaternion.identity);
-				newChar.GetComponent<CharacterAction>().InitializeAction(characterRef, 0);
+				Transform newShot = PoolManager.Pools["Attacks"].Spawn(projectile, combatTarget[targetIndex].center.position, Quaternion.identity);
+				newShot.GetComponent<CharacterAction>().InitializeAction(characterRef, 0);
 			}
 			else
 			{
 				for(int i = 0; i < SpawnManager.Instance.enemyList.Count; i++)
 				{
-					Transform newChar = PoolManager.Pools["Attacks"].Spawn(projectile, SpawnManager.Instance.enemyList[i].center.position, Quaternion.identity);
-					newChar.GetComponent<CharacterAction>().InitializeAction(characterRef, i, ActionTarget.ALL_ENEMY);
+					Transform newShot = PoolManager.Pools["Attacks"].Spawn(projectile, SpawnManager.Instance.enemyList[i].center.position, Quaternion.identity);
+					newShot.GetComponent<CharacterAction>().InitializeAction(characterRef, i, ActionTarget.ALL_ENEMY);
 					yield return new WaitForSeconds(0.1f);
 				}
 			}	
@@ -63,8 +63,8 @@ public class MultiCast : SuperAction
 			{
 				if(BattleTeamManager.Instance.warPods[i].name != "DummyPod")
 				{
-					Transform newChar = PoolManager.Pools["Attacks"].Spawn(projectile, BattleTeamManager.Instance.warPods[i].center.position, Quaternion.identity);
-					newChar.GetComponent<CharacterAction>().InitializeAction(characterRef, i, ActionTarget.ALL_PLAYER);
+					Transform newShot = PoolManager.Pools["Attacks"].Spawn(projectile, BattleTeamManager.Instance.warPods[i].center.position, Quaternion.identity);
+					newShot.GetComponent<CharacterAction>().InitializeAction(characterRef, i, ActionTarget.ALL_PLAYER);
 					yield return new WaitForSeconds(0.1f);
 				}
 			}

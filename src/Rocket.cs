@@ -70,7 +70,7 @@ public class Rocket : CharacterAction
 
         // The ray covers one step of travel plus 0.2 units, so the rocket finds the target before
         // it can pass through it in a single step.
-        RaycastHit2D hitInfo = Physics2D.Raycast(transform.position, transform.up, Time.fixedDeltaTime * speed + .2f, (int)collisionMask);
+        RaycastHit2D hitInfo = Physics2D.Raycast(transform.position, transform.up, Time.fixedDeltaTime * speed + .2f, collisionMask);
 
         // Only the chosen target counts. Player rockets hit blocks and enemies, and enemy rockets
         // hit only the player.

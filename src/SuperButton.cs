@@ -17,17 +17,17 @@ public class SuperButton : MonoBehaviour
   {
     // Heal is exempt so it can fire with no target, and an uncharged Heal falls through to the
     // later checks.
-    if ((Object) Targeter.Instance.GetTarget() == (Object) null && SpawnManager.Instance.enemyList.Count == 0 && BattleTeamManager.Instance.warPods[buttonID].combatData.super != Google2u.SuperDB.rowIds.Heal)
+    if (Targeter.Instance.GetTarget() == null && SpawnManager.Instance.enemyList.Count == 0 && BattleTeamManager.Instance.warPods[buttonID].combatData.super != Google2u.SuperDB.rowIds.Heal)
     {
         // This pause is paired with the Unpause in the prompt callback, so play stays stopped
         // until the prompt is answered.
         PauseManager.Instance.Pause();
         AudioManager.Instance.Play("event:/UI/Error", 0.0f, new Vector3());
-        GenericPromptManager.Instance.ShowGenericPromptMenu(new GenericPromptData(Google2u.PromptsDB.Instance.GetRow(Google2u.PromptsDB.rowIds.UhOh).GetStringDataByIndex(GameManager.language), Google2u.CombatDB.Instance.GetRow(Google2u.CombatDB.rowIds.NoTarget).GetStringDataByIndex(GameManager.language), BattleTeamManager.Instance.warPods[buttonID].combatData.displayName, (string)null, PopUpColor.VIOLET, ButtonOption.SINGLE, (PromptDelegate) (_PromptCallback =>
+        GenericPromptManager.Instance.ShowGenericPromptMenu(new GenericPromptData(Google2u.PromptsDB.Instance.GetRow(Google2u.PromptsDB.rowIds.UhOh).GetStringDataByIndex(GameManager.language), Google2u.CombatDB.Instance.GetRow(Google2u.CombatDB.rowIds.NoTarget).GetStringDataByIndex(GameManager.language), BattleTeamManager.Instance.warPods[buttonID].combatData.displayName, null, PopUpColor.VIOLET, ButtonOption.SINGLE, promptResult =>
         {
-            Debug.Log((object)"Prompt");
+            Debug.Log("Prompt");
             PauseManager.Instance.Unpause();
-        })));
+        }));
     }
     else if (CharacterSuperManager.Instance.fills[buttonID].fillAmount == 0f || GameManager.Instance.debugSuper)
     {
@@ -42,11 +42,11 @@ public class SuperButton : MonoBehaviour
     {
         PauseManager.Instance.Pause();
         AudioManager.Instance.Play("event:/UI/Error", 0.0f, new Vector3());
-        GenericPromptManager.Instance.ShowGenericPromptMenu(new GenericPromptData(Google2u.PromptsDB.Instance.GetRow(Google2u.PromptsDB.rowIds.UhOh).GetStringDataByIndex(GameManager.language), Google2u.PromptsDB.Instance.GetRow(Google2u.PromptsDB.rowIds.NoSuper).GetStringDataByIndex(GameManager.language), BattleTeamManager.Instance.warPods[buttonID].combatData.displayName, (string)null, PopUpColor.VIOLET, ButtonOption.SINGLE, (PromptDelegate) (_PromptCallback =>
+        GenericPromptManager.Instance.ShowGenericPromptMenu(new GenericPromptData(Google2u.PromptsDB.Instance.GetRow(Google2u.PromptsDB.rowIds.UhOh).GetStringDataByIndex(GameManager.language), Google2u.PromptsDB.Instance.GetRow(Google2u.PromptsDB.rowIds.NoSuper).GetStringDataByIndex(GameManager.language), BattleTeamManager.Instance.warPods[buttonID].combatData.displayName, null, PopUpColor.VIOLET, ButtonOption.SINGLE, promptResult =>
         {
-            Debug.Log((object)"Prompt");
+            Debug.Log("Prompt");
             PauseManager.Instance.Unpause();
-        })));
+        }));
 
     }
     else AudioManager.Instance.Play("event:/UI/Error", 0.0f, new Vector3());
