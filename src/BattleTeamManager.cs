@@ -42,7 +42,7 @@ public class BattleTeamManager : MonoBehaviour
                 if (tid != string.Empty && !tid.Contains("EMPTYSLOT"))
                 {
                     Character tempCharacter = CharacterDataManager.Instance.GetCharacterData(tid, 0);
-                    GameObject character = Instantiate(tempCharacter.GetPod(), spawnPoints[i].position, Quaternion.identity) as GameObject;
+                    GameObject character = Instantiate(tempCharacter.GetPod(), spawnPoints[i].position, Quaternion.identity);
                     character.transform.SetParent(spawnPoints[i]);
                     character.GetComponent<CombatCharacter>().InitializeStats(tempCharacter, 0);
                     warPods.Add(character.GetComponent<CombatCharacter>());

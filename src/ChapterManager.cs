@@ -18,7 +18,6 @@ public class ChapterManager : MonoBehaviour
     {
         get
         {
-            bool result = false;
             int playerProgress = PlayerDataManager.Instance.GetPlayerProgress();
             for (int i = 0; i < this.chapterData.chapters.Count; i++)
             {
@@ -27,12 +26,11 @@ public class ChapterManager : MonoBehaviour
                     if (this.chapterData.chapters[i].minProgress[j] == playerProgress && this.chapterData.chapters[i].levelDatas[j] != null && this.chapterData.chapters[i].levelDatas[j].name == GameManager.Instance.GetCurrentLevelData().name)
                     {
                         UnityEngine.Debug.Log("Is latest level");
-                        result = true;
-                        return result;
+                        return true;
                     }
                 }
             }
-            return result;
+            return false;
         }
     }
 

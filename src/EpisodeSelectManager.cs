@@ -84,7 +84,7 @@ public class EpisodeSelectManager : MonoBehaviour
 
         for(int i=0; i < _node.chapter.levelDatas.Count; i++)
         {
-            GameObject newNode = GameObject.Instantiate(episodeNodeTemplate, contentRoot) as GameObject;
+            GameObject newNode = GameObject.Instantiate(episodeNodeTemplate, contentRoot);
             newNode.name = string.Format("Episode{0}", i);
             newNode.GetComponent<EpisodeNode>().InitializeNode(_node, i);
             

@@ -99,7 +99,7 @@ using UnityEngine;
 
     public void OnButtonClick()
     {
-        GenericPromptData b = new GenericPromptData
+        GenericPromptData promptData = new GenericPromptData
         (            
             PromptsDB.Instance.GetRow(PromptsDB.rowIds.UhOh).GetStringDataByIndex(GameManager.language),
             PromptsDB.Instance.GetRow(prompt).GetStringDataByIndex(GameManager.language),
@@ -108,7 +108,7 @@ using UnityEngine;
             PopUpColor.VIOLET,
             ButtonOption.SINGLE,
             null);
-        GenericPromptManager.Instance.ShowGenericPromptMenu(b);
+        GenericPromptManager.Instance.ShowGenericPromptMenu(promptData);
     }
  
  }

@@ -375,7 +375,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
     {
         if (_activeStars.Length > 0)
         {
-            int rank = characterData.GetMaxRank();
+            int maxRank = characterData.GetMaxRank();
             for (int j = 0; j < _activeStars.Length; j++)
             {
                 if (owned)
@@ -389,7 +389,7 @@ public class HeroCard : MonoBehaviour, System.IComparable<HeroCard>
                         _activeStars[j].SetActive(false);
                     }
 
-                    if (j <= rank)
+                    if (j <= maxRank)
                     {
                         _stars[j].SetActive(true);
                     }

@@ -218,20 +218,20 @@ public class HeroStatsManager : MonoBehaviour {
         legendaryGlow.SetActive(false);
 
         switch(c.rarity) {
-            case 0:
+            case (int)Rarity.COMMON:
                 rarityLabel.text = UIDB.Instance.GetRow(UIDB.rowIds.Common).GetStringDataByIndex(GameManager.language);
                 rarityTag.sprite = rarityAtlas.GetSprite("CommonTag");
                 break;
-            case 1:
+            case (int)Rarity.RARE:
                 rarityLabel.text = UIDB.Instance.GetRow(UIDB.rowIds.Rare).GetStringDataByIndex(GameManager.language);
                 rarityTag.sprite = rarityAtlas.GetSprite("RareTag");
                 break;
-            case 2:
+            case (int)Rarity.EPIC:
                 rarityLabel.text = UIDB.Instance.GetRow(UIDB.rowIds.Epic).GetStringDataByIndex(GameManager.language);
                 rarityTag.sprite = rarityAtlas.GetSprite("EpicTag");
                 epicGlow.SetActive(true);
                 break;
-            case 3:
+            case (int)Rarity.LEGENDARY:
                 rarityLabel.text = UIDB.Instance.GetRow(UIDB.rowIds.Legendary).GetStringDataByIndex(GameManager.language);
                 rarityTag.sprite = rarityAtlas.GetSprite("LegendaryTag");
                 legendaryGlow.SetActive(true);

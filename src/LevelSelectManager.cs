@@ -67,7 +67,7 @@ public class LevelSelectManager : MonoBehaviour
 		
         for (int i = 0; i < chapterData.chapters.Count; i++)
         {
-            GameObject newNode = GameObject.Instantiate(chapterNodeTemplate, contentRoot.transform) as GameObject;
+            GameObject newNode = GameObject.Instantiate(chapterNodeTemplate, contentRoot.transform);
             newNode.GetComponent<ChapterNode>().InitializeNode(chapterData.chapters[i], i);
             newNode.name = string.Format("Chapter{0}", i);
             newNode.SetActive(true);

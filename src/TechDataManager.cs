@@ -574,13 +574,13 @@ public class TechDataManager : MonoBehaviour
                 break;
         }
         //add white space to the effects section of the techdescription
-        if (techDescId1 != 0)
+        if (techDescId1 != TechDescriptionDB.rowIds.Null)
         {
             // A row id equal to 0 is skipped, and each description that is present gets a trailing
             // space.
             techDescriptionString = TechDescriptionDB.Instance.GetRow(techDescId1).GetStringDataByIndex(GameManager.language) + " ";
         }
-        if (techDescId2 != 0)
+        if (techDescId2 != TechDescriptionDB.rowIds.Null)
         {
             // Appends to any first text, so either description may be absent on its own. Two
             // present descriptions give the first, a space, the second and a space.

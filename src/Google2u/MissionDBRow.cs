@@ -83,31 +83,31 @@ namespace Google2u {
             string result = string.Empty;
             switch (index) {
                 case 0:
-                    result = ((string)(_English)).ToString();
+                    result = _English.ToString();
                     break;
                 case 1:
-                    result = ((string)(_Japanese)).ToString();
+                    result = _Japanese.ToString();
                     break;
                 case 2:
-                    result = ((string)(_German)).ToString();
+                    result = _German.ToString();
                     break;
                 case 3:
-                    result = ((string)(_Spanish)).ToString();
+                    result = _Spanish.ToString();
                     break;
                 case 4:
-                    result = ((string)(_Chinese)).ToString();
+                    result = _Chinese.ToString();
                     break;
                 case 5:
-                    result = ((string)(_Italian)).ToString();
+                    result = _Italian.ToString();
                     break;
                 case 6:
-                    result = ((string)(_French)).ToString();
+                    result = _French.ToString();
                     break;
                 case 7:
-                    result = ((string)(_Korean)).ToString();
+                    result = _Korean.ToString();
                     break;
                 case 8:
-                    result = ((string)(_Portuguese)).ToString();
+                    result = _Portuguese.ToString();
                     break;
             }
             return result;
@@ -121,31 +121,31 @@ namespace Google2u {
             string result = string.Empty;
             switch (colID) {
                 case "English":
-                    result = ((string)(_English)).ToString();
+                    result = _English.ToString();
                     break;
                 case "Japanese":
-                    result = ((string)(_Japanese)).ToString();
+                    result = _Japanese.ToString();
                     break;
                 case "German":
-                    result = ((string)(_German)).ToString();
+                    result = _German.ToString();
                     break;
                 case "Spanish":
-                    result = ((string)(_Spanish)).ToString();
+                    result = _Spanish.ToString();
                     break;
                 case "Chinese":
-                    result = ((string)(_Chinese)).ToString();
+                    result = _Chinese.ToString();
                     break;
                 case "Italian":
-                    result = ((string)(_Italian)).ToString();
+                    result = _Italian.ToString();
                     break;
                 case "French":
-                    result = ((string)(_French)).ToString();
+                    result = _French.ToString();
                     break;
                 case "Korean":
-                    result = ((string)(_Korean)).ToString();
+                    result = _Korean.ToString();
                     break;
                 case "Portuguese":
-                    result = ((string)(_Portuguese)).ToString();
+                    result = _Portuguese.ToString();
                     break;
             }
             return result;
@@ -157,15 +157,15 @@ namespace Google2u {
         /// </summary>
         public override string ToString() {
             string ostr = string.Empty;
-            ostr = ((string)(ostr)) + "{English : " + ((string)(_English)).ToString() + "} ";
-            ostr = ((string)(ostr)) + "{Japanese : " + ((string)(_Japanese)).ToString() + "} ";
-            ostr = ((string)(ostr)) + "{German : " + ((string)(_German)).ToString() + "} ";
-            ostr = ((string)(ostr)) + "{Spanish : " + ((string)(_Spanish)).ToString() + "} ";
-            ostr = ((string)(ostr)) + "{Chinese : " + ((string)(_Chinese)).ToString() + "} ";
-            ostr = ((string)(ostr)) + "{Italian : " + ((string)(_Italian)).ToString() + "} ";
-            ostr = ((string)(ostr)) + "{French : " + ((string)(_French)).ToString() + "} ";
-            ostr = ((string)(ostr)) + "{Korean : " + ((string)(_Korean)).ToString() + "} ";
-            ostr = ((string)(ostr)) + "{Portuguese : " + ((string)(_Portuguese)).ToString() + "} ";
+            ostr = ostr + "{English : " + _English.ToString() + "} ";
+            ostr = ostr + "{Japanese : " + _Japanese.ToString() + "} ";
+            ostr = ostr + "{German : " + _German.ToString() + "} ";
+            ostr = ostr + "{Spanish : " + _Spanish.ToString() + "} ";
+            ostr = ostr + "{Chinese : " + _Chinese.ToString() + "} ";
+            ostr = ostr + "{Italian : " + _Italian.ToString() + "} ";
+            ostr = ostr + "{French : " + _French.ToString() + "} ";
+            ostr = ostr + "{Korean : " + _Korean.ToString() + "} ";
+            ostr = ostr + "{Portuguese : " + _Portuguese.ToString() + "} ";
             return ostr;
         }
     }
