@@ -109,7 +109,7 @@ public class DailyTaskCard : MonoBehaviour
 
                 // Float division gives the bar fraction; for example, progress 2 of 5 gives a fill
                 // of 0.4 and the label "2/5".
-                taskProgressFill.fillAmount = (float)progress / (float)required;
+                taskProgressFill.fillAmount = (float)progress / required;
                 taskProgressLabel.text = string.Format("{0}/{1}", progress, required);
             }
             else

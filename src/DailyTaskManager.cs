@@ -145,7 +145,7 @@ public class DailyTaskManager : MonoBehaviour
                 // if player hasnt visited community in 72 hours, auto pick community
                 if ((UnbiasedTime.Instance.Now() - GetLastViewedCommunityEvent()).TotalHours > 72)
                 {
-                    taskIndex = 1;
+                    taskIndex = (int)DailyTask.CheckCommunity;
                 }
             }
 

@@ -178,7 +178,7 @@ public class MailboxItem : MonoBehaviour
 
     string GetItemDescription ()
     {
-        string _string = string.Empty;
+        string description = string.Empty;
         RewardType t = GetItemType();
 
         if(t != RewardType.CONTAINER)
@@ -187,10 +187,10 @@ public class MailboxItem : MonoBehaviour
             switch (t)
             {
                 case RewardType.COIN:
-                    itemType = UIDB.Instance.GetRow(UIDB.rowIds.HexCoins).GetStringDataByIndex(GameManager.language).ToString();
+                    itemType = UIDB.Instance.GetRow(UIDB.rowIds.HexCoins).GetStringDataByIndex(GameManager.language);
                 break;
                 case RewardType.CRYSTAL:
-                    itemType = UIDB.Instance.GetRow(UIDB.rowIds.HexCrystals).GetStringDataByIndex(GameManager.language).ToString();
+                    itemType = UIDB.Instance.GetRow(UIDB.rowIds.HexCrystals).GetStringDataByIndex(GameManager.language);
                 break;
                 case RewardType.LOOT:
                     itemType = LootDataUtility.Instance.GetLootDisplayName(GetLootType());
@@ -202,7 +202,7 @@ public class MailboxItem : MonoBehaviour
 
             // The localized item name fills the {0} slot of the localized mailbox line, and if the
             // type matched no case, itemType stays empty.
-            _string = string.Format (UIDB.Instance.GetRow(UIDB.rowIds.MailboxItem).GetStringDataByIndex(GameManager.language), itemType);
+            description = string.Format (UIDB.Instance.GetRow(UIDB.rowIds.MailboxItem).GetStringDataByIndex(GameManager.language), itemType);
         }
         else
         {
@@ -257,11 +257,11 @@ public class MailboxItem : MonoBehaviour
                 }
             }
 
-            _string = UIDB.Instance.GetRow(row).GetStringDataByIndex(GameManager.language);
+            description = UIDB.Instance.GetRow(row).GetStringDataByIndex(GameManager.language);
             // This turns the literal backslash-n pairs in the localized text into real line
             // breaks.
-            _string = _string.Replace("\\n", System.Environment.NewLine);
+            description = description.Replace("\\n", System.Environment.NewLine);
         }
-        return _string;
+        return description;
     }
 }

@@ -56,9 +56,9 @@ public class PrizeTableManager : MonoBehaviour
 
     private void ClearEntryInstanceList()
     {
-        foreach(GameObject gameObject in entryInstanceList)
+        foreach(GameObject entryInstance in entryInstanceList)
         {
-            Destroy(gameObject);
+            Destroy(entryInstance);
         }
         entryInstanceList = new List<GameObject>();
     }

@@ -73,7 +73,7 @@ public class ProbabilityMenuManager : MonoBehaviour
         for (int i = 0; i < heroList.Count; i++)
         {
             GameObject item = Instantiate(entryTemplate, contentPanel.transform);
-            item.GetComponent<ProbabilityEntry>().Initialize(heroList[i], rarity, 100f/(float)heroList.Count);
+            item.GetComponent<ProbabilityEntry>().Initialize(heroList[i], rarity, 100f/heroList.Count);
             item.SetActive(true);
         }
     }

@@ -380,22 +380,22 @@ public class Purchasable : ButtonBehaviour
             string rarityStr = string.Empty;
             switch (i)
             {
-                case 0:
+                case (int)Rarity.COMMON:
                     {
                         rarityStr = UIDB.Instance.GetRow(UIDB.rowIds.Common).GetStringDataByIndex(GameManager.language);
                         break;
                     }
-                case 1:
+                case (int)Rarity.RARE:
                     {
                         rarityStr = UIDB.Instance.GetRow(UIDB.rowIds.Rare).GetStringDataByIndex(GameManager.language);
                         break;
                     }
-                case 2:
+                case (int)Rarity.EPIC:
                     {
                         rarityStr = UIDB.Instance.GetRow(UIDB.rowIds.Epic).GetStringDataByIndex(GameManager.language);
                         break;
                     }
-                case 3:
+                case (int)Rarity.LEGENDARY:
                     {
                         rarityStr = UIDB.Instance.GetRow(UIDB.rowIds.Legendary).GetStringDataByIndex(GameManager.language);
                         break;
@@ -979,7 +979,6 @@ public class Purchasable : ButtonBehaviour
                         {
                             continue;
                         }
-                        int total = chestContents[i];
                         int heroQuantity = 0;
                         // Integer division splits a slot's cards evenly. Example: an epic table
                         // entry of 20 common cards over 5 heroes gives 4 each, and 7 cards over 2
@@ -991,22 +990,22 @@ public class Purchasable : ButtonBehaviour
 
                             switch (i)
                             {
-                                case 0:
+                                case (int)Rarity.COMMON:
                                 {
                                     raritySet = GameSettings.commonCards;
                                     break;
                                 }
-                                case 1:
+                                case (int)Rarity.RARE:
                                 {
                                     raritySet = GameSettings.rareCards;
                                     break;
                                 }
-                                case 2:
+                                case (int)Rarity.EPIC:
                                 {
                                     raritySet = GameSettings.epicCards;
                                     break;
                                 }
-                                case 3:
+                                case (int)Rarity.LEGENDARY:
                                 {
                                     raritySet = GameSettings.legendaryCards;
                                     break;

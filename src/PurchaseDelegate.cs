@@ -1,3 +1,3 @@
 using UnityEngine;
 
-public delegate void PurchaseDelegate(int quantity, int cost, int consumableCost);
+public delegate void PurchaseDelegate(int quantity, int cost, int consumableQuantity);

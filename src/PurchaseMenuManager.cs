@@ -591,13 +591,13 @@ public class PurchaseMenuManager : MonoBehaviour
             } else
             {
                 heroCardCount.text = string.Format("{0}/{1}", _total, _required);
-                levelBarFill.fillAmount = Mathf.Clamp01((float)_total / (float)_required);
+                levelBarFill.fillAmount = Mathf.Clamp01((float)_total / _required);
             }
         }
         else
         {
             heroCardCount.text = string.Format("{0}/{1}", _total, _required);
-            levelBarFill.fillAmount = Mathf.Clamp01((float)_total / (float)_required);
+            levelBarFill.fillAmount = Mathf.Clamp01((float)_total / _required);
         }
     }
 }

@@ -217,9 +217,9 @@ public class SpecialEventManager : MonoBehaviour
 					}
 				}
 			},
-			errorCallback => 
+			error => 
 			{
-				Debug.Log(errorCallback.ErrorMessage);
+				Debug.Log(error.ErrorMessage);
 			});
 		}
 	}
@@ -293,7 +293,7 @@ public class SpecialEventManager : MonoBehaviour
         	{
                 Keys = contentList
             },
-            resultCallback => 
+            result => 
             {
             	Debug.Log("Retrieving level data");
             	_eventLevelDatas.Clear();
@@ -302,16 +302,16 @@ public class SpecialEventManager : MonoBehaviour
             		string levelKey = string.Format("EventLevel{0}", i);
 					Debug.Log("Getting " + levelKey);            		
 					LevelData newLevelData = ScriptableObject.CreateInstance<LevelData>();
-            		JsonUtility.FromJsonOverwrite(resultCallback.Data[levelKey], newLevelData);
+            		JsonUtility.FromJsonOverwrite(result.Data[levelKey], newLevelData);
             		_eventLevelDatas.Add(newLevelData);
             		
             	}
 
             	Debug.Log("Retrieving Endless level data");
 				_endlessLevelData = ScriptableObject.CreateInstance<LevelData>();
-            	JsonUtility.FromJsonOverwrite(resultCallback.Data["EndlessLevel"], _endlessLevelData);
+            	JsonUtility.FromJsonOverwrite(result.Data["EndlessLevel"], _endlessLevelData);
             	Debug.Log("Retrieved all level data. Now retrieving item data.");
-        		_eventItemsList = JsonUtility.FromJson<PurchasableDataContainer>(resultCallback.Data["EventItemsList"]);
+        		_eventItemsList = JsonUtility.FromJson<PurchasableDataContainer>(result.Data["EventItemsList"]);
             	Debug.Log("Retrieved all item data."); 
 
             	_eventDialogDatas.Clear();
@@ -319,7 +319,7 @@ public class SpecialEventManager : MonoBehaviour
             	{
             		string dialogKey = string.Format("EventDialog{0}", i);
 					Debug.Log("Getting " + dialogKey);
-            		_eventDialogDatas.Add(resultCallback.Data[dialogKey]);
+            		_eventDialogDatas.Add(result.Data[dialogKey]);
             	}
             	
             	if(SpecialEventAccessManager.Instance)
@@ -329,9 +329,9 @@ public class SpecialEventManager : MonoBehaviour
 				Debug.Log("<color=green>Retrieved all data from server. Event Enabled.</color>");	
 				OnRetrievedContent.Invoke(true);
             },
-            errorCallback => 
+            error => 
             {
-            	Debug.LogWarning(errorCallback.ErrorMessage);
+            	Debug.LogWarning(error.ErrorMessage);
             	OnRetrievedContent.Invoke(false);
             }
         );

@@ -139,10 +139,10 @@ public class SpecialEventMenuManager : MonoBehaviour
 		bool count = true;
 		while(count)
 		{
-			TimeSpan endTime = nextReset - UnbiasedTime.Instance.Now();
-			if (endTime.TotalSeconds > 0)
+			TimeSpan timeLeft = nextReset - UnbiasedTime.Instance.Now();
+			if (timeLeft.TotalSeconds > 0)
 			{
-				timerLabel.text = string.Format(localizedCountdownText,  endTime.Days, endTime.Hours, endTime.Minutes, endTime.Seconds);
+				timerLabel.text = string.Format(localizedCountdownText,  timeLeft.Days, timeLeft.Hours, timeLeft.Minutes, timeLeft.Seconds);
 			}
 			else
 			{

@@ -142,8 +142,8 @@ public class StaminaManager : MonoBehaviour
 		leftOver = 0;
 		if (elapsed.TotalSeconds > secondsPerStaminaGain)
 		{
-			double plus = elapsed.TotalSeconds / secondsPerStaminaGain;
-			int staminaGains = Mathf.FloorToInt((float)plus);
+			double intervals = elapsed.TotalSeconds / secondsPerStaminaGain;
+			int staminaGains = Mathf.FloorToInt((float)intervals);
 			leftOver = elapsed.TotalSeconds - (secondsPerStaminaGain * staminaGains);
 			return staminaGains;
 		}

@@ -69,16 +69,16 @@ public class StarterPackCard : MonoBehaviour
                 UIDB.rowIds rarity = UIDB.rowIds.Common;
                 switch (CharacterDataUtility.Instance.GetCharacterRarity(r.heroName.ToString()))
                 {
-                    case 0:
+                    case (int)Rarity.COMMON:
                         rarity = UIDB.rowIds.Common;
                         break;
-                    case 1:
+                    case (int)Rarity.RARE:
                         rarity = UIDB.rowIds.Rare;
                         break;
-                    case 2:
+                    case (int)Rarity.EPIC:
                         rarity = UIDB.rowIds.Epic;
                         break;
-                    case 3:
+                    case (int)Rarity.LEGENDARY:
                         rarity = UIDB.rowIds.Legendary;
                         break;
                     default:
