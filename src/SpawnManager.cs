@@ -378,23 +378,7 @@ public class SpawnManager : MonoBehaviour
             }
             coors.col = UnityEngine.Random.Range(0, 7);
 
-
-            for (int i = 0; i < gridSize.row; i++)
-            {
-                for (int j = 0; j < gridSize.col; j++)
-                {
-                    if (coors.row + i > 5 || coors.col + j > 6)
-                    {
-                        isAvailable = false;
-                        break;
-                    }
-                    if (cellOccupancy[coors.row + i, coors.col + j] != null)
-                    {
-                        isAvailable = false;
-                        break;
-                    }
-                }
-            }
+            isAvailable = IsAreaFree(coors.row, coors.col, gridSize);
 
         } while (!isAvailable && count < 20);
 
@@ -409,17 +393,7 @@ public class SpawnManager : MonoBehaviour
             {
                 for (int c = 0; c <= 6 && !isAvailable; c++)
                 {
-                    isAvailable = true;
-                    for (int i = 0; i < gridSize.row; i++)
-                    {
-                        for (int j = 0; j < gridSize.col; j++)
-                        {
-                            if (r + i > 5 || c + j > 6 || cellOccupancy[r + i, c + j] != null)
-                            {
-                                isAvailable = false;
-                            }
-                        }
-                    }
+                    isAvailable = IsAreaFree(r, c, gridSize);
                     if (isAvailable)
                     {
                         coors.row = r;
@@ -430,6 +404,23 @@ public class SpawnManager : MonoBehaviour
         }
 
         return coors;
+    }
+
+    // True when a block of gridSize placed with its top-left at row, col stays inside rows 0..5 and
+    // columns 0..6 and covers no occupied cell.
+    private bool IsAreaFree(int row, int col, GridSize gridSize)
+    {
+        for (int i = 0; i < gridSize.row; i++)
+        {
+            for (int j = 0; j < gridSize.col; j++)
+            {
+                if (row + i > 5 || col + j > 6 || cellOccupancy[row + i, col + j] != null)
+                {
+                    return false;
+                }
+            }
+        }
+        return true;
     }
 
     public bool GetCellAvailability(int _row, int _col)
